@@ -1,0 +1,40 @@
+using Fennotor.Interop.UniV3.UserConnections;
+using System;
+
+namespace EvmeRio
+{
+    /// <summary>
+    /// Same insert as ImportDataItem.AddToImportData, but errors are thrown instead of being
+    /// caught. A null model is silently ignored.
+    /// </summary>
+    public class ManageDataItem
+    {
+        public string m_error { get; set; }
+        public string Description { get; set; }
+        public int Import_SourceRef { get; set; }
+        public int ImportAgentRef { get; set; }
+        public int Import_HandlerRef { get; set; }
+        public IUniClientConnection Connection { get; set; }
+
+        public string ExternalID { get; set; }
+        public ManageDataItem()
+        {
+            
+        }
+
+        public void AddToImportData(object inDataModel)
+        {
+            if (inDataModel != null)
+            {
+                string desc = StringsSerializationMethods.SerializeToString(inDataModel);
+                Connection.Execute(@"insert into t..Import_Data([Description],[ExternalID],[Data],[CreatedDate],[Status],[Import_SourceRef],[ImportAgentRef],[Import_HandlerRef])
+                values(@1,@2,@3,getdate(),0,@4,@5,@6);", Description, ExternalID, desc, Import_SourceRef, ImportAgentRef, Import_HandlerRef);
+            }
+        }
+
+        protected string FixSql(string inSql)
+        {
+            return inSql.Replace("'", "''");
+        }
+    }
+}

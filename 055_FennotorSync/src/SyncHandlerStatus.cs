@@ -1,0 +1,29 @@
+namespace Fennotor.Sync
+{
+    /// <summary>
+    /// Only Success clears a record; any other value is stored as a failed record, and its int
+    /// value is saved in the status.
+    /// </summary>
+    public enum SyncHandlerStatus
+    {
+        /// <summary>
+        /// The import job affecting this record completed succesfully
+        /// </summary>
+        Success = 0,
+
+        /// <summary>
+        /// A connection to the server could not be established
+        /// </summary>
+        ConnectionError = 1,
+
+        /// <summary>
+        /// Could not log on to the server
+        /// </summary>
+        LoginError = 2,
+
+        /// <summary>
+        /// The import job was unable to process data properly
+        /// </summary>
+        DataError = 3
+    }
+}
