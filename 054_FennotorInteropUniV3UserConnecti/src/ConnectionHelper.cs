@@ -112,7 +112,7 @@ namespace Fennotor.Interop.UniV3.UserConnections
                 throw new ApplicationException("Uni US apears to be broken.");
             }
 
-            uni_cc.UserState = us;
+            uni_cc.US = us;
 
             return uni_cc;
         }
@@ -177,7 +177,7 @@ namespace Fennotor.Interop.UniV3.UserConnections
                 return null;
             }
 
-            uni_cc.UserState = us;
+            uni_cc.US = us;
 
             return uni_cc;
         }
@@ -225,7 +225,7 @@ namespace Fennotor.Interop.UniV3.UserConnections
                 Password = usi.db.pwd,
             };
 
-            uni_cc.UserState = usi;
+            uni_cc.US = usi;
 
             if (applicationName != null)
             {

@@ -5,7 +5,7 @@ namespace Fennotor.Interop.UniV3.UserConnections
     /// </summary>
     public interface IUniClientConnection : IClientConnection, IInstanceConnection
     {
-        object UserState { get; set; }
+        dynamic US { get; set; }
         object GetProp(string name, object defaultValue);
         /// <summary>
         /// Reads a named property of the user session, falling back to defaultvalue.

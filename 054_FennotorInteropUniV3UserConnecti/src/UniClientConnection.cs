@@ -10,7 +10,7 @@ namespace Fennotor.Interop.UniV3.UserConnections
         private int moduleId;
         private int uniUserId;
         private dynamic us;
-        public virtual dynamic UserState
+        public virtual dynamic US
         {
             get { return us; }
             set
@@ -29,14 +29,14 @@ namespace Fennotor.Interop.UniV3.UserConnections
             if (!ComUtils.CreateObject("USInteropLib.USConnectionUtils", out x))
                 throw new Exception("Error instantiating USInteropLib.USConnectionUtils.");
 
-            // Uses the module and user id cached by the UserState setter, so both stay 0 until a
+            // Uses the module and user id cached by the US setter, so both stay 0 until a
             // state has been assigned.
             object usx = x.CreateUS(DataSource, UserID, Password, moduleId, ClientNo, ClientYear, uniUserId, 0);
             if (usx == null)
                 throw new Exception("An error occurred during US creation:\n" + x.m_error);
 
             // The new object is stored unwrapped and the cached ids are not refreshed, unlike the
-            // UserState setter.
+            // US setter.
             us = usx;
         }
 
@@ -46,7 +46,7 @@ namespace Fennotor.Interop.UniV3.UserConnections
             {
                 // A session counts as alive only when a trivial query returns 42; any other
                 // result, or no session yet, recreates it.
-                if (us != null && this.UserState.db.getsql("SELECT 42 AS it", "it", -1) == 42)
+                if (us != null && this.US.db.getsql("SELECT 42 AS it", "it", -1) == 42)
                     return true;
                 CreateUS();
                 return true;
@@ -57,7 +57,7 @@ namespace Fennotor.Interop.UniV3.UserConnections
         public object GetProp(string name, object defaultValue)
         {
             object propName = name;
-            return this.UserState.GetProp(ref propName, ref defaultValue);
+            return this.US.GetProp(ref propName, ref defaultValue);
         }
         public T GetProp<T>(string name, object defaultvalue)
         {
@@ -77,8 +77,8 @@ namespace Fennotor.Interop.UniV3.UserConnections
                     result = this.GetSQLDefault<string>("SELECT TOP 1 Name FROM uniadmin..adm_User WHERE ID = @1", "", UniUserID);
                     if (result.Length > 0)
                     {
-                        this.UserState.RemoeProp("User_Name");
-                        this.UserState.AddProp(result, "User_Name");
+                        this.US.RemoveProp("User_Name");
+                        this.US.AddProp(result, "User_Name");
                     }
                 }
                 return result;
@@ -92,7 +92,7 @@ namespace Fennotor.Interop.UniV3.UserConnections
                 {
                     // A session without this property, or none at all, makes the binder throw;
                     // that case reads as -1.
-                    return UserState.GetProp<int>("module_id", -1);
+                    return US.GetProp<int>("module_id", -1);
                 }
                 catch (Microsoft.CSharp.RuntimeBinder.RuntimeBinderException)
                 {
@@ -107,7 +107,7 @@ namespace Fennotor.Interop.UniV3.UserConnections
             {
                 try
                 {
-                    return UserState.GetProp<int>("submodule_id", -1);
+                    return US.GetProp<int>("submodule_id", -1);
                 }
                 catch (Microsoft.CSharp.RuntimeBinder.RuntimeBinderException)
                 {
@@ -136,18 +136,18 @@ namespace Fennotor.Interop.UniV3.UserConnections
 
             // Ordinary layout
             if (branchType == 0)
-                return UserState.stdLib.GetLayout(name, type, userMode);
+                return US.stdLib.GetLayout(name, type, userMode);
 
             // Branchspecific layout.
-            int result = UserState.stdLib.checkLayoutExistEx(name, type, userMode, branchType);
+            int result = US.stdLib.checkLayoutExistEx(name, type, userMode, branchType);
 
             // A positive id means a branch-specific layout exists; otherwise fall back to the
             // ordinary one.
             if (result > 0)
-                return UserState.stdLib.getLayoutOnId(result, name, type);
+                return US.stdLib.getLayoutOnId(result, name, type);
 
             // Might found ordinary layout.
-            return UserState.stdLib.GetLayout(name, type, userMode);
+            return US.stdLib.GetLayout(name, type, userMode);
         }
 
     }

@@ -12,6 +12,9 @@ namespace MobileWorker.ComInterop {
 				comType = Type.GetTypeFromProgID(progId, true);
 			} catch(COMException ex) {
 				throw new ComInteropException("Could not get type from ProgID: " + progId + "!", ex);
+			} catch(NotImplementedException) {
+				// No COM (Mono): the class named by the ProgID, from the assembly named as its type library.
+				comType = System.Reflection.Assembly.Load(progId.Split('.')[0]).GetType(progId, true);
 			}
 
 			// Instantiate COM object

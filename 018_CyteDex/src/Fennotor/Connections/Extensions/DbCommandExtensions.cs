@@ -6,7 +6,7 @@ namespace Fennotor.Connections.Extensions
     /// Helpers that attach positional or named parameters to any ADO.NET command, so SQL text never
     /// embeds values.
     /// </summary>
-    internal static class DbCommandExtensions
+    public static class DbCommandExtensions
     {
         public static IDbDataParameter AddParameter(this IDbCommand command, object value)
         {

@@ -5,7 +5,7 @@ namespace Fennotor.Connections.Extensions
     /// <summary>
     /// One-shot command helpers; the command is disposed when each method returns.
     /// </summary>
-    internal static class DbConnectionExtensions
+    public static class DbConnectionExtensions
     {
         public static int ExecuteNonQuery(this IDbConnection connection, string text, params object[] parameters)
         {

@@ -2,7 +2,7 @@ using System;
 
 namespace Fennotor.Connections.Extensions
 {
-    internal static class ObjectExtensions
+    public static class ObjectExtensions
     {
         /// <summary>
         /// Tries a direct cast first, then falls back to Convert.ChangeType, which can still throw
