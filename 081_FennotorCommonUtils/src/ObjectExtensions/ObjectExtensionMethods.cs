@@ -1,0 +1,77 @@
+using System;
+
+namespace Fennotor.Common.Utils.ObjectExtensions
+{
+    /// <summary>
+    /// Conversions as in 018's ObjectExtensions.ConvertTo: a direct cast first, then
+    /// Convert.ChangeType, which throws for types it cannot convert.
+    /// </summary>
+    public static class ObjectExtensionMethods
+    {
+        public static T To<T>(this object obj)
+        {
+            try
+            {
+                return (T)obj;
+            }
+            catch (InvalidCastException)
+            {
+                return (T)Convert.ChangeType(obj, typeof(T));
+            }
+        }
+
+        public static object To(this object obj, Type type)
+        {
+            if (type.IsInstanceOfType(obj))
+            {
+                return obj;
+            }
+            return Convert.ChangeType(obj, type);
+        }
+
+        /// <summary>
+        /// Like To, but a value that does not convert gives default(T).
+        /// </summary>
+        public static T TryTo<T>(this object obj)
+        {
+            return obj.TryTo(default(T));
+        }
+
+        public static T TryTo<T>(this object obj, T defaultValue)
+        {
+            try
+            {
+                return obj.To<T>();
+            }
+            catch (Exception)
+            {
+                return defaultValue;
+            }
+        }
+
+        public static object TryTo(this object obj, Type type, object defaultValue)
+        {
+            try
+            {
+                return obj.To(type);
+            }
+            catch (Exception)
+            {
+                return defaultValue;
+            }
+        }
+
+        public static bool In(this string value, params string[] values)
+        {
+            return Array.IndexOf(values, value) >= 0;
+        }
+
+        /// <summary>
+        /// True for null and for DBNull.
+        /// </summary>
+        public static bool IsNull(this object obj)
+        {
+            return obj == null || obj is DBNull;
+        }
+    }
+}
