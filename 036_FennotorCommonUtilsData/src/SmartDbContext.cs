@@ -73,11 +73,11 @@ namespace Fennotor.Common.Utils.Data
                 if (thattype.IsGenericType &&
                     thattype.GetGenericTypeDefinition() == typeof(DbSet<>))
                 {
-                    // Fallback name is the DbSet<T> type's own name, not the entity's, unless a
-                    // TableAttribute on the entity supplies one.
-                    tablename = thattype.Name;
-                    tableschema = "dbo";
+                    // Fallback name is the entity's own name, unless a TableAttribute on the
+                    // entity supplies one.
                     var realtype = thattype.GetGenericArguments().FirstOrDefault();
+                    tablename = realtype.Name;
+                    tableschema = "dbo";
                     var att = realtype.GetCustomAttributes(typeof(TableAttribute), true).FirstOrDefault() as TableAttribute;
                     if (att != null)
                     {

@@ -57,6 +57,8 @@ namespace Fennotor.Timereg.Data.UniT
         public DbSet<HoursRegTemplateDetail> HoursRegTemplateDetails { get; set; }
 
         public DbSet<TimUniAct_Link> TimUniAct_Link { get; set; }
+        public DbSet<OrderLink> OrderLink { get; set; }
+        public DbSet<OrderHourActivityInclusion> OrderHourActivityInclusions { get; set; }
 
 
         /// <summary>

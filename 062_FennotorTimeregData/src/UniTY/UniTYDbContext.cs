@@ -1,7 +1,7 @@
 using Fennotor.Timereg.Data.UniTY;
 
 namespace Fennotor.Timereg.Data.UniTY {
-    public class UniTYDbContext : System.Data.Entity.DbContext {
+    public class UniTYDbContext : Fennotor.Common.Utils.Data.SmartDbContext {
         public UniTYDbContext( string nameOrConnectionString )
             : base( nameOrConnectionString ) {
         }
@@ -11,7 +11,7 @@ namespace Fennotor.Timereg.Data.UniTY {
         /// close and dispose it.
         /// </summary>
         public UniTYDbContext( System.Data.Common.DbConnection dbConnection )
-            : base( dbConnection, contextOwnsConnection: false ) {
+            : base( dbConnection ) {
         }
 
         /// <summary>
