@@ -8,6 +8,6 @@ namespace Fennotor.Timereg.Configuration
     public class TimeregConfig
     {
         public bool EnableLog { get; set; } = true;
-        public LogLevel Verbosity { get; set; } = LogLevel.Information;
+        public LogLevel Verbosity { get; set; } = LogLevel.Info;
     }
 }

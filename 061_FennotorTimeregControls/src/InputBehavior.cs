@@ -38,7 +38,7 @@ namespace Fennotor.Timereg.Controls
 
         private static void PreviewKeyDownHandler(object sender, System.Windows.Input.KeyEventArgs e)
         {
-            if (e.Key == Key.Return)
+            if (e.Key == System.Windows.Input.Key.Return)
             {
                 // Uses the element the key came from, so nothing happens unless that element
                 // itself carries the attached value.

@@ -14,7 +14,11 @@ namespace Fennotor.Timereg.Injection
         /// <summary>
         /// Singleton means one instance is created and reused for every request.
         /// </summary>
-        Singleton
+        Singleton,
+        /// <summary>
+        /// PerCallRequest means one instance per resolve call, shared within the object graph it builds.
+        /// </summary>
+        PerCallRequest
     }
 
     /// <summary>
@@ -25,7 +29,7 @@ namespace Fennotor.Timereg.Injection
         /// <summary>
         /// Creates a new instance.
         /// </summary>
-        public ServiceRegistrationInfo(Type iface, Type implementation, ServiceRegistrationLifetime lifetime)
+        public ServiceRegistrationInfo(Type iface, Type implementation, ServiceRegistrationLifetime lifetime = ServiceRegistrationLifetime.Transient)
         {
             // Arguments are stored as given, with no null check or check that implementation fits
             // the interface.

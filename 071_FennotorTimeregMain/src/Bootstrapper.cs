@@ -119,6 +119,7 @@ namespace Fennotor.Timereg.Main
             container.RegisterInstance<ILoggingProvider>(LoggingProvider ?? new Log4NetLoggingProvider());
             container.RegisterInstance<IFennotorUniConnectionFactory>(uniConnectionInfo.CreateUniConnectionFactory());
             container.RegisterInstance<IUniConnectionInfo>(uniConnectionInfo);
+            container.RegisterInstance<ITimeregStartupInfoProvider>(new TimeregStartupInfoProvider(startupInfo));
             container.RegisterSingleton<ITimeregDbConnectionFactory, TimeregDbConnectionFactory>();
             container.RegisterSingleton<IUniUSFactory, UniUSFactory>();
             container.RegisterSingleton<IFactory<Fennotor.Interop.UniV3.UserConnections.IUniClientConnection>, UniClientConnectionFactory>();

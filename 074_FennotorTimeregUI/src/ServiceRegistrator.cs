@@ -30,6 +30,8 @@ namespace Fennotor.Timereg.UI
                                 let viewInterfaces = type.GetInterfaces().Where(iface => iface != typeof(IView)).Where(iface => typeof(IView).IsAssignableFrom(iface))
                                 where type.IsClass && !type.IsAbstract
                                 where typeof(IView).IsAssignableFrom(type)
+                                // The assembly holds other folders' views too; only this library's are registered here.
+                                where type.Namespace.StartsWith("Fennotor.Timereg.UI")
                                 select new ServiceRegistrationInfo(viewInterfaces.Single(), type, ServiceRegistrationLifetime.PerCallRequest);
 
             foreach (var info in registrations)

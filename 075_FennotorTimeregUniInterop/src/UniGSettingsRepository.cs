@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using Fennotor.Common.UniInterop;
 using Fennotor.Timereg.Common;
-using Fennotor.Timereg.UniConnection;
 
 namespace Fennotor.Timereg.UniInterop
 {

@@ -19,8 +19,9 @@ namespace Fennotor.Timereg.Logging
     {
         Fatal = 0,
         Error = 100,
-        Warning = 200,
+        Warn = 200,
         Info = 300,
         Debug = 999,
+        Test = 1000,
     }
 }

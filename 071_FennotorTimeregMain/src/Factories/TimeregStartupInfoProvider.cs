@@ -1,4 +1,4 @@
-using Fennotor.Timereg.UI.Startup;
+using Fennotor.Timereg;
 using Newtonsoft.Json;
 
 namespace Fennotor.Timereg.Main.Factories
