@@ -1,9 +1,16 @@
 using System;
 using System.IO;
 using System.Linq;
+using Fennotor.Connections.Extensions;
+using Fennotor.Timereg.Completion.IntelliCompleteSources;
 using Fennotor.Timereg.Configuration;
+using Fennotor.Timereg.Data;
+using Fennotor.Timereg.Data.Extensions;
+using Fennotor.Timereg.Data.NameSources;
 using Fennotor.Timereg.Logging;
 using Fennotor.Timereg.Logging.Log4Net;
+using Fennotor.Timereg.Main.Factories;
+using Fennotor.Timereg.UniInterop;
 using Xunit;
 
 namespace Backend.Tests
@@ -46,6 +53,49 @@ namespace Backend.Tests
             Assert.Contains("WARN TimeregTests - warn message", log);
             Assert.Contains("ERROR TimeregTests - error message", log);
             Assert.Contains("the exception", log);
+        }
+    }
+
+    [Collection("sql")]
+    public class TimeregSqlTests
+    {
+        private readonly SqlServerFixture sql;
+
+        public TimeregSqlTests(SqlServerFixture sql)
+        {
+            this.sql = sql;
+        }
+
+        // A client of its own per test, with three hour activities; 071's factory over 075's login
+        // info, as the Bootstrapper registers them.
+        private ITimeregDbConnectionFactory CreateClientWithActivities(int clientNo)
+        {
+            var info = sql.CreateClient(clientNo, 2024);
+            var connectionFactory = new TimeregDbConnectionFactory(info, new UniLoginInfo(info));
+            using (var connection = connectionFactory.OpenConnection())
+            {
+                connection.ExecuteNonQuery("INSERT INTO t..Activities (ActivityID, ActivityName, NotActive) VALUES (@0, @1, NULL), (@2, @3, 1), (@4, @5, 0);",
+                    1307, "Montering", 1308, "Demontering", 1309, "Reise");
+            }
+            return connectionFactory;
+        }
+
+        [Fact]
+        public void HourActivityNameSource_AnswersFromTheDatabase()
+        {
+            var nameSource = new HourActivityNameSource(CreateClientWithActivities(1301));
+
+            Assert.Equal("Montering", nameSource.GetName(1307));
+            Assert.Null(nameSource.GetName(1399));
+        }
+
+        [Fact]
+        public void HourActivityCompletionSource_FindsActiveActivitiesByNameOrNumber()
+        {
+            var completionSource = new HourActivityIntelliCompleteSource(CreateClientWithActivities(1302));
+
+            Assert.Equal(new[] { "1307 Montering" }, completionSource.Query("ontering", 10).Select(i => i.Key + " " + i.Description));
+            Assert.Equal(new[] { "1309 Reise" }, completionSource.Query("1309", 10).Select(i => i.Key + " " + i.Description));
         }
     }
 }
