@@ -12,3 +12,43 @@ IF OBJECT_ID('uniadmin..adm_User') IS NULL
 GO
 CREATE TABLE t..Company (BranchTypesRef INT NULL)
 GO
+
+-- Timereg
+CREATE TABLE t..Activities (
+    ActivityID INT NOT NULL PRIMARY KEY,
+    ActivityName NVARCHAR(50) NULL,
+    ActivityGroups INT NULL,
+    ActivityType INT NULL,
+    ExcludeFromStatistics SMALLINT NULL,
+    Remarks NVARCHAR(255) NULL,
+    StdArea INT NULL,
+    StdArticlePrice MONEY NULL,
+    StdArticleRef NVARCHAR(50) NULL,
+    StdCost MONEY NULL,
+    StdDepartment INT NULL,
+    StdPayrollPrice MONEY NULL,
+    StdPayrollRef NVARCHAR(50) NULL,
+    StdProject INT NULL,
+    StdResponsiblity INT NULL,
+    PriceCollectionRef INT NULL,
+    ToInvoice SMALLINT NULL,
+    GroupLevelInvoice SMALLINT NULL,
+    BigbookRef INT NULL,
+    ArticleRef NVARCHAR(50) NULL,
+    NotActive SMALLINT NULL,
+    Salarytype NVARCHAR(50) NULL,
+    PriceFromArticle SMALLINT NULL,
+    NeedExplaination SMALLINT NULL,
+    ismachineactivity INT NULL,
+    WSActivateOnWeb INT NULL,
+    LastEdit DATETIME NULL,
+    BudgetType INT NULL
+)
+GO
+CREATE TABLE t..OrderHourActivityInclusion (
+    Id INT IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    Created DATETIME NOT NULL DEFAULT GETDATE(),
+    OrderRef INT NOT NULL,
+    HourActivityRef INT NOT NULL
+)
+GO
