@@ -50,8 +50,8 @@ namespace Fennotor.Interop.UniV3.SearchGUI
                 // SetPositions takes twips, so screen pixels are converted per axis; at 96 DPI,
                 // 100 pixels become 1500 twips.
                 Point pos = (Point)position;
-                int x = TwipsUtils.ConvertPixelsToTwips(pos.X, TwipsUtils.MeasureDirection.HORIZONTAL);
-                int y = TwipsUtils.ConvertPixelsToTwips(pos.Y, TwipsUtils.MeasureDirection.VERTICAL);
+                int x = TwipsUtils.ConvertPixelsToTwips(pos.X, TwipsUtils.MeasureDirection.Horizontal);
+                int y = TwipsUtils.ConvertPixelsToTwips(pos.Y, TwipsUtils.MeasureDirection.Vertical);
                 ss.AutoPosToFocusWindow = false;
                 ss.SetPositions(x, y);
             }

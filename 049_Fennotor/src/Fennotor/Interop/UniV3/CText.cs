@@ -18,6 +18,13 @@ namespace Fennotor.Interop.UniV3
         protected Dictionary<string, int> ColByName;
 
         public bool HasColumnHeaders { get; protected set; }
+
+        /// <summary>
+        /// Divider character codes, passed to FromTextData as coldiv and rowdiv.
+        /// </summary>
+        public enum ReadOrder { Columns = 6 }
+
+        public enum Variant { CR_LF = 13 }
         
         public static CText FromTextData(string textdata, bool hascolumnheaders = true, int coldiv = 6, int rowdiv = 7)
         {
