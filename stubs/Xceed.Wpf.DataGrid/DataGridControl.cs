@@ -80,6 +80,11 @@ namespace Xceed.Wpf.DataGrid
                 view.CommitEdit();
         }
 
+        /// <summary>Xceed opens a print preview of the grid under this title; the stand-in shows nothing.</summary>
+        public void ShowPrintPreviewWindow(string windowTitle)
+        {
+        }
+
         public DependencyObject GetContainerFromItem(object item) => ItemContainerGenerator.ContainerFromItem(item);
 
         /// <summary>Writes the columns' layout (visibility, position, width) into the repository.</summary>
