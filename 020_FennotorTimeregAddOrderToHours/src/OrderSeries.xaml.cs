@@ -8,7 +8,6 @@ using Fennotor.Interop.UniV3.GSettings;
 using Fennotor.Common.Utils.WPF;
 using Fennotor.Common.Utils;
 using Fennotor.Interop.UniV3.Orders;
-using Fennotor.Interop.UniV3.Sales;
 using System.Xml.XPath;
 using System.Windows.Threading;
 

@@ -48,11 +48,12 @@ namespace Fennotor.Timereg.HoursWithoutOrder
 
 
         public List<int> ChosenHours { get; set; }
-        public MainWindow(IUniConnectionInfo uniConnectionInfo)
+        public MainWindow(IUniClientConnection connection, List<int> chosenHours)
         {
             InitializeComponent();
             Grid.SelectedItem = null;
-            Connection = uniConnectionInfo.CreateUniClientConnection();
+            Connection = connection;
+            ChosenHours = chosenHours;
             DBmanagement db = GetDbManagement();
             HoursItemsVisible = db.GetHours(ChosenHours);
             // The whole list counts as selected at the start because every HourItem is created
