@@ -1,0 +1,43 @@
+-- Schema of the Uni databases that the started jobs read and write, in its plainest form: only the
+-- columns that the code uses. Written with Uni's aliases (c.. = uni_<client>, y.. = uni_<client>_<year>,
+-- t.. = unit_<client>, ty.. = unit_<client>_<year>), so that it is run through a connection that
+-- rewrites them for one client and year; uniadmin.. is shared by all clients. Batches end at GO.
+
+-- Uni administration and client
+IF OBJECT_ID('uniadmin..adm_Client') IS NULL
+    CREATE TABLE uniadmin..adm_Client (Number INT NOT NULL, Year SMALLINT NOT NULL, Name NVARCHAR(100) NULL)
+GO
+IF OBJECT_ID('uniadmin..adm_User') IS NULL
+    CREATE TABLE uniadmin..adm_User (ID INT NOT NULL PRIMARY KEY, Name NVARCHAR(100) NULL)
+GO
+CREATE TABLE t..Company (BranchTypesRef INT NULL)
+GO
+
+-- Hours, orders and absence codes (002-008, 011, 015, 020, 030, 066, 067, 069). ty..TransMain, ty..TransPayroll and
+-- t..Activities are also other areas' tables: created here only if no earlier section made them.
+CREATE TABLE t..AbsenceCodes (ID INT IDENTITY(1,1) PRIMARY KEY, Code INT NULL, Name NVARCHAR(50) NULL, Remark NVARCHAR(255) NULL,
+    CreatedDate DATETIME NULL, CreatedBy INT NULL, LastEdit DATETIME NULL, LastEditBy INT NULL)
+GO
+CREATE TABLE c..VareLnOrdre (ID INT IDENTITY(1,1) PRIMARY KEY, Ordrenr INT NULL, ItemNr NVARCHAR(30) NULL, Varetekst NVARCHAR(100) NULL,
+    Antall DECIMAL(18,4) NULL, Anbudtype INT NULL)
+GO
+IF OBJECT_ID('ty..TransMain') IS NULL
+    CREATE TABLE ty..TransMain (ID INT NOT NULL PRIMARY KEY, Date DATETIME NULL, Amount FLOAT NULL, tl_EmployeeRef INT NULL,
+        ActivitiesRef INT NULL, CustomerRef INT NULL, OrderRef INT NULL, ItemNr NVARCHAR(30) NULL)
+GO
+IF OBJECT_ID('ty..TransPayroll') IS NULL
+    CREATE TABLE ty..TransPayroll (ID INT NOT NULL PRIMARY KEY, TransMainRef INT NULL, GridColRef INT NULL, Amount FLOAT NULL)
+GO
+IF OBJECT_ID('t..Activities') IS NULL
+    CREATE TABLE t..Activities (ActivityID INT NOT NULL PRIMARY KEY, ActivityType INT NULL)
+GO
+CREATE TABLE t..ActivityTypes (ActivityType INT NOT NULL PRIMARY KEY, Statistic INT NULL)
+GO
+CREATE TABLE t..Payroll (ID INT NOT NULL PRIMARY KEY, Type INT NULL)
+GO
+CREATE TABLE c..tl_Employee (EmployeeNumber INT NOT NULL PRIMARY KEY, NameID INT NULL)
+GO
+CREATE TABLE c..c_Name (ID INT NOT NULL PRIMARY KEY, Name NVARCHAR(100) NULL)
+GO
+CREATE TABLE y..LN_EmployeeDetails (EmpNo INT NOT NULL, EmpStatus INT NULL)
+GO
