@@ -48,7 +48,7 @@ namespace CComCyteDexLib
 			};
 
 			var argsString = args.ToXmlString();
-			var encryptedBytes = CryptoUtils.EncryptAES( Encoding.UTF8.GetBytes( argsString ), "<ENCRYPTION_PASSPHRASE>", keySize: 256 );
+			var encryptedBytes = CryptoUtils.EncryptAES( Encoding.UTF8.GetBytes( argsString ), TransImportArgs.EncryptionPassphrase, keySize: 256 );
 			var encryptedString = Convert.ToBase64String( encryptedBytes );
 
 			var assemblyDir = System.IO.Path.GetDirectoryName( System.Reflection.Assembly.GetExecutingAssembly().Location );

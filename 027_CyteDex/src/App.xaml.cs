@@ -24,7 +24,7 @@ namespace CyteDex
                 // Base64 text of AES-256 encrypted UTF-8 XML for TransImportArgs.
                 if (e.Args.Length > 0)//TransImportArgs
                 {
-                    var bytes = CryptoUtils.DecryptAES(Convert.FromBase64String(e.Args[0]), "ENCRYPTION_PASSWORD_PLACEHOLDER", 256);
+                    var bytes = CryptoUtils.DecryptAES(Convert.FromBase64String(e.Args[0]), TransImportArgs.EncryptionPassphrase, 256);
                     var args = SerializeUtils.FromXmlString<TransImportArgs>(Encoding.UTF8.GetString(bytes));
                     var connectionInfo = args.ConnectionInfo;
                     // The database type is fixed to Unidata. The caller supplies server, client

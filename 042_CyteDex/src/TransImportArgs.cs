@@ -6,6 +6,12 @@ namespace CyteDex
     /// </summary>
     public class TransImportArgs
     {
+        /// <summary>
+        /// Placeholder passphrase that TransImportCOM.Launch encrypts with and CyteDex.exe decrypts
+        /// with; both sides must use this one.
+        /// </summary>
+        public const string EncryptionPassphrase = "<ENCRYPTION_PASSPHRASE>";
+
         public UniConnectionInfo ConnectionInfo { get; set; }
 
         public string Where { get; set; }
