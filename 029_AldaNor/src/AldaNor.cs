@@ -9,6 +9,7 @@ using System.Threading;
 using Fennotor.Connections;
 using Fennotor.Connections.Extensions;
 using Fennotor.Connections.Uni;
+using UniConnectionInfo = Fennotor.Connections.Uni.UniConnectionInfo;
 using CyteDex;
 
 namespace AldaNor
