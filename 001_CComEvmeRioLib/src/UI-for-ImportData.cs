@@ -6,16 +6,6 @@ using Xceed.Wpf.DataGrid;
 using System.IO;
 using System.Diagnostics;
 
-/// <summary>
-/// License software components by Xceed
-/// </summary>
-internal static class XceedDataGridLicense
-{
-    public static void Install()
-    {
-        Xceed.Wpf.DataGrid.Licenser.LicenseKey = "<XCEED_LICENSE_KEY>";
-    }
-}
 #region ComInterface
 namespace CComEvmeRioLib
 {

@@ -24,7 +24,7 @@ namespace EvmeRio
         /// <summary>
         ///  Collection of additional WHERE clause fragments, joined into query with 'AND' string 
         /// </summary>
-        public IList<string> AdditionalFilter { get; set; }
+        public IList<string> AdditionalFilter { get; set; } = new List<string>();
 
         protected void OnRowImported(ImportDataRowEventArgs e)
         {
@@ -221,7 +221,7 @@ ORDER BY imd.ID DESC;
             {
                 string externalid = dr["ExternalId"].ToString();
                 int dataHandlerId = dr.Field<int>("Import_HandlerRef");
-                int dataSourceId = dr.Field<int>("Import_SourceRef");
+                int dataSourceId = dr.Field<int?>("Import_SourceRef") ?? 0;
                 string thedata = dr["Data"].ToString();
                 int thedataid = dr.Field<int>("ID");
                 int importagentref = dr.Field<int>("ImportAgentRef");
@@ -383,7 +383,7 @@ ORDER BY imd.ID DESC;
                 string externalid = dr["ExternalId"].ToString();
                 string internal_id = dr["InternalID"].ToString();
                 int dataHandlerId = dr.Field<int>("Import_HandlerRef");
-                int dataSourceId = dr.Field<int>("Import_SourceRef");
+                int dataSourceId = dr.Field<int?>("Import_SourceRef") ?? 0;
                 string thedata = dr["Data"].ToString();
                 int thedataid = dr.Field<int>("ID");
                 int importagentref = dr.Field<int>("ImportAgentRef");
@@ -452,6 +452,24 @@ ORDER BY imd.ID DESC;
                         if (cnt < 1)
                         {
                             throw new CyteDexException("Failed create register link!");
+                        }
+                    }
+
+                    // Older rows (ID below this one) for the same external id, source, handler and
+                    // agent get status -9, so only the newest copy counts as imported. A return of
+                    // 0 rows is normal and is not an error.
+                    if ((ret) && (dataSourceId > 0) && (internal_id != "") && (internal_id != null))
+                    {
+                        StringBuilder sb = new StringBuilder();
+                        sb.AppendLine(" update t..Import_Data set Status=@1, ImportedDate=getdate() where ");
+                        sb.AppendLine(" ExternalID = @2 and Import_SourceRef = @3 and Import_HandlerRef = @4 and ImportAgentRef = @5  ");
+                        sb.AppendLine(" and Status not in (-9,1,-2) and ID < @6 ");
+                        string sqlHistory = sb.ToString();
+
+                        int cnt = Connection.Execute(sqlHistory, (short)ImportDataRowStatus.History, externalid, dataSourceId, dataHandlerId, importagentref, thedataid);
+                        if (cnt < 0)
+                        {
+                            throw new CyteDexException("Failed set import records status to history!");
                         }
                     }
                 }

@@ -15,7 +15,10 @@ namespace EvmeRio {
         FailedAndLocked = -3,
         Skipped = -4,
         FailedMultipleRecordsInData = -5,
-        History = -9
+        History = -9,
+        New = Ready,
+        Error = Failed,
+        StatusChangeDetected = Skipped
     }
 
     /// <summary>

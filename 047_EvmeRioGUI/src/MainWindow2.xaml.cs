@@ -15,7 +15,7 @@ namespace EvmeRio.GUI
     /// </summary>
     public partial class MainWindow2 : Window
     {
-        public Interop.UniV3.UserConnections.IUniClientConnection Connection { get; set; }
+        public Fennotor.Interop.UniV3.UserConnections.IUniClientConnection Connection { get; set; }
 
         private DataTable dt;
 
