@@ -93,7 +93,7 @@ namespace CComEvmeRioLib
             // process. Base64 has no spaces or quotes, so it reaches the other program as one
             // command-line argument. That program must decrypt with the same passphrase and
             // 256-bit key size.
-            var encryptedArgs = Convert.ToBase64String(CryptoUtils.EncryptAES(System.Text.Encoding.UTF8.GetBytes(serializedArgs), "<AES_PASSPHRASE>", 256));
+            var encryptedArgs = Convert.ToBase64String(CryptoUtils.EncryptAES(System.Text.Encoding.UTF8.GetBytes(serializedArgs), TransImportArgs.EncryptionPassphrase, 256));
 
             // The executable is looked for next to this assembly's file, not in the calling
             // process's working directory.

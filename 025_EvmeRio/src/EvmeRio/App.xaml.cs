@@ -22,7 +22,7 @@ namespace EvmeRio
                 string decodedBase64 = e.Args[0];
                 // Args[0] is Base64 AES-256 ciphertext of UTF-8 XML deserialized as
                 // TransImportArgs; malformed input throws.
-                string decryptedString = System.Text.Encoding.UTF8.GetString(CryptoUtils.DecryptAES(Convert.FromBase64String(decodedBase64), "<AES_PASSPHRASE>", 256));
+                string decryptedString = System.Text.Encoding.UTF8.GetString(CryptoUtils.DecryptAES(Convert.FromBase64String(decodedBase64), TransImportArgs.EncryptionPassphrase, 256));
                 TransImportArgs args = SerializeUtils.FromXmlString<TransImportArgs>(decryptedString);
                 UniConnectionInfo cInfo = args.ConnectionInfo;
                 dynamic frsUsConn;
