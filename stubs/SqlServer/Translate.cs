@@ -164,7 +164,7 @@ sealed partial class Session
     /// <summary>Column names and types the client should see, when the select list says them (no *).</summary>
     List<Column> Hints(QueryExpression q) => q switch
     {
-        QuerySpecification s => Hints(s.SelectElements),
+        QuerySpecification s => HintsFrom(s),
         BinaryQueryExpression b => Hints(b.FirstQueryExpression),
         QueryParenthesisExpression p => Hints(p.QueryExpression),
         _ => null,
@@ -175,6 +175,24 @@ sealed partial class Session
             e.ColumnName?.Value ?? (e.Expression is ColumnReferenceExpression { MultiPartIdentifier: { } m } ? m.Identifiers[^1].Value : ""),
             TypeOf(e.Expression))).ToList()
         : null;
+
+    /// <summary>The FROM of the select list being typed: a column of its single table has that column's declared type (so MAX(Year) over a smallint stays smallint).</summary>
+    FromClause hintFrom;
+
+    List<Column> HintsFrom(QuerySpecification s)
+    {
+        hintFrom = s.FromClause;
+        try { return Hints(s.SelectElements); } finally { hintFrom = null; }
+    }
+
+    SqlType DeclaredType(NamedTableReference n, ColumnReferenceExpression c)
+    {
+        var table = Table(n.SchemaObject);
+        var schema = table[..table.IndexOf('.')].Trim('"');
+        var name = table[(table.IndexOf('.') + 1)..].Trim('"').Replace("\"\"", "\"");
+        var decl = Scalar("SELECT type FROM pragma_table_info(@t, @s) WHERE name = @c COLLATE NOCASE", new() { ["@t"] = name, ["@s"] = schema, ["@c"] = c.MultiPartIdentifier.Identifiers[^1].Value }) as string;
+        return string.IsNullOrEmpty(decl) || decl.ToUpperInvariant() is "INTEGER" or "REAL" or "TEXT" or "BLOB" or "NUM" or "INT" ? null : SqlType.Parse(decl);
+    }
 
     // ---------------------------------------------------------------- data modification
 
@@ -447,6 +465,7 @@ sealed partial class Session
         TryCastCall c => SqlType.Parse(TypeName(c.DataType)),
         TryConvertCall c => SqlType.Parse(TypeName(c.DataType)),
         VariableReference v => vars.TryGetValue(v.Name, out var x) ? x.Type : null,
+        ColumnReferenceExpression { MultiPartIdentifier: not null } c when hintFrom?.TableReferences is [NamedTableReference n] => DeclaredType(n, c),
         GlobalVariableExpression g => g.Name.ToUpperInvariant() switch
         {
             "@@IDENTITY" => SqlType.Identity,
