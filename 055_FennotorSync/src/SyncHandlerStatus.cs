@@ -24,6 +24,21 @@ namespace Fennotor.Sync
         /// <summary>
         /// The import job was unable to process data properly
         /// </summary>
-        DataError = 3
+        DataError = 3,
+
+        /// <summary>
+        /// Spelling used by the custom handlers; the same value as Success
+        /// </summary>
+        Succes = Success,
+
+        /// <summary>
+        /// The record is handed to the import job, which has not completed yet
+        /// </summary>
+        Pending = 4,
+
+        /// <summary>
+        /// The import job for this record is running
+        /// </summary>
+        Processing = 5
     }
 }

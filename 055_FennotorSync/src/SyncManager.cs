@@ -206,7 +206,7 @@ namespace Fennotor.Sync
             if (rs != null)
                 args = new SyncRegisterArgs(rs.LastChange, rs.FailedRecords);
             else
-                args = new SyncRegisterArgs(DateTime.MinValue);
+                args = new SyncRegisterArgs(DateTime.MinValue, null);
 
             ISyncHandler handler = GetSyncRegisterHandler(type);
             CurrentHandler = handler;

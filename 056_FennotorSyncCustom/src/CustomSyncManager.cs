@@ -17,8 +17,9 @@ namespace Fennotor.Sync.Custom
         }
 
         public CustomSyncManager(ISyncSettingProvider syncSettingProvider, IUniClientConnection connection, string connectionInfo)
-            : base(syncSettingProvider, connection, connectionInfo)
+            : base(connection, connectionInfo)
         {
+            base.SettingProvider = syncSettingProvider;
             base.Connection = connection;
             base.ConnectionInfo = connectionInfo;
         }

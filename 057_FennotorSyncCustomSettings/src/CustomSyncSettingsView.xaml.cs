@@ -1,6 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
-using Fennotor.Sync.GUI.Interfaces;
+using Fennotor.Sync.GUI;
 
 namespace Fennotor.Sync.Custom.Settings
 {

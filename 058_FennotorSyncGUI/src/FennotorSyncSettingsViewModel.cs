@@ -1,5 +1,7 @@
 using System.ComponentModel;
+using System.Linq;
 using Fennotor.Interop.UniV3.UserConnections;
+using Fennotor.Sync.InteropConnections;
 using Fennotor.Timereg.Data.UniT;
 using Caliburn.Micro;
 namespace Fennotor.Sync.GUI
@@ -15,6 +17,27 @@ namespace Fennotor.Sync.GUI
         public FennotorSyncSettingsViewModel(IUniClientConnection connection)
         {
             this.Connection = connection;
+        }
+
+        /// <summary>
+        /// (Re)loads the settings in a new UniT context, so rows changed by raw SQL show their
+        /// stored values.
+        /// </summary>
+        public void Setup()
+        {
+            this.UniT = new UniTDbContext(this.Connection.GetDbConnection(UniInstanceConnection.UniConfig));
+
+            var syncTypes = this.UniT.SyncTypes.ToDictionary(x => x.ID, x => x.Name);
+            this.SyncSettings = new BindingList<FennotorSyncSettingItem>(this.UniT.SyncSettings.ToList().Select(x => new FennotorSyncSettingItem
+            {
+                Enabled = x.Enable.GetValueOrDefault() != 0,
+                Type = x.SyncTypeRef.GetValueOrDefault(),
+                TypeName = syncTypes.TryGetValue(x.SyncTypeRef.GetValueOrDefault(), out var name) ? name : "",
+                InstanceName = x.InstanceName,
+                ClientNo = x.ClientNo.GetValueOrDefault(),
+                ConnectionInfo = x.ConnectionInfo,
+                SyncSetting = x
+            }).ToList());
         }
 
         /// <summary>
