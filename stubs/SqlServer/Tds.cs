@@ -287,6 +287,17 @@ sealed class TdsReader(byte[] d, int pos)
                 if (b == null) return (type, null);
                 return (type, !text ? b : unicode ? Encoding.Unicode.GetString(b) : Encoding.Latin1.GetString(b));
             }
+            case 0x63: case 0x23: case 0x22:
+            {
+                // ntext/text/image: SqlClient sends command text over 4000 characters as ntext.
+                I32();
+                if (t != 0x22) Bytes(5);
+                int len = I32();
+                var type = SqlType.Parse(t == 0x22 ? "varbinary" : "nvarchar");
+                if (len == -1) return (type, null);
+                var b = Bytes(len);
+                return (type, t == 0x22 ? b : t == 0x63 ? Encoding.Unicode.GetString(b) : Encoding.Latin1.GetString(b));
+            }
             default: throw new SqlErr(8016, $"The stand-in does not support parameter TDS type 0x{t:X2}.");
         }
     }
