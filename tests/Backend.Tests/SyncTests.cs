@@ -1,0 +1,77 @@
+using System.Collections.Generic;
+using System.Linq;
+using Fennotor.Common.Utils.MSLog;
+using Fennotor.Connections.UserConnectionsInterop;
+using Fennotor.Interop.UniV3.UserConnections;
+using Fennotor.Sync;
+using Microsoft.Win32;
+using Xunit;
+
+namespace Backend.Tests
+{
+    public class SyncTests
+    {
+        static IUniClientConnection Setup(int clientNo, string sellerName)
+        {
+            // MSLog reads the Uni version that Uni's installation leaves in the registry.
+            Registry.LocalMachine.CreateSubKey(@"SOFTWARE\Uni Micro\Uni32\Versjon").SetValue("M4", "4.0");
+            var connection = SyncScratch.Client(clientNo, 2024).CreateUniClientConnection();
+            connection.Execute("INSERT INTO t..SyncTypes (ID, Name, ManagerAQN) VALUES (1, 'CyteDex', @1)", typeof(Fennotor.Sync.Custom.CustomSyncManager).AssemblyQualifiedName);
+            connection.Execute("INSERT INTO t..SyncSettings (Enable, SyncTypeRef, InstanceName, ClientNo, ConnectionInfo) VALUES (1, 1, @1, @2, @3)", connection.DataSource, clientNo,
+                "<CustomSyncSettings><Registers><Register Name=\"Employee\" Enabled=\"true\" /><Register Name=\"Seller\" Enabled=\"true\" /></Registers></CustomSyncSettings>");
+            connection.Execute("INSERT INTO t..CyteDex_Employee (EmployeeNumber, EmployeeName, Address1, PostalCode, PostalArea, EmployeeNotActive) VALUES (101, 'Kari Nordmann', 'Storgata 1', '0155', 'Oslo', 0), (102, 'Ola Nordmann', 'Lillegata 2', '5003', 'Bergen', 1)");
+            connection.Execute("INSERT INTO t..CyteDex_Seller (SellerNumber, SellerName) VALUES (11, 'Selger En'), (12, @1)", sellerName);
+            return connection;
+        }
+
+        [Fact]
+        public void SyncEverything_CopiesEmployeesAndSellersFromTheViews_AndWritesRegisterStatusAndLog()
+        {
+            var connection = Setup(61, "Selger To");
+            int settingId = 1, agentId = 1;
+            string agentVersion = "1.0";
+
+            // The sync service's part (the README's example):
+            var manager = new SyncSettingProvider(settingId, connection).CreateManager();
+            manager.MSLog = new MSLog(connection, agentId, agentVersion);
+            var result = manager.SyncEverything();
+
+            Assert.Equal(new[] { 3, 17 }, result.RegisterResults.Keys);
+            Assert.Equal(new[] { "Kari Nordmann", "Ola Nordmann" }, connection.GetList<string>("SELECT n.Name FROM c..tl_Employee AS e INNER JOIN c..c_Name AS n ON n.ID = e.NameID ORDER BY e.EmployeeNumber"));
+            Assert.Equal("Storgata 1", connection.GetSQL<string>("SELECT a.Address FROM c..c_Address AS a INNER JOIN c..tl_Employee AS e ON e.NameID = a.NameLink WHERE e.EmployeeNumber = 101"));
+            Assert.Equal((short)1, connection.GetSQL<short>("SELECT EmpStatus FROM y..LN_EmployeeDetails WHERE EmpNo = 102"));
+            Assert.Equal(new[] { "Selger En", "Selger To" }, connection.GetList<string>("SELECT Navn FROM c..Selger ORDER BY Nr"));
+            Assert.Equal(2, connection.GetSQL<int>("SELECT COUNT(*) FROM t..SyncRegisterStatus AS s INNER JOIN t..SyncRegisterSettings AS r ON r.ID = s.SyncRegisterSettingsRef WHERE r.SyncSettingsRef = 1 AND r.RegisterRef IN (3, 17) AND s.LastCompleted IS NOT NULL"));
+            Assert.Equal(0, connection.GetSQL<int>("SELECT COUNT(*) FROM t..SyncFailed"));
+            Assert.Equal((short)0, connection.GetSQL<short>("SELECT CurrentlyActive FROM t..SyncStatus WHERE SyncSettingsRef = 1"));
+            Assert.Equal(new[] { "Client 61 (2024): Sync starting.", "Client 61 (2024): Sync completed." }, connection.GetList<string>("SELECT Message FROM t..MSLog WHERE Type = @1 ORDER BY ID", (int)MSLogType.MessageAndLogAll));
+
+            // The next run copies only what changed in the views.
+            connection.Execute("UPDATE t..CyteDex_Employee SET EmployeeName = 'Kari Hansen' WHERE EmployeeNumber = 101");
+            connection.Execute("UPDATE t..CyteDex_Seller SET SellerName = 'Selger Tre' WHERE SellerNumber = 12");
+            result = manager.SyncEverything();
+            Assert.Equal(new object[] { 101 }, result.RegisterResults[3].RecordResults.Select(x => x.PK));
+            Assert.Equal(new object[] { 12 }, result.RegisterResults[17].RecordResults.Select(x => x.PK));
+            Assert.Equal("Kari Hansen", connection.GetSQL<string>("SELECT n.Name FROM c..tl_Employee AS e INNER JOIN c..c_Name AS n ON n.ID = e.NameID WHERE e.EmployeeNumber = 101"));
+            Assert.Equal("Selger Tre", connection.GetSQL<string>("SELECT Navn FROM c..Selger WHERE Nr = 12"));
+        }
+
+        [Fact]
+        public void Sync_WhenAHandlerFails_ReportsIt_KeepsItsRegisterStatus_AndRunsTheOtherRegisters()
+        {
+            // A seller without a name cannot be written to c..Selger, so the seller handler throws.
+            var connection = Setup(62, null);
+            var manager = new SyncSettingProvider(1, connection).CreateManager();
+            var messages = new List<string>();
+            manager.Message += (s, e) => messages.Add(e.Message);
+
+            var result = manager.Sync(new[] { 17, 3 });
+
+            Assert.Equal(new[] { 3 }, result.RegisterResults.Keys);
+            Assert.Contains(messages, x => x.StartsWith("An error occurred in sync handler for type 17:"));
+            Assert.Equal(2, connection.GetSQL<int>("SELECT COUNT(*) FROM c..tl_Employee"));
+            Assert.Equal(new[] { 3 }, connection.GetList<int>("SELECT r.RegisterRef FROM t..SyncRegisterStatus AS s INNER JOIN t..SyncRegisterSettings AS r ON r.ID = s.SyncRegisterSettingsRef"));
+            Assert.Equal((short)0, connection.GetSQL<short>("SELECT CurrentlyActive FROM t..SyncStatus WHERE SyncSettingsRef = 1"));
+        }
+    }
+}
