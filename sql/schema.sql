@@ -1,3 +1,18 @@
+-- Schema of the Uni databases that the started jobs read and write, in its plainest form: only the
+-- columns that the code uses. Written with Uni's aliases (c.. = uni_<client>, y.. = uni_<client>_<year>,
+-- t.. = unit_<client>, ty.. = unit_<client>_<year>), so that it is run through a connection that
+-- rewrites them for one client and year; uniadmin.. is shared by all clients. Batches end at GO.
+
+-- Uni administration and client
+IF OBJECT_ID('uniadmin..adm_Client') IS NULL
+    CREATE TABLE uniadmin..adm_Client (Number INT NOT NULL, Year SMALLINT NOT NULL, Name NVARCHAR(100) NULL)
+GO
+IF OBJECT_ID('uniadmin..adm_User') IS NULL
+    CREATE TABLE uniadmin..adm_User (ID INT NOT NULL PRIMARY KEY, Name NVARCHAR(100) NULL)
+GO
+CREATE TABLE t..Company (BranchTypesRef INT NULL)
+GO
+
 -- Sync (038 MSLog, 055 sync engine, 056 custom handlers, 058 sync settings)
 CREATE TABLE t..MSLog (ID int IDENTITY(1,1) PRIMARY KEY, AgentID int, AgentVersion varchar(50), Workstation varchar(50), UniVersion varchar(50), AdmUserRef int, LogDate datetime, Type int, Register int, Message nvarchar(max), Hidden smallint, LogLevel int, Description nvarchar(255), TransMainRef int, ExValue1 int, ExValue2 int, ExValue3 decimal(18,4), ExValue4 nvarchar(255))
 GO
@@ -17,18 +32,11 @@ CREATE TABLE t..SyncFailed (ID int IDENTITY(1,1) PRIMARY KEY, SyncSettingRef int
 GO
 CREATE TABLE t..Import_Source (ID int IDENTITY(1,1) PRIMARY KEY, SyncSettingsRef int, SyncTypeRef int, CreatedDate datetime)
 GO
--- The CyteDex side: the views read its employee and seller tables.
-CREATE TABLE t..CyteDex_Employee (EmployeeNumber int PRIMARY KEY, EmployeeName nvarchar(255), Address1 nvarchar(255), Address2 nvarchar(255), PostalCode varchar(20), PostalArea nvarchar(100), EmailAddress varchar(255), PhoneNumber varchar(50), MobilePhoneNumber varchar(50), EmployeeNotActive smallint, SocialSecurityNumber varchar(20), Dim1 int, Dim2 int, Dim3 int, Dim4 int, Dim5 int, Dim6 int, Dim7 int, Dim8 int, Dim9 int, Dim10 int)
+-- The CyteDex views that 056 reads, in their plainest form: tables of the views' columns (the views
+-- themselves belong to the CyteDex side, and CREATE VIEW takes no database prefix).
+CREATE TABLE t..vw_CyteDex_Employee (EmployeeNumber int PRIMARY KEY, EmployeeName nvarchar(255), Address1 nvarchar(255), Address2 nvarchar(255), PostalCode varchar(20), PostalArea nvarchar(100), EmailAddress varchar(255), PhoneNumber varchar(50), MobilePhoneNumber varchar(50), EmployeeNotActive smallint, SocialSecurityNumber varchar(20), Dim1 int, Dim2 int, Dim3 int, Dim4 int, Dim5 int, Dim6 int, Dim7 int, Dim8 int, Dim9 int, Dim10 int)
 GO
-USE t
-GO
-CREATE VIEW vw_CyteDex_Employee AS SELECT EmployeeNumber, EmployeeName, Address1, Address2, PostalCode, PostalArea, EmailAddress, PhoneNumber, MobilePhoneNumber, EmployeeNotActive, SocialSecurityNumber, Dim1, Dim2, Dim3, Dim4, Dim5, Dim6, Dim7, Dim8, Dim9, Dim10 FROM CyteDex_Employee
-GO
-CREATE TABLE t..CyteDex_Seller (SellerNumber int PRIMARY KEY, SellerName nvarchar(50))
-GO
-USE t
-GO
-CREATE VIEW vw_CyteDex_Seller AS SELECT SellerNumber, SellerName FROM CyteDex_Seller
+CREATE TABLE t..vw_CyteDex_Seller (SellerNumber int PRIMARY KEY, SellerName nvarchar(50))
 GO
 CREATE TABLE c..c_Name (ID int PRIMARY KEY, Name nvarchar(255))
 GO

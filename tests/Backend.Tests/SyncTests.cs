@@ -9,25 +9,33 @@ using Xunit;
 
 namespace Backend.Tests
 {
+    [Collection("sql")]
     public class SyncTests
     {
-        static IUniClientConnection Setup(int clientNo, string sellerName)
+        private readonly SqlServerFixture sql;
+
+        public SyncTests(SqlServerFixture sql)
+        {
+            this.sql = sql;
+        }
+
+        IUniClientConnection Setup(int clientNo, string sellerName)
         {
             // MSLog reads the Uni version that Uni's installation leaves in the registry.
             Registry.LocalMachine.CreateSubKey(@"SOFTWARE\Uni Micro\Uni32\Versjon").SetValue("M4", "4.0");
-            var connection = SyncScratch.Client(clientNo, 2024).CreateUniClientConnection();
+            var connection = sql.CreateClient(clientNo, 2024).CreateUniClientConnection();
             connection.Execute("INSERT INTO t..SyncTypes (ID, Name, ManagerAQN) VALUES (1, 'CyteDex', @1)", typeof(Fennotor.Sync.Custom.CustomSyncManager).AssemblyQualifiedName);
             connection.Execute("INSERT INTO t..SyncSettings (Enable, SyncTypeRef, InstanceName, ClientNo, ConnectionInfo) VALUES (1, 1, @1, @2, @3)", connection.DataSource, clientNo,
                 "<CustomSyncSettings><Registers><Register Name=\"Employee\" Enabled=\"true\" /><Register Name=\"Seller\" Enabled=\"true\" /></Registers></CustomSyncSettings>");
-            connection.Execute("INSERT INTO t..CyteDex_Employee (EmployeeNumber, EmployeeName, Address1, PostalCode, PostalArea, EmployeeNotActive) VALUES (101, 'Kari Nordmann', 'Storgata 1', '0155', 'Oslo', 0), (102, 'Ola Nordmann', 'Lillegata 2', '5003', 'Bergen', 1)");
-            connection.Execute("INSERT INTO t..CyteDex_Seller (SellerNumber, SellerName) VALUES (11, 'Selger En'), (12, @1)", sellerName);
+            connection.Execute("INSERT INTO t..vw_CyteDex_Employee (EmployeeNumber, EmployeeName, Address1, PostalCode, PostalArea, EmployeeNotActive) VALUES (101, 'Kari Nordmann', 'Storgata 1', '0155', 'Oslo', 0), (102, 'Ola Nordmann', 'Lillegata 2', '5003', 'Bergen', 1)");
+            connection.Execute("INSERT INTO t..vw_CyteDex_Seller (SellerNumber, SellerName) VALUES (11, 'Selger En'), (12, @1)", sellerName);
             return connection;
         }
 
         [Fact]
         public void SyncEverything_CopiesEmployeesAndSellersFromTheViews_AndWritesRegisterStatusAndLog()
         {
-            var connection = Setup(61, "Selger To");
+            var connection = Setup(1061, "Selger To");
             int settingId = 1, agentId = 1;
             string agentVersion = "1.0";
 
@@ -44,11 +52,11 @@ namespace Backend.Tests
             Assert.Equal(2, connection.GetSQL<int>("SELECT COUNT(*) FROM t..SyncRegisterStatus AS s INNER JOIN t..SyncRegisterSettings AS r ON r.ID = s.SyncRegisterSettingsRef WHERE r.SyncSettingsRef = 1 AND r.RegisterRef IN (3, 17) AND s.LastCompleted IS NOT NULL"));
             Assert.Equal(0, connection.GetSQL<int>("SELECT COUNT(*) FROM t..SyncFailed"));
             Assert.Equal((short)0, connection.GetSQL<short>("SELECT CurrentlyActive FROM t..SyncStatus WHERE SyncSettingsRef = 1"));
-            Assert.Equal(new[] { "Client 61 (2024): Sync starting.", "Client 61 (2024): Sync completed." }, connection.GetList<string>("SELECT Message FROM t..MSLog WHERE Type = @1 ORDER BY ID", (int)MSLogType.MessageAndLogAll));
+            Assert.Equal(new[] { "Client 1061 (2024): Sync starting.", "Client 1061 (2024): Sync completed." }, connection.GetList<string>("SELECT Message FROM t..MSLog WHERE Type = @1 ORDER BY ID", (int)MSLogType.MessageAndLogAll));
 
             // The next run copies only what changed in the views.
-            connection.Execute("UPDATE t..CyteDex_Employee SET EmployeeName = 'Kari Hansen' WHERE EmployeeNumber = 101");
-            connection.Execute("UPDATE t..CyteDex_Seller SET SellerName = 'Selger Tre' WHERE SellerNumber = 12");
+            connection.Execute("UPDATE t..vw_CyteDex_Employee SET EmployeeName = 'Kari Hansen' WHERE EmployeeNumber = 101");
+            connection.Execute("UPDATE t..vw_CyteDex_Seller SET SellerName = 'Selger Tre' WHERE SellerNumber = 12");
             result = manager.SyncEverything();
             Assert.Equal(new object[] { 101 }, result.RegisterResults[3].RecordResults.Select(x => x.PK));
             Assert.Equal(new object[] { 12 }, result.RegisterResults[17].RecordResults.Select(x => x.PK));
@@ -60,7 +68,7 @@ namespace Backend.Tests
         public void Sync_WhenAHandlerFails_ReportsIt_KeepsItsRegisterStatus_AndRunsTheOtherRegisters()
         {
             // A seller without a name cannot be written to c..Selger, so the seller handler throws.
-            var connection = Setup(62, null);
+            var connection = Setup(1062, null);
             var manager = new SyncSettingProvider(1, connection).CreateManager();
             var messages = new List<string>();
             manager.Message += (s, e) => messages.Add(e.Message);
