@@ -13,7 +13,8 @@ GO
 CREATE TABLE t..Company (BranchTypesRef INT NULL)
 GO
 
--- Sync (038 MSLog, 055 sync engine, 056 custom handlers, 058 sync settings)
+-- Sync (038 MSLog, 055 sync engine, 056 custom handlers, 058 sync settings). The Uni tables from c_Name on are
+-- also other areas' tables: created here only if no earlier section made them, which then needs these columns.
 CREATE TABLE t..MSLog (ID int IDENTITY(1,1) PRIMARY KEY, AgentID int, AgentVersion varchar(50), Workstation varchar(50), UniVersion varchar(50), AdmUserRef int, LogDate datetime, Type int, Register int, Message nvarchar(max), Hidden smallint, LogLevel int, Description nvarchar(255), TransMainRef int, ExValue1 int, ExValue2 int, ExValue3 decimal(18,4), ExValue4 nvarchar(255))
 GO
 CREATE TABLE t..MSLogAgentSettings (AgentID int PRIMARY KEY, DaysToKeep int)
@@ -38,21 +39,30 @@ CREATE TABLE t..vw_CyteDex_Employee (EmployeeNumber int PRIMARY KEY, EmployeeNam
 GO
 CREATE TABLE t..vw_CyteDex_Seller (SellerNumber int PRIMARY KEY, SellerName nvarchar(50))
 GO
-CREATE TABLE c..c_Name (ID int PRIMARY KEY, Name nvarchar(255))
+IF OBJECT_ID('c..c_Name') IS NULL
+    CREATE TABLE c..c_Name (ID int PRIMARY KEY, Name nvarchar(255))
 GO
-CREATE TABLE c..c_Address (ID int PRIMARY KEY, NameLink int, mail smallint, Delivery smallint, Address nvarchar(255), Address2 nvarchar(255), Postal_code varchar(20), City nvarchar(100))
+IF OBJECT_ID('c..c_Address') IS NULL
+    CREATE TABLE c..c_Address (ID int PRIMARY KEY, NameLink int, mail smallint, Delivery smallint, Address nvarchar(255), Address2 nvarchar(255), Postal_code varchar(20), City nvarchar(100))
 GO
-CREATE TABLE c..c_Phone (ID int PRIMARY KEY, NameLink int, standard smallint, phonetype int, Phone varchar(50))
+IF OBJECT_ID('c..c_Phone') IS NULL
+    CREATE TABLE c..c_Phone (ID int PRIMARY KEY, NameLink int, standard smallint, phonetype int, Phone varchar(50))
 GO
-CREATE TABLE c..c_email (ID int PRIMARY KEY, NameLink int, standard smallint, mailadr varchar(255))
+IF OBJECT_ID('c..c_email') IS NULL
+    CREATE TABLE c..c_email (ID int PRIMARY KEY, NameLink int, standard smallint, mailadr varchar(255))
 GO
-CREATE TABLE c..NrSerie (Navn varchar(50) PRIMARY KEY, Neste int)
+IF OBJECT_ID('c..NrSerie') IS NULL
+    CREATE TABLE c..NrSerie (Navn varchar(50) PRIMARY KEY, Neste int)
 GO
-INSERT INTO c..NrSerie (Navn, Neste) VALUES ('navn', 1)
+IF NOT EXISTS (SELECT * FROM c..NrSerie WHERE Navn = 'navn')
+    INSERT INTO c..NrSerie (Navn, Neste) VALUES ('navn', 1)
 GO
-CREATE TABLE c..tl_Employee (EmployeeNumber int PRIMARY KEY, NameID int, SosialSecurityNumber varchar(20), Dim1 int, Dim2 int, Dim3 int, Dim4 int, Dim5 int, Dim6 int, Dim7 int, Dim8 int, Dim9 int, Dim10 int)
+IF OBJECT_ID('c..tl_Employee') IS NULL
+    CREATE TABLE c..tl_Employee (EmployeeNumber int PRIMARY KEY, NameID int, SosialSecurityNumber varchar(20), Dim1 int, Dim2 int, Dim3 int, Dim4 int, Dim5 int, Dim6 int, Dim7 int, Dim8 int, Dim9 int, Dim10 int)
 GO
-CREATE TABLE c..Selger (Nr int PRIMARY KEY, Navn nvarchar(50) NOT NULL, LastEdit datetime)
+IF OBJECT_ID('c..Selger') IS NULL
+    CREATE TABLE c..Selger (Nr int PRIMARY KEY, Navn nvarchar(50) NOT NULL, LastEdit datetime)
 GO
-CREATE TABLE y..LN_EmployeeDetails (ID int PRIMARY KEY, EmpNo int, EmpStatus smallint)
+IF OBJECT_ID('y..LN_EmployeeDetails') IS NULL
+    CREATE TABLE y..LN_EmployeeDetails (ID int PRIMARY KEY, EmpNo int, EmpStatus smallint)
 GO
