@@ -51,33 +51,18 @@ CREATE TABLE t..OrderHourActivityInclusion (
     OrderRef INT NOT NULL,
     HourActivityRef INT NOT NULL
 )
--- Hours, orders and absence codes (002-008, 011, 015, 020, 030, 066, 067, 069). ty..TransMain, ty..TransPayroll and
--- t..Activities are also other areas' tables: created here only if no earlier section made them.
+GO
+-- Hours, orders and absence codes (002-008, 011, 015, 020, 030, 066, 067, 069)
 CREATE TABLE t..AbsenceCodes (ID INT IDENTITY(1,1) PRIMARY KEY, Code INT NULL, Name NVARCHAR(50) NULL, Remark NVARCHAR(255) NULL,
     CreatedDate DATETIME NULL, CreatedBy INT NULL, LastEdit DATETIME NULL, LastEditBy INT NULL)
 GO
 CREATE TABLE c..VareLnOrdre (ID INT IDENTITY(1,1) PRIMARY KEY, Ordrenr INT NULL, ItemNr NVARCHAR(30) NULL, Varetekst NVARCHAR(100) NULL,
     Antall DECIMAL(18,4) NULL, Anbudtype INT NULL)
 GO
-IF OBJECT_ID('ty..TransMain') IS NULL
-    CREATE TABLE ty..TransMain (ID INT NOT NULL PRIMARY KEY, Date DATETIME NULL, Amount FLOAT NULL, tl_EmployeeRef INT NULL,
-        ActivitiesRef INT NULL, CustomerRef INT NULL, OrderRef INT NULL, ItemNr NVARCHAR(30) NULL)
-GO
-IF OBJECT_ID('ty..TransPayroll') IS NULL
-    CREATE TABLE ty..TransPayroll (ID INT NOT NULL PRIMARY KEY, TransMainRef INT NULL, GridColRef INT NULL, Amount FLOAT NULL)
-GO
-IF OBJECT_ID('t..Activities') IS NULL
-    CREATE TABLE t..Activities (ActivityID INT NOT NULL PRIMARY KEY, ActivityType INT NULL)
-GO
 CREATE TABLE t..ActivityTypes (ActivityType INT NOT NULL PRIMARY KEY, Statistic INT NULL)
 GO
 CREATE TABLE t..Payroll (ID INT NOT NULL PRIMARY KEY, Type INT NULL)
 GO
-CREATE TABLE c..tl_Employee (EmployeeNumber INT NOT NULL PRIMARY KEY, NameID INT NULL)
-GO
-CREATE TABLE c..c_Name (ID INT NOT NULL PRIMARY KEY, Name NVARCHAR(100) NULL)
-GO
-CREATE TABLE y..LN_EmployeeDetails (EmpNo INT NOT NULL, EmpStatus INT NULL)
 -- CyteDex time import (CyteDex.TransImport in 018; run by 024, 027 and 029 AldaNor). t..Import_Batch is 043's ImportBatch (also used by 045/046).
 CREATE TABLE t..Import_TransMain (
     ID INT IDENTITY(1,1) NOT NULL PRIMARY KEY,
@@ -134,10 +119,11 @@ CREATE TABLE ty..TransMain (
     Date DATETIME NULL,
     FromTime DATETIME NULL,
     ToTime DATETIME NULL,
-    Amount DECIMAL(18,2) NULL,
+    Amount FLOAT NULL,
     ActivitiesRef INT NULL,
     CustomerRef INT NULL,
     OrderRef INT NULL,
+    ItemNr NVARCHAR(30) NULL,
     Remarks NVARCHAR(255) NULL
 )
 GO
@@ -159,6 +145,7 @@ CREATE TABLE ty..TransPayroll (
     Sats DECIMAL(18,2) NULL,
     Cost DECIMAL(18,2) NULL
 )
+GO
 -- EvmeRio data import
 CREATE TABLE t..Import_Handlers (ID INT IDENTITY(1,1) PRIMARY KEY, DataHandlerAQN NVARCHAR(500) NULL)
 GO
@@ -171,10 +158,7 @@ CREATE TABLE t..Import_RegisterLink (ID INT IDENTITY(1,1) PRIMARY KEY, InternalI
 GO
 CREATE TABLE t..Import_Status (ID INT NOT NULL PRIMARY KEY, Locked SMALLINT NULL, UniUserId INT NULL, UserPcName NVARCHAR(100) NULL, LastEdit DATETIME NULL)
 GO
-CREATE TABLE t..Import_Batch (ID INT IDENTITY(1,1) PRIMARY KEY, UserRef INT NULL, CreatedDate DATETIME NULL, ExpireDate DATETIME NULL,
-    FinishedDate DATETIME NULL, Status INT NULL)
--- Sync (038 MSLog, 055 sync engine, 056 custom handlers, 058 sync settings). The Uni tables from c_Name on are
--- also other areas' tables: created here only if no earlier section made them, which then needs these columns.
+-- Sync (038 MSLog, 055 sync engine, 056 custom handlers, 058 sync settings)
 CREATE TABLE t..MSLog (ID int IDENTITY(1,1) PRIMARY KEY, AgentID int, AgentVersion varchar(50), Workstation varchar(50), UniVersion varchar(50), AdmUserRef int, LogDate datetime, Type int, Register int, Message nvarchar(max), Hidden smallint, LogLevel int, Description nvarchar(255), TransMainRef int, ExValue1 int, ExValue2 int, ExValue3 decimal(18,4), ExValue4 nvarchar(255))
 GO
 CREATE TABLE t..MSLogAgentSettings (AgentID int PRIMARY KEY, DaysToKeep int)
@@ -199,30 +183,22 @@ CREATE TABLE t..vw_CyteDex_Employee (EmployeeNumber int PRIMARY KEY, EmployeeNam
 GO
 CREATE TABLE t..vw_CyteDex_Seller (SellerNumber int PRIMARY KEY, SellerName nvarchar(50))
 GO
-IF OBJECT_ID('c..c_Name') IS NULL
-    CREATE TABLE c..c_Name (ID int PRIMARY KEY, Name nvarchar(255))
+CREATE TABLE c..c_Name (ID int PRIMARY KEY, Name nvarchar(255))
 GO
-IF OBJECT_ID('c..c_Address') IS NULL
-    CREATE TABLE c..c_Address (ID int PRIMARY KEY, NameLink int, mail smallint, Delivery smallint, Address nvarchar(255), Address2 nvarchar(255), Postal_code varchar(20), City nvarchar(100))
+CREATE TABLE c..c_Address (ID int PRIMARY KEY, NameLink int, mail smallint, Delivery smallint, Address nvarchar(255), Address2 nvarchar(255), Postal_code varchar(20), City nvarchar(100))
 GO
-IF OBJECT_ID('c..c_Phone') IS NULL
-    CREATE TABLE c..c_Phone (ID int PRIMARY KEY, NameLink int, standard smallint, phonetype int, Phone varchar(50))
+CREATE TABLE c..c_Phone (ID int PRIMARY KEY, NameLink int, standard smallint, phonetype int, Phone varchar(50))
 GO
-IF OBJECT_ID('c..c_email') IS NULL
-    CREATE TABLE c..c_email (ID int PRIMARY KEY, NameLink int, standard smallint, mailadr varchar(255))
+CREATE TABLE c..c_email (ID int PRIMARY KEY, NameLink int, standard smallint, mailadr varchar(255))
 GO
-IF OBJECT_ID('c..NrSerie') IS NULL
-    CREATE TABLE c..NrSerie (Navn varchar(50) PRIMARY KEY, Neste int)
+CREATE TABLE c..NrSerie (Navn varchar(50) PRIMARY KEY, Neste int)
 GO
 IF NOT EXISTS (SELECT * FROM c..NrSerie WHERE Navn = 'navn')
     INSERT INTO c..NrSerie (Navn, Neste) VALUES ('navn', 1)
 GO
-IF OBJECT_ID('c..tl_Employee') IS NULL
-    CREATE TABLE c..tl_Employee (EmployeeNumber int PRIMARY KEY, NameID int, SosialSecurityNumber varchar(20), Dim1 int, Dim2 int, Dim3 int, Dim4 int, Dim5 int, Dim6 int, Dim7 int, Dim8 int, Dim9 int, Dim10 int)
+CREATE TABLE c..tl_Employee (EmployeeNumber int PRIMARY KEY, NameID int, SosialSecurityNumber varchar(20), Dim1 int, Dim2 int, Dim3 int, Dim4 int, Dim5 int, Dim6 int, Dim7 int, Dim8 int, Dim9 int, Dim10 int)
 GO
-IF OBJECT_ID('c..Selger') IS NULL
-    CREATE TABLE c..Selger (Nr int PRIMARY KEY, Navn nvarchar(50) NOT NULL, LastEdit datetime)
+CREATE TABLE c..Selger (Nr int PRIMARY KEY, Navn nvarchar(50) NOT NULL, LastEdit datetime)
 GO
-IF OBJECT_ID('y..LN_EmployeeDetails') IS NULL
-    CREATE TABLE y..LN_EmployeeDetails (ID int PRIMARY KEY, EmpNo int, EmpStatus smallint)
+CREATE TABLE y..LN_EmployeeDetails (ID int PRIMARY KEY, EmpNo int, EmpStatus smallint)
 GO
