@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Text;
 using CyteDex;
 using Fennotor.Common.Utils;
@@ -25,6 +26,40 @@ namespace Backend.Tests
 
             Assert.Equal(("srv", "sa", "pw", 2, 5, 2024, "Status IN (0,-1)"),
                 (read.ConnectionInfo.DataSource, read.ConnectionInfo.UserID, read.ConnectionInfo.Password, read.ConnectionInfo.UniUserID, read.ConnectionInfo.ClientNo, read.ConnectionInfo.ClientYear, read.Where));
+        }
+    }
+
+    [Collection("sql")]
+    public class TransImportTests
+    {
+        readonly SqlServerFixture sql;
+
+        public TransImportTests(SqlServerFixture sql)
+        {
+            this.sql = sql;
+        }
+
+        [Fact]
+        public void Import_WritesStagedHoursToTheYearTables_AndFailsARowItCannotImport()
+        {
+            var connectionInfo = sql.CreateClient(71, 2024);
+            var import = new TransImport(connectionInfo) { Where = new[] { "Status IN (0,-1)" } };
+            var staging = import.Connection;
+            int ok = staging.GetSQL<int>("INSERT INTO t..Import_TransMain (Status, TransType, EmployeeRef, Date, Amount) OUTPUT INSERTED.ID VALUES (0, 1, 10, '2024-03-01', 7.5)");
+            int bad = staging.GetSQL<int>("INSERT INTO t..Import_TransMain (Status, TransType, EmployeeRef, Date, Amount) OUTPUT INSERTED.ID VALUES (0, 1, NULL, '2024-03-02', 3)");
+            staging.Execute("INSERT INTO t..Import_TransInvoice (Import_TransMainRef, Amount, ArticleRef, Price) VALUES (@1, 7.5, 'A1', 100)", ok);
+            staging.Execute("INSERT INTO t..Import_TransPayroll (Import_TransMainRef, Amount, GridColRef, Rate) VALUES (@1, 7.5, 3, 250)", ok);
+
+            import.FetchData();
+            import.Import();
+
+            var transMainRef = staging.GetSQL<int>("SELECT TransMainRef FROM t..Import_TransMain WHERE ID = @1", ok);
+            Assert.Equal((short)1, staging.GetSQL<short>("SELECT Status FROM t..Import_TransMain WHERE ID = @1", ok));
+            Assert.Equal(ok, staging.GetSQL<int>("SELECT Import_TransMainRef FROM ty..TransMain WHERE ID = @1", transMainRef));
+            Assert.Equal(transMainRef, staging.GetSQL<int>("SELECT TransMainRef FROM ty..TransInvoice WHERE ArticleRef = 'A1'"));
+            Assert.Equal(transMainRef, staging.GetSQL<int>("SELECT TransMainRef FROM ty..TransPayroll WHERE Sats = 250"));
+            Assert.Equal((short)-1, staging.GetSQL<short>("SELECT Status FROM t..Import_TransMain WHERE ID = @1", bad));
+            Assert.Contains("EmployeeRef", ((ImportStatus)import.CurrentData.Select("ID = " + bad)[0]["ImportStatus"]).Description);
         }
     }
 }
