@@ -7,7 +7,7 @@ namespace Fennotor.Timereg.Employee.Category.GUI.ViewModels {
     /// Wraps one CategoryObject for the grid. Checked, ID and Name read and write straight through
     /// to Record, so Record must be set before they are used.
     /// </summary>
-    class CategoryViewModel
+    class CategoryViewModel : INotifyPropertyChanged
     {
         #region Fields (3) 
 
