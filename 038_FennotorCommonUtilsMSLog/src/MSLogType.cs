@@ -7,6 +7,8 @@ namespace Fennotor.Common.Utils.MSLog
 	{
 		Info = 1,
 		Warning = 2,
-		Error = 3
+		Error = 3,
+		Add = 4,
+		MessageAndLogAll = 5
 	}
 }
