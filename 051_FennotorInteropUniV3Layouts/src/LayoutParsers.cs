@@ -48,7 +48,7 @@ namespace Fennotor.Interop.UniV3.Layouts
         /// The string overload defaults the key column to "Name", not "Key" as in the generic
         /// version.
         /// </summary>
-        public static Dictionary<string, string> AsDictionary(UniLayout layout, string keycolumnname = "Name", string valuecolumnname = "Value")
+        public static Dictionary<string, string> AsDictionary(this UniLayout layout, string keycolumnname = "Name", string valuecolumnname = "Value")
         {
             return AsDictionary<string, string>(layout, keycolumnname, valuecolumnname);
         }
