@@ -1,0 +1,228 @@
+-- Schema of the Uni databases that the started jobs read and write, in its plainest form: only the
+-- columns that the code uses. Written with Uni's aliases (c.. = uni_<client>, y.. = uni_<client>_<year>,
+-- t.. = unit_<client>, ty.. = unit_<client>_<year>), so that it is run through a connection that
+-- rewrites them for one client and year; uniadmin.. is shared by all clients. Batches end at GO.
+
+-- Uni administration and client
+IF OBJECT_ID('uniadmin..adm_Client') IS NULL
+    CREATE TABLE uniadmin..adm_Client (Number INT NOT NULL, Year SMALLINT NOT NULL, Name NVARCHAR(100) NULL)
+GO
+IF OBJECT_ID('uniadmin..adm_User') IS NULL
+    CREATE TABLE uniadmin..adm_User (ID INT NOT NULL PRIMARY KEY, Name NVARCHAR(100) NULL)
+GO
+CREATE TABLE t..Company (BranchTypesRef INT NULL)
+GO
+
+-- Timereg
+CREATE TABLE t..Activities (
+    ActivityID INT NOT NULL PRIMARY KEY,
+    ActivityName NVARCHAR(50) NULL,
+    ActivityGroups INT NULL,
+    ActivityType INT NULL,
+    ExcludeFromStatistics SMALLINT NULL,
+    Remarks NVARCHAR(255) NULL,
+    StdArea INT NULL,
+    StdArticlePrice MONEY NULL,
+    StdArticleRef NVARCHAR(50) NULL,
+    StdCost MONEY NULL,
+    StdDepartment INT NULL,
+    StdPayrollPrice MONEY NULL,
+    StdPayrollRef NVARCHAR(50) NULL,
+    StdProject INT NULL,
+    StdResponsiblity INT NULL,
+    PriceCollectionRef INT NULL,
+    ToInvoice SMALLINT NULL,
+    GroupLevelInvoice SMALLINT NULL,
+    BigbookRef INT NULL,
+    ArticleRef NVARCHAR(50) NULL,
+    NotActive SMALLINT NULL,
+    Salarytype NVARCHAR(50) NULL,
+    PriceFromArticle SMALLINT NULL,
+    NeedExplaination SMALLINT NULL,
+    ismachineactivity INT NULL,
+    WSActivateOnWeb INT NULL,
+    LastEdit DATETIME NULL,
+    BudgetType INT NULL
+)
+GO
+CREATE TABLE t..OrderHourActivityInclusion (
+    Id INT IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    Created DATETIME NOT NULL DEFAULT GETDATE(),
+    OrderRef INT NOT NULL,
+    HourActivityRef INT NOT NULL
+)
+-- Hours, orders and absence codes (002-008, 011, 015, 020, 030, 066, 067, 069). ty..TransMain, ty..TransPayroll and
+-- t..Activities are also other areas' tables: created here only if no earlier section made them.
+CREATE TABLE t..AbsenceCodes (ID INT IDENTITY(1,1) PRIMARY KEY, Code INT NULL, Name NVARCHAR(50) NULL, Remark NVARCHAR(255) NULL,
+    CreatedDate DATETIME NULL, CreatedBy INT NULL, LastEdit DATETIME NULL, LastEditBy INT NULL)
+GO
+CREATE TABLE c..VareLnOrdre (ID INT IDENTITY(1,1) PRIMARY KEY, Ordrenr INT NULL, ItemNr NVARCHAR(30) NULL, Varetekst NVARCHAR(100) NULL,
+    Antall DECIMAL(18,4) NULL, Anbudtype INT NULL)
+GO
+IF OBJECT_ID('ty..TransMain') IS NULL
+    CREATE TABLE ty..TransMain (ID INT NOT NULL PRIMARY KEY, Date DATETIME NULL, Amount FLOAT NULL, tl_EmployeeRef INT NULL,
+        ActivitiesRef INT NULL, CustomerRef INT NULL, OrderRef INT NULL, ItemNr NVARCHAR(30) NULL)
+GO
+IF OBJECT_ID('ty..TransPayroll') IS NULL
+    CREATE TABLE ty..TransPayroll (ID INT NOT NULL PRIMARY KEY, TransMainRef INT NULL, GridColRef INT NULL, Amount FLOAT NULL)
+GO
+IF OBJECT_ID('t..Activities') IS NULL
+    CREATE TABLE t..Activities (ActivityID INT NOT NULL PRIMARY KEY, ActivityType INT NULL)
+GO
+CREATE TABLE t..ActivityTypes (ActivityType INT NOT NULL PRIMARY KEY, Statistic INT NULL)
+GO
+CREATE TABLE t..Payroll (ID INT NOT NULL PRIMARY KEY, Type INT NULL)
+GO
+CREATE TABLE c..tl_Employee (EmployeeNumber INT NOT NULL PRIMARY KEY, NameID INT NULL)
+GO
+CREATE TABLE c..c_Name (ID INT NOT NULL PRIMARY KEY, Name NVARCHAR(100) NULL)
+GO
+CREATE TABLE y..LN_EmployeeDetails (EmpNo INT NOT NULL, EmpStatus INT NULL)
+-- CyteDex time import (CyteDex.TransImport in 018; run by 024, 027 and 029 AldaNor). t..Import_Batch is 043's ImportBatch (also used by 045/046).
+CREATE TABLE t..Import_TransMain (
+    ID INT IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    Status SMALLINT NOT NULL DEFAULT 0,
+    TransMainRef INT NULL,
+    EditDate DATETIME NULL,
+    TransType INT NULL,
+    EmployeeRef INT NULL,
+    Date DATETIME NULL,
+    FromTime DATETIME NULL,
+    ToTime DATETIME NULL,
+    Amount DECIMAL(18,2) NULL,
+    HourActivityRef INT NULL,
+    CustomerRef INT NULL,
+    OrderRef INT NULL,
+    Remark NVARCHAR(255) NULL
+)
+GO
+CREATE TABLE t..Import_TransInvoice (
+    ID INT IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    Import_TransMainRef INT NULL,
+    TransInvoiceRef INT NULL,
+    Amount FLOAT NULL,
+    ArticleRef NVARCHAR(20) NULL,
+    ArticleName NVARCHAR(100) NULL,
+    Price DECIMAL(18,2) NULL,
+    GridColRef INT NULL
+)
+GO
+CREATE TABLE t..Import_TransPayroll (
+    ID INT IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    Import_TransMainRef INT NULL,
+    TransPayrollRef INT NULL,
+    Amount FLOAT NULL,
+    GridColRef INT NULL,
+    Rate DECIMAL(18,2) NULL,
+    Cost DECIMAL(18,2) NULL
+)
+GO
+CREATE TABLE t..Import_Batch (
+    ID INT IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    UserRef INT NULL,
+    CreatedDate DATETIME NULL,
+    ExpireDate DATETIME NULL,
+    FinishedDate DATETIME NULL,
+    Status INT NULL
+)
+GO
+CREATE TABLE ty..TransMain (
+    ID INT NOT NULL PRIMARY KEY,
+    Import_TransMainRef INT NULL,
+    TransType INT NULL,
+    tl_EmployeeRef INT NULL,
+    Date DATETIME NULL,
+    FromTime DATETIME NULL,
+    ToTime DATETIME NULL,
+    Amount DECIMAL(18,2) NULL,
+    ActivitiesRef INT NULL,
+    CustomerRef INT NULL,
+    OrderRef INT NULL,
+    Remarks NVARCHAR(255) NULL
+)
+GO
+CREATE TABLE ty..TransInvoice (
+    ID INT NOT NULL PRIMARY KEY,
+    TransMainRef INT NULL,
+    Amount FLOAT NULL,
+    ArticleRef NVARCHAR(20) NULL,
+    ArticleName NVARCHAR(100) NULL,
+    ArticlePrice DECIMAL(18,2) NULL,
+    GridColRef INT NULL
+)
+GO
+CREATE TABLE ty..TransPayroll (
+    ID INT NOT NULL PRIMARY KEY,
+    TransMainRef INT NULL,
+    Amount FLOAT NULL,
+    GridColRef INT NULL,
+    Sats DECIMAL(18,2) NULL,
+    Cost DECIMAL(18,2) NULL
+)
+-- EvmeRio data import
+CREATE TABLE t..Import_Handlers (ID INT IDENTITY(1,1) PRIMARY KEY, DataHandlerAQN NVARCHAR(500) NULL)
+GO
+CREATE TABLE t..Import_Data (ID INT IDENTITY(1,1) PRIMARY KEY, Description NVARCHAR(255) NULL, ExternalID NVARCHAR(100) NULL,
+    Data NVARCHAR(MAX) NULL, CreatedDate DATETIME NULL, ImportedDate DATETIME NULL, Status SMALLINT NOT NULL,
+    Import_SourceRef INT NULL, ImportAgentRef INT NULL, Import_HandlerRef INT NULL, Import_BatchRef INT NULL)
+GO
+CREATE TABLE t..Import_RegisterLink (ID INT IDENTITY(1,1) PRIMARY KEY, InternalID NVARCHAR(100) NULL, ExternalID NVARCHAR(100) NULL,
+    Import_SourceRef INT NULL, Import_HandlerRef INT NULL, LastEdit DATETIME NULL, Register NVARCHAR(100) NULL)
+GO
+CREATE TABLE t..Import_Status (ID INT NOT NULL PRIMARY KEY, Locked SMALLINT NULL, UniUserId INT NULL, UserPcName NVARCHAR(100) NULL, LastEdit DATETIME NULL)
+GO
+CREATE TABLE t..Import_Batch (ID INT IDENTITY(1,1) PRIMARY KEY, UserRef INT NULL, CreatedDate DATETIME NULL, ExpireDate DATETIME NULL,
+    FinishedDate DATETIME NULL, Status INT NULL)
+-- Sync (038 MSLog, 055 sync engine, 056 custom handlers, 058 sync settings). The Uni tables from c_Name on are
+-- also other areas' tables: created here only if no earlier section made them, which then needs these columns.
+CREATE TABLE t..MSLog (ID int IDENTITY(1,1) PRIMARY KEY, AgentID int, AgentVersion varchar(50), Workstation varchar(50), UniVersion varchar(50), AdmUserRef int, LogDate datetime, Type int, Register int, Message nvarchar(max), Hidden smallint, LogLevel int, Description nvarchar(255), TransMainRef int, ExValue1 int, ExValue2 int, ExValue3 decimal(18,4), ExValue4 nvarchar(255))
+GO
+CREATE TABLE t..MSLogAgentSettings (AgentID int PRIMARY KEY, DaysToKeep int)
+GO
+CREATE TABLE t..SyncTypes (ID int PRIMARY KEY, Name varchar(50), ManagerAQN varchar(255), ConnectionSettingsAQN varchar(255), BgImage varchar(255))
+GO
+CREATE TABLE t..SyncSettings (ID int IDENTITY(1,1) PRIMARY KEY, Enable smallint, SyncTypeRef int, InstanceName varchar(50), ClientNo int, RegDate datetime, LastEdit datetime, ConnectionInfo ntext)
+GO
+CREATE TABLE t..SyncStatus (ID int IDENTITY(1,1) PRIMARY KEY, SyncSettingsRef int, CurrentlyActive smallint, ClientIdentifier varchar(255), LastActivity datetime, LastCompleted datetime)
+GO
+CREATE TABLE t..SyncRegisterSettings (ID int IDENTITY(1,1) PRIMARY KEY, SyncSettingsRef int, RegisterRef int, Enabled smallint, RegDate datetime, LastEdit datetime)
+GO
+CREATE TABLE t..SyncRegisterStatus (ID int IDENTITY(1,1) PRIMARY KEY, SyncRegisterSettingsRef int, LastCompleted datetime)
+GO
+CREATE TABLE t..SyncFailed (ID int IDENTITY(1,1) PRIMARY KEY, SyncSettingRef int, SyncRegisterRef int, PK sql_variant, Status int, StatusDescription nvarchar(max), RetryCount int)
+GO
+CREATE TABLE t..Import_Source (ID int IDENTITY(1,1) PRIMARY KEY, SyncSettingsRef int, SyncTypeRef int, CreatedDate datetime)
+GO
+-- The CyteDex views that 056 reads, in their plainest form: tables of the views' columns (the views
+-- themselves belong to the CyteDex side, and CREATE VIEW takes no database prefix).
+CREATE TABLE t..vw_CyteDex_Employee (EmployeeNumber int PRIMARY KEY, EmployeeName nvarchar(255), Address1 nvarchar(255), Address2 nvarchar(255), PostalCode varchar(20), PostalArea nvarchar(100), EmailAddress varchar(255), PhoneNumber varchar(50), MobilePhoneNumber varchar(50), EmployeeNotActive smallint, SocialSecurityNumber varchar(20), Dim1 int, Dim2 int, Dim3 int, Dim4 int, Dim5 int, Dim6 int, Dim7 int, Dim8 int, Dim9 int, Dim10 int)
+GO
+CREATE TABLE t..vw_CyteDex_Seller (SellerNumber int PRIMARY KEY, SellerName nvarchar(50))
+GO
+IF OBJECT_ID('c..c_Name') IS NULL
+    CREATE TABLE c..c_Name (ID int PRIMARY KEY, Name nvarchar(255))
+GO
+IF OBJECT_ID('c..c_Address') IS NULL
+    CREATE TABLE c..c_Address (ID int PRIMARY KEY, NameLink int, mail smallint, Delivery smallint, Address nvarchar(255), Address2 nvarchar(255), Postal_code varchar(20), City nvarchar(100))
+GO
+IF OBJECT_ID('c..c_Phone') IS NULL
+    CREATE TABLE c..c_Phone (ID int PRIMARY KEY, NameLink int, standard smallint, phonetype int, Phone varchar(50))
+GO
+IF OBJECT_ID('c..c_email') IS NULL
+    CREATE TABLE c..c_email (ID int PRIMARY KEY, NameLink int, standard smallint, mailadr varchar(255))
+GO
+IF OBJECT_ID('c..NrSerie') IS NULL
+    CREATE TABLE c..NrSerie (Navn varchar(50) PRIMARY KEY, Neste int)
+GO
+IF NOT EXISTS (SELECT * FROM c..NrSerie WHERE Navn = 'navn')
+    INSERT INTO c..NrSerie (Navn, Neste) VALUES ('navn', 1)
+GO
+IF OBJECT_ID('c..tl_Employee') IS NULL
+    CREATE TABLE c..tl_Employee (EmployeeNumber int PRIMARY KEY, NameID int, SosialSecurityNumber varchar(20), Dim1 int, Dim2 int, Dim3 int, Dim4 int, Dim5 int, Dim6 int, Dim7 int, Dim8 int, Dim9 int, Dim10 int)
+GO
+IF OBJECT_ID('c..Selger') IS NULL
+    CREATE TABLE c..Selger (Nr int PRIMARY KEY, Navn nvarchar(50) NOT NULL, LastEdit datetime)
+GO
+IF OBJECT_ID('y..LN_EmployeeDetails') IS NULL
+    CREATE TABLE y..LN_EmployeeDetails (ID int PRIMARY KEY, EmpNo int, EmpStatus smallint)
+GO
