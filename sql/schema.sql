@@ -226,3 +226,28 @@ GO
 IF OBJECT_ID('y..LN_EmployeeDetails') IS NULL
     CREATE TABLE y..LN_EmployeeDetails (ID int PRIMARY KEY, EmpNo int, EmpStatus smallint)
 GO
+
+-- Windows and settings: publishing (013), Uni plugins (031), employee categories (064), period locks (077)
+ALTER TABLE t..Company ADD PublishingOn INT NULL
+GO
+ALTER TABLE c..tl_Employee ADD LastEdit DATETIME NULL
+GO
+CREATE TABLE c..Plugin (ID INT NOT NULL PRIMARY KEY, Name NVARCHAR(100) NULL)
+GO
+CREATE TABLE c..PluginAccess (PluginID INT NOT NULL, AllUsers BIT NULL, UserID INT NULL)
+GO
+CREATE TABLE c..PluginLayout (Id INT NOT NULL PRIMARY KEY, PluginID INT NOT NULL)
+GO
+CREATE TABLE c..PluginLayoutItem (Id INT NOT NULL PRIMARY KEY)
+GO
+CREATE TABLE c..PluginLayoutProp (itemId INT NOT NULL)
+GO
+CREATE TABLE c..PluginEventhandler (PluginID INT NOT NULL)
+GO
+CREATE TABLE t..Employee_Category (ID INT NOT NULL PRIMARY KEY, CategoryName NVARCHAR(100) NULL)
+GO
+CREATE TABLE t..Employee_Category_link (EmployeeCategoryRef INT NOT NULL, EmployeeNumberRef INT NOT NULL)
+GO
+CREATE TABLE t..PeriodLock (Id INT IDENTITY(1,1) NOT NULL PRIMARY KEY, FromDate DATETIME NOT NULL, ToDate DATETIME NOT NULL,
+    Locked SMALLINT NOT NULL, EmployeeRef INT NOT NULL, CreatedByUser INT NULL, Created DATETIME NULL)
+GO
