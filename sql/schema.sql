@@ -10,7 +10,7 @@ GO
 IF OBJECT_ID('uniadmin..adm_User') IS NULL
     CREATE TABLE uniadmin..adm_User (ID INT NOT NULL PRIMARY KEY, Name NVARCHAR(100) NULL)
 GO
-CREATE TABLE t..Company (BranchTypesRef INT NULL)
+CREATE TABLE t..Company (BranchTypesRef INT NULL, PublishingOn INT NULL)
 GO
 
 -- Timereg
@@ -196,7 +196,7 @@ GO
 IF NOT EXISTS (SELECT * FROM c..NrSerie WHERE Navn = 'navn')
     INSERT INTO c..NrSerie (Navn, Neste) VALUES ('navn', 1)
 GO
-CREATE TABLE c..tl_Employee (EmployeeNumber int PRIMARY KEY, NameID int, SosialSecurityNumber varchar(20), Dim1 int, Dim2 int, Dim3 int, Dim4 int, Dim5 int, Dim6 int, Dim7 int, Dim8 int, Dim9 int, Dim10 int)
+CREATE TABLE c..tl_Employee (EmployeeNumber int PRIMARY KEY, NameID int, LastEdit datetime, SosialSecurityNumber varchar(20), Dim1 int, Dim2 int, Dim3 int, Dim4 int, Dim5 int, Dim6 int, Dim7 int, Dim8 int, Dim9 int, Dim10 int)
 GO
 CREATE TABLE c..Selger (Nr int PRIMARY KEY, Navn nvarchar(50) NOT NULL, LastEdit datetime)
 GO
@@ -204,10 +204,6 @@ CREATE TABLE y..LN_EmployeeDetails (ID int PRIMARY KEY, EmpNo int, EmpStatus sma
 GO
 
 -- Windows and settings: publishing (013), Uni plugins (031), employee categories (064), period locks (077)
-ALTER TABLE t..Company ADD PublishingOn INT NULL
-GO
-ALTER TABLE c..tl_Employee ADD LastEdit DATETIME NULL
-GO
 CREATE TABLE c..Plugin (ID INT NOT NULL PRIMARY KEY, Name NVARCHAR(100) NULL)
 GO
 CREATE TABLE c..PluginAccess (PluginID INT NOT NULL, AllUsers BIT NULL, UserID INT NULL)
