@@ -85,7 +85,7 @@ namespace AlroNo
 
             // The payload is plain Base64, not Base64Url, so it can contain '+', '/' and '=', and
             // it is passed as a single command-line argument.
-            var base64UrlEncoded = Convert.ToBase64String(CryptoUtils.EncryptAES(Encoding.UTF8.GetBytes(xmlArgs), "<encryption-key>", 256));
+            var base64UrlEncoded = Convert.ToBase64String(CryptoUtils.EncryptAES(Encoding.UTF8.GetBytes(xmlArgs), PayrollUpdateArgs.Passphrase, 256));
 
             var exeFilePath = Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location), "ZalvoMex.exe");
             FileInfo fileInfo = new FileInfo(exeFilePath);

@@ -96,7 +96,7 @@ public partial class MainWindow
         {
             using var folderDialog = new FolderBrowserDialog();
             var dialogResult = folderDialog.ShowDialog();
-            if (dialogResult == DialogResult.OK)
+            if (dialogResult == System.Windows.Forms.DialogResult.OK)
             {
                 _viewModel.ExportPath = folderDialog.SelectedPath;
             }

@@ -5,6 +5,12 @@ namespace Fennotor.Timereg.UserInterfaces.Payrolls
     /// </summary>
     public class PayrollUpdateArgs
     {
+        /// <summary>
+        /// The AES passphrase AlroNo encrypts these arguments with and ZalvoMex decrypts them with; a
+        /// placeholder.
+        /// </summary>
+        public const string Passphrase = "<encryption-passphrase>";
+
         public UniConnectionInfo ConnectionInfo { get; set; }
         public string Employees { get; set; }
     }

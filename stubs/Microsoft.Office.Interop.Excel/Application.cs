@@ -1,5 +1,6 @@
 // Compile/run stand-in for Microsoft Excel's interop API (Microsoft.Office.Interop.Excel), written for this
-// project. It starts no Excel: workbooks live in memory, and nothing is shown or written to disk.
+// project. It starts no Excel: workbooks live in memory, nothing is shown, and
+// Workbook.SaveAs writes the sheet as plain tab-separated text.
 namespace Microsoft.Office.Interop.Excel
 {
     public class Application

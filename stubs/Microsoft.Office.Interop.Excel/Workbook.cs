@@ -1,6 +1,11 @@
 // Compile/run stand-in for Microsoft Excel's interop API (Microsoft.Office.Interop.Excel), written for this
-// project. Workbooks are kept in memory only.
+// project. Workbooks are kept in memory; SaveAs writes the active sheet as tab-separated text.
+using System;
 using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Text;
 
 namespace Microsoft.Office.Interop.Excel
 {
@@ -35,42 +40,35 @@ namespace Microsoft.Office.Interop.Excel
         public string FullName { get; private set; } = "";
 
         /// <summary>
-        /// Records the file name; no file is written, whatever the format. The workbook, with what its cells
-        /// hold, is added to SavedWorkbooks.All so a test can read it.
+        /// Writes the active sheet to Filename as it is given, whatever the format: tab-separated text, one
+        /// line per row from row 1 to the last row holding a value, one field per column from column 1 to the
+        /// last column holding a value. Dates are written as yyyy-MM-ddTHH:mm:ss, numbers with invariant
+        /// culture, empty cells as nothing.
         /// </summary>
         public void SaveAs(object Filename, object FileFormat)
         {
-            FullName = Filename as string ?? "";
-            SavedWorkbooks.Add(this);
+            FullName = (string)Filename;
+            var values = ((Worksheet)ActiveSheet).Values;
+            int rows = values.Keys.Select(key => key.Row).DefaultIfEmpty().Max();
+            int columns = values.Keys.Select(key => key.Column).DefaultIfEmpty().Max();
+            var text = new StringBuilder();
+            for (int row = 1; row <= rows; row++)
+            {
+                for (int column = 1; column <= columns; column++)
+                {
+                    if (column > 1)
+                        text.Append('\t');
+                    values.TryGetValue((row, column), out var value);
+                    text.Append(value is DateTime date ? date.ToString("s", CultureInfo.InvariantCulture) : Convert.ToString(value, CultureInfo.InvariantCulture));
+                }
+                text.Append('\n');
+            }
+            File.WriteAllText(FullName, text.ToString());
         }
 
         public void Close(object SaveChanges)
         {
             owner.Remove(this);
-        }
-    }
-
-    /// <summary>
-    /// Stand-in only, not part of Excel's interface: the workbooks saved with SaveAs in this process,
-    /// oldest first, so a test can read what the code wrote.
-    /// </summary>
-    public static class SavedWorkbooks
-    {
-        private static readonly List<Workbook> all = new List<Workbook>();
-
-        public static IReadOnlyList<Workbook> All
-        {
-            get { lock (all) return all.ToArray(); }
-        }
-
-        public static void Clear()
-        {
-            lock (all) all.Clear();
-        }
-
-        internal static void Add(Workbook workbook)
-        {
-            lock (all) all.Add(workbook);
         }
     }
 }

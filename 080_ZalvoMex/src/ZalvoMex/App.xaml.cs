@@ -23,7 +23,7 @@ namespace ZalvoMex
             {
                 // The argument is Base64 text of AES-encrypted UTF-8 XML holding
                 // PayrollUpdateArgs.
-                var bytes = CryptoUtils.DecryptAES(Convert.FromBase64String(e.Args[0]), "<encryption-passphrase>", 256);
+                var bytes = CryptoUtils.DecryptAES(Convert.FromBase64String(e.Args[0]), PayrollUpdateArgs.Passphrase, 256);
                 var connectionInfo = SerializeUtils.FromXmlString<PayrollUpdateArgs>(Encoding.UTF8.GetString(bytes));
                 var connInfo = connectionInfo.ConnectionInfo;
 
