@@ -30,6 +30,7 @@ static class Functions
         c.CreateFunction<object, object>("tsql_datetime", d => N(d) == null ? null : Fmt(SqlType.ParseDate(d)), true);
         c.CreateFunction<object, object>("tsql_date", d => N(d) == null ? null : Fmt(SqlType.ParseDate(d).Date), true);
         c.CreateFunction<object, object>("floor", d => N(d) == null ? null : d is long ? d : Math.Floor(Convert.ToDouble(d, Inv)), true);
+        c.CreateFunction<object, object>("isnumeric", v => N(v) == null ? 0L : v is long or double || double.TryParse(Str(v).Trim(), NumberStyles.Any, Inv, out _) ? 1L : 0L, true);
         c.CreateFunction<object, object>("ceiling", d => N(d) == null ? null : d is long ? d : Math.Ceiling(Convert.ToDouble(d, Inv)), true);
     }
 

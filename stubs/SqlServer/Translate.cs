@@ -470,7 +470,7 @@ sealed partial class Session
         FunctionCall f => f.FunctionName.Value.ToLowerInvariant() switch
         {
             "count" or "len" or "charindex" or "datediff" or "datepart" or "year" or "month" or "day" or "error_number" or "error_severity"
-                or "error_state" or "error_line" or "object_id" or "xact_state" or "datalength" => SqlType.Int,
+                or "error_state" or "error_line" or "object_id" or "xact_state" or "datalength" or "isnumeric" => SqlType.Int,
             "count_big" or "row_number" or "rank" or "dense_rank" => SqlType.BigInt,
             "scope_identity" => SqlType.Identity,
             "getdate" or "getutcdate" or "sysdatetime" or "sysutcdatetime" or "dateadd" => SqlType.DateTimeT,
