@@ -367,7 +367,7 @@ namespace Fennotor.Interop.UniV3.UserConnections
         {
             // The cast unboxes exactly, so the column's SQL type must match T; an int column read
             // as long throws InvalidCastException.
-            return (T)GetSQLEx(text, defaultValue, parameters);
+            return (T)GetSQLEx(text, (object)defaultValue, parameters);
         }
 
         public virtual object GetSQL(string text, params object[] parameters)
