@@ -19,7 +19,7 @@ sealed partial class Session : IDisposable
     readonly string dataDir;
     readonly int spid;
     readonly SqliteConnection db;
-    readonly HashSet<string> attached = new(StringComparer.OrdinalIgnoreCase);
+    readonly List<string> attached = new(); // least recently used first, so a full session detaches none that the statement uses
     string loginDatabase = "master";
     public string Database { get; private set; } = "master";
 
@@ -67,7 +67,7 @@ sealed partial class Session : IDisposable
     {
         name = name.ToLowerInvariant();
         if (name == "tempdb") return "temp";
-        if (attached.Contains(name)) return name;
+        if (attached.Remove(name)) { attached.Add(name); return name; }
         if (!Regex.IsMatch(name, "^[a-z0-9_]+$")) throw new SqlErr(911, $"Database '{name}' does not exist. Make sure that the name is entered correctly.");
         if (tranCount > 0) throw new SqlErr(50000, $"The stand-in cannot open database '{name}' inside a transaction; use it once before the transaction.");
         if (attached.Count >= 9)
