@@ -1,0 +1,162 @@
+-- Schema of the Uni databases that the started jobs read and write, in its plainest form: only the
+-- columns that the code uses. Written with Uni's aliases (c.. = uni_<client>, y.. = uni_<client>_<year>,
+-- t.. = unit_<client>, ty.. = unit_<client>_<year>), so that it is run through a connection that
+-- rewrites them for one client and year; uniadmin.. is shared by all clients. Batches end at GO.
+
+-- Uni administration and client
+IF OBJECT_ID('uniadmin..adm_Client') IS NULL
+    CREATE TABLE uniadmin..adm_Client (Number INT NOT NULL, Year SMALLINT NOT NULL, Name NVARCHAR(100) NULL)
+GO
+IF OBJECT_ID('uniadmin..adm_User') IS NULL
+    CREATE TABLE uniadmin..adm_User (ID INT NOT NULL PRIMARY KEY, Name NVARCHAR(100) NULL)
+GO
+CREATE TABLE t..Company (BranchTypesRef INT NULL)
+GO
+
+-- Timereg
+CREATE TABLE t..Activities (
+    ActivityID INT NOT NULL PRIMARY KEY,
+    ActivityName NVARCHAR(50) NULL,
+    ActivityGroups INT NULL,
+    ActivityType INT NULL,
+    ExcludeFromStatistics SMALLINT NULL,
+    Remarks NVARCHAR(255) NULL,
+    StdArea INT NULL,
+    StdArticlePrice MONEY NULL,
+    StdArticleRef NVARCHAR(50) NULL,
+    StdCost MONEY NULL,
+    StdDepartment INT NULL,
+    StdPayrollPrice MONEY NULL,
+    StdPayrollRef NVARCHAR(50) NULL,
+    StdProject INT NULL,
+    StdResponsiblity INT NULL,
+    PriceCollectionRef INT NULL,
+    ToInvoice SMALLINT NULL,
+    GroupLevelInvoice SMALLINT NULL,
+    BigbookRef INT NULL,
+    ArticleRef NVARCHAR(50) NULL,
+    NotActive SMALLINT NULL,
+    Salarytype NVARCHAR(50) NULL,
+    PriceFromArticle SMALLINT NULL,
+    NeedExplaination SMALLINT NULL,
+    ismachineactivity INT NULL,
+    WSActivateOnWeb INT NULL,
+    LastEdit DATETIME NULL,
+    BudgetType INT NULL
+)
+GO
+CREATE TABLE t..OrderHourActivityInclusion (
+    Id INT IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    Created DATETIME NOT NULL DEFAULT GETDATE(),
+    OrderRef INT NOT NULL,
+    HourActivityRef INT NOT NULL
+)
+-- Hours, orders and absence codes (002-008, 011, 015, 020, 030, 066, 067, 069). ty..TransMain, ty..TransPayroll and
+-- t..Activities are also other areas' tables: created here only if no earlier section made them.
+CREATE TABLE t..AbsenceCodes (ID INT IDENTITY(1,1) PRIMARY KEY, Code INT NULL, Name NVARCHAR(50) NULL, Remark NVARCHAR(255) NULL,
+    CreatedDate DATETIME NULL, CreatedBy INT NULL, LastEdit DATETIME NULL, LastEditBy INT NULL)
+GO
+CREATE TABLE c..VareLnOrdre (ID INT IDENTITY(1,1) PRIMARY KEY, Ordrenr INT NULL, ItemNr NVARCHAR(30) NULL, Varetekst NVARCHAR(100) NULL,
+    Antall DECIMAL(18,4) NULL, Anbudtype INT NULL)
+GO
+IF OBJECT_ID('ty..TransMain') IS NULL
+    CREATE TABLE ty..TransMain (ID INT NOT NULL PRIMARY KEY, Date DATETIME NULL, Amount FLOAT NULL, tl_EmployeeRef INT NULL,
+        ActivitiesRef INT NULL, CustomerRef INT NULL, OrderRef INT NULL, ItemNr NVARCHAR(30) NULL)
+GO
+IF OBJECT_ID('ty..TransPayroll') IS NULL
+    CREATE TABLE ty..TransPayroll (ID INT NOT NULL PRIMARY KEY, TransMainRef INT NULL, GridColRef INT NULL, Amount FLOAT NULL)
+GO
+IF OBJECT_ID('t..Activities') IS NULL
+    CREATE TABLE t..Activities (ActivityID INT NOT NULL PRIMARY KEY, ActivityType INT NULL)
+GO
+CREATE TABLE t..ActivityTypes (ActivityType INT NOT NULL PRIMARY KEY, Statistic INT NULL)
+GO
+CREATE TABLE t..Payroll (ID INT NOT NULL PRIMARY KEY, Type INT NULL)
+GO
+CREATE TABLE c..tl_Employee (EmployeeNumber INT NOT NULL PRIMARY KEY, NameID INT NULL)
+GO
+CREATE TABLE c..c_Name (ID INT NOT NULL PRIMARY KEY, Name NVARCHAR(100) NULL)
+GO
+CREATE TABLE y..LN_EmployeeDetails (EmpNo INT NOT NULL, EmpStatus INT NULL)
+-- CyteDex time import (CyteDex.TransImport in 018; run by 024, 027 and 029 AldaNor). t..Import_Batch is 043's ImportBatch (also used by 045/046).
+CREATE TABLE t..Import_TransMain (
+    ID INT IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    Status SMALLINT NOT NULL DEFAULT 0,
+    TransMainRef INT NULL,
+    EditDate DATETIME NULL,
+    TransType INT NULL,
+    EmployeeRef INT NULL,
+    Date DATETIME NULL,
+    FromTime DATETIME NULL,
+    ToTime DATETIME NULL,
+    Amount DECIMAL(18,2) NULL,
+    HourActivityRef INT NULL,
+    CustomerRef INT NULL,
+    OrderRef INT NULL,
+    Remark NVARCHAR(255) NULL
+)
+GO
+CREATE TABLE t..Import_TransInvoice (
+    ID INT IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    Import_TransMainRef INT NULL,
+    TransInvoiceRef INT NULL,
+    Amount FLOAT NULL,
+    ArticleRef NVARCHAR(20) NULL,
+    ArticleName NVARCHAR(100) NULL,
+    Price DECIMAL(18,2) NULL,
+    GridColRef INT NULL
+)
+GO
+CREATE TABLE t..Import_TransPayroll (
+    ID INT IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    Import_TransMainRef INT NULL,
+    TransPayrollRef INT NULL,
+    Amount FLOAT NULL,
+    GridColRef INT NULL,
+    Rate DECIMAL(18,2) NULL,
+    Cost DECIMAL(18,2) NULL
+)
+GO
+CREATE TABLE t..Import_Batch (
+    ID INT IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    UserRef INT NULL,
+    CreatedDate DATETIME NULL,
+    ExpireDate DATETIME NULL,
+    FinishedDate DATETIME NULL,
+    Status INT NULL
+)
+GO
+CREATE TABLE ty..TransMain (
+    ID INT NOT NULL PRIMARY KEY,
+    Import_TransMainRef INT NULL,
+    TransType INT NULL,
+    tl_EmployeeRef INT NULL,
+    Date DATETIME NULL,
+    FromTime DATETIME NULL,
+    ToTime DATETIME NULL,
+    Amount DECIMAL(18,2) NULL,
+    ActivitiesRef INT NULL,
+    CustomerRef INT NULL,
+    OrderRef INT NULL,
+    Remarks NVARCHAR(255) NULL
+)
+GO
+CREATE TABLE ty..TransInvoice (
+    ID INT NOT NULL PRIMARY KEY,
+    TransMainRef INT NULL,
+    Amount FLOAT NULL,
+    ArticleRef NVARCHAR(20) NULL,
+    ArticleName NVARCHAR(100) NULL,
+    ArticlePrice DECIMAL(18,2) NULL,
+    GridColRef INT NULL
+)
+GO
+CREATE TABLE ty..TransPayroll (
+    ID INT NOT NULL PRIMARY KEY,
+    TransMainRef INT NULL,
+    Amount FLOAT NULL,
+    GridColRef INT NULL,
+    Sats DECIMAL(18,2) NULL,
+    Cost DECIMAL(18,2) NULL
+)
+GO
