@@ -160,3 +160,32 @@ CREATE TABLE ty..TransPayroll (
     Cost DECIMAL(18,2) NULL
 )
 GO
+-- Payroll (003/072 salary type defaults, 010/022 CSV export, 004/073 Unimicro export, 012/080/076 cost update).
+-- t..Company, t..Payroll, ty..TransMain, ty..TransPayroll and c..tl_Employee are other areas' tables too: only
+-- the columns that payroll adds are added here.
+ALTER TABLE t..Company ADD PayrollTransferPath NVARCHAR(260) NULL, PayrollExtClient NVARCHAR(50) NULL,
+    PayrollTransfer_dim1 BIT NULL, PayrollTransfer_dim2 BIT NULL, PayrollTransfer_dim3 BIT NULL, PayrollTransfer_dim4 BIT NULL,
+    PayrollTransfer_dim5 BIT NULL, PayrollTransfer_dim6 BIT NULL, PayrollTransfer_dim7 BIT NULL, PayrollTransfer_dim8 BIT NULL,
+    PayrollTransfer_dim9 BIT NULL, PayrollTransfer_dim10 BIT NULL
+GO
+ALTER TABLE t..Payroll ADD SalaryType NVARCHAR(20) NULL
+GO
+ALTER TABLE ty..TransMain ADD ProjectRef INT NULL, DepartmentRef INT NULL, Responsibility INT NULL,
+    y_Dimensjon_DimType4 INT NULL, y_Dimensjon_DimType5 INT NULL, y_Dimensjon_DimType6 INT NULL, y_Dimensjon_DimType7 INT NULL,
+    y_Dimensjon_DimType8 INT NULL, y_Dimensjon_DimType9 INT NULL, y_Dimensjon_DimType10 INT NULL
+GO
+ALTER TABLE ty..TransPayroll ADD GroupPayrollRef INT NULL, PayrollPrice DECIMAL(18,4) NULL, Remarks NVARCHAR(255) NULL
+GO
+ALTER TABLE c..tl_Employee ADD EndDate DATETIME NULL, dontPayroll BIT NULL
+GO
+CREATE TABLE t..PayrollSalaryTypeDefaults (SalaryTypeRef NVARCHAR(20) NOT NULL, IsDefault BIT NULL)
+GO
+CREATE TABLE t..PayrollCost (ID INT IDENTITY(1,1) PRIMARY KEY, tl_EmployeeRef INT NOT NULL, PayrollRef NVARCHAR(20) NOT NULL,
+    cost DECIMAL(18,4) NULL, rate DECIMAL(18,4) NULL, dontPayroll BIT NULL, dontUpdate BIT NULL, LastChanged DATETIME NULL)
+GO
+CREATE TABLE c..ActivityComments (MS_TransMainRef INT NOT NULL, Comment NTEXT NULL)
+GO
+CREATE TABLE y..Dimensjonstype (id INT NOT NULL PRIMARY KEY, navn NVARCHAR(50) NULL, PlatformTypeNumber INT NULL)
+GO
+CREATE TABLE y..LN_TransType (ID NVARCHAR(20) NOT NULL PRIMARY KEY, Typename NVARCHAR(100) NULL, TR_CalcCostPercent DECIMAL(18,4) NULL)
+GO
