@@ -159,6 +159,72 @@ CREATE TABLE ty..TransPayroll (
     Sats DECIMAL(18,2) NULL,
     Cost DECIMAL(18,2) NULL
 )
+-- EvmeRio data import
+CREATE TABLE t..Import_Handlers (ID INT IDENTITY(1,1) PRIMARY KEY, DataHandlerAQN NVARCHAR(500) NULL)
+GO
+CREATE TABLE t..Import_Data (ID INT IDENTITY(1,1) PRIMARY KEY, Description NVARCHAR(255) NULL, ExternalID NVARCHAR(100) NULL,
+    Data NVARCHAR(MAX) NULL, CreatedDate DATETIME NULL, ImportedDate DATETIME NULL, Status SMALLINT NOT NULL,
+    Import_SourceRef INT NULL, ImportAgentRef INT NULL, Import_HandlerRef INT NULL, Import_BatchRef INT NULL)
+GO
+CREATE TABLE t..Import_RegisterLink (ID INT IDENTITY(1,1) PRIMARY KEY, InternalID NVARCHAR(100) NULL, ExternalID NVARCHAR(100) NULL,
+    Import_SourceRef INT NULL, Import_HandlerRef INT NULL, LastEdit DATETIME NULL, Register NVARCHAR(100) NULL)
+GO
+CREATE TABLE t..Import_Status (ID INT NOT NULL PRIMARY KEY, Locked SMALLINT NULL, UniUserId INT NULL, UserPcName NVARCHAR(100) NULL, LastEdit DATETIME NULL)
+GO
+CREATE TABLE t..Import_Batch (ID INT IDENTITY(1,1) PRIMARY KEY, UserRef INT NULL, CreatedDate DATETIME NULL, ExpireDate DATETIME NULL,
+    FinishedDate DATETIME NULL, Status INT NULL)
+-- Sync (038 MSLog, 055 sync engine, 056 custom handlers, 058 sync settings). The Uni tables from c_Name on are
+-- also other areas' tables: created here only if no earlier section made them, which then needs these columns.
+CREATE TABLE t..MSLog (ID int IDENTITY(1,1) PRIMARY KEY, AgentID int, AgentVersion varchar(50), Workstation varchar(50), UniVersion varchar(50), AdmUserRef int, LogDate datetime, Type int, Register int, Message nvarchar(max), Hidden smallint, LogLevel int, Description nvarchar(255), TransMainRef int, ExValue1 int, ExValue2 int, ExValue3 decimal(18,4), ExValue4 nvarchar(255))
+GO
+CREATE TABLE t..MSLogAgentSettings (AgentID int PRIMARY KEY, DaysToKeep int)
+GO
+CREATE TABLE t..SyncTypes (ID int PRIMARY KEY, Name varchar(50), ManagerAQN varchar(255), ConnectionSettingsAQN varchar(255), BgImage varchar(255))
+GO
+CREATE TABLE t..SyncSettings (ID int IDENTITY(1,1) PRIMARY KEY, Enable smallint, SyncTypeRef int, InstanceName varchar(50), ClientNo int, RegDate datetime, LastEdit datetime, ConnectionInfo ntext)
+GO
+CREATE TABLE t..SyncStatus (ID int IDENTITY(1,1) PRIMARY KEY, SyncSettingsRef int, CurrentlyActive smallint, ClientIdentifier varchar(255), LastActivity datetime, LastCompleted datetime)
+GO
+CREATE TABLE t..SyncRegisterSettings (ID int IDENTITY(1,1) PRIMARY KEY, SyncSettingsRef int, RegisterRef int, Enabled smallint, RegDate datetime, LastEdit datetime)
+GO
+CREATE TABLE t..SyncRegisterStatus (ID int IDENTITY(1,1) PRIMARY KEY, SyncRegisterSettingsRef int, LastCompleted datetime)
+GO
+CREATE TABLE t..SyncFailed (ID int IDENTITY(1,1) PRIMARY KEY, SyncSettingRef int, SyncRegisterRef int, PK sql_variant, Status int, StatusDescription nvarchar(max), RetryCount int)
+GO
+CREATE TABLE t..Import_Source (ID int IDENTITY(1,1) PRIMARY KEY, SyncSettingsRef int, SyncTypeRef int, CreatedDate datetime)
+GO
+-- The CyteDex views that 056 reads, in their plainest form: tables of the views' columns (the views
+-- themselves belong to the CyteDex side, and CREATE VIEW takes no database prefix).
+CREATE TABLE t..vw_CyteDex_Employee (EmployeeNumber int PRIMARY KEY, EmployeeName nvarchar(255), Address1 nvarchar(255), Address2 nvarchar(255), PostalCode varchar(20), PostalArea nvarchar(100), EmailAddress varchar(255), PhoneNumber varchar(50), MobilePhoneNumber varchar(50), EmployeeNotActive smallint, SocialSecurityNumber varchar(20), Dim1 int, Dim2 int, Dim3 int, Dim4 int, Dim5 int, Dim6 int, Dim7 int, Dim8 int, Dim9 int, Dim10 int)
+GO
+CREATE TABLE t..vw_CyteDex_Seller (SellerNumber int PRIMARY KEY, SellerName nvarchar(50))
+GO
+IF OBJECT_ID('c..c_Name') IS NULL
+    CREATE TABLE c..c_Name (ID int PRIMARY KEY, Name nvarchar(255))
+GO
+IF OBJECT_ID('c..c_Address') IS NULL
+    CREATE TABLE c..c_Address (ID int PRIMARY KEY, NameLink int, mail smallint, Delivery smallint, Address nvarchar(255), Address2 nvarchar(255), Postal_code varchar(20), City nvarchar(100))
+GO
+IF OBJECT_ID('c..c_Phone') IS NULL
+    CREATE TABLE c..c_Phone (ID int PRIMARY KEY, NameLink int, standard smallint, phonetype int, Phone varchar(50))
+GO
+IF OBJECT_ID('c..c_email') IS NULL
+    CREATE TABLE c..c_email (ID int PRIMARY KEY, NameLink int, standard smallint, mailadr varchar(255))
+GO
+IF OBJECT_ID('c..NrSerie') IS NULL
+    CREATE TABLE c..NrSerie (Navn varchar(50) PRIMARY KEY, Neste int)
+GO
+IF NOT EXISTS (SELECT * FROM c..NrSerie WHERE Navn = 'navn')
+    INSERT INTO c..NrSerie (Navn, Neste) VALUES ('navn', 1)
+GO
+IF OBJECT_ID('c..tl_Employee') IS NULL
+    CREATE TABLE c..tl_Employee (EmployeeNumber int PRIMARY KEY, NameID int, SosialSecurityNumber varchar(20), Dim1 int, Dim2 int, Dim3 int, Dim4 int, Dim5 int, Dim6 int, Dim7 int, Dim8 int, Dim9 int, Dim10 int)
+GO
+IF OBJECT_ID('c..Selger') IS NULL
+    CREATE TABLE c..Selger (Nr int PRIMARY KEY, Navn nvarchar(50) NOT NULL, LastEdit datetime)
+GO
+IF OBJECT_ID('y..LN_EmployeeDetails') IS NULL
+    CREATE TABLE y..LN_EmployeeDetails (ID int PRIMARY KEY, EmpNo int, EmpStatus smallint)
 GO
 -- Payroll (003/072 salary type defaults, 010/022 CSV export, 004/073 Unimicro export, 012/080/076 cost update).
 -- t..Company, t..Payroll, ty..TransMain, ty..TransPayroll and c..tl_Employee are other areas' tables too: only
