@@ -89,7 +89,7 @@ INSERT INTO y..Dimensjonstype (id, navn, PlatformTypeNumber) VALUES (3, 'Ansvar'
             {
                 "Lønnsart\tAnsattnr.\tAntall\tSats\tTekst\tFra dato\tTil dato\tProsjektnr.\tAvdeling\tKontonr.\tAnsvar",
                 "100\t11\t9.75\t250.00\t\t2024-03-04T00:00:00\t2024-03-05T00:00:00\t5\t2\t\t",
-                "200\t12\t1.00\t99.50\tKveld\t2024-03-05T00:00:00\t2024-03-05T00:00:00\t\t\t\t4",
+                "200\t12\t1\t99.50\tKveld\t2024-03-05T00:00:00\t2024-03-05T00:00:00\t\t\t\t4",
             }, lines);
         }
     }
