@@ -10,7 +10,10 @@ GO
 IF OBJECT_ID('uniadmin..adm_User') IS NULL
     CREATE TABLE uniadmin..adm_User (ID INT NOT NULL PRIMARY KEY, Name NVARCHAR(100) NULL)
 GO
-CREATE TABLE t..Company (BranchTypesRef INT NULL, PublishingOn INT NULL)
+CREATE TABLE t..Company (BranchTypesRef INT NULL, PublishingOn INT NULL, PayrollTransferPath NVARCHAR(260) NULL, PayrollExtClient NVARCHAR(50) NULL,
+    PayrollTransfer_dim1 BIT NULL, PayrollTransfer_dim2 BIT NULL, PayrollTransfer_dim3 BIT NULL, PayrollTransfer_dim4 BIT NULL,
+    PayrollTransfer_dim5 BIT NULL, PayrollTransfer_dim6 BIT NULL, PayrollTransfer_dim7 BIT NULL, PayrollTransfer_dim8 BIT NULL,
+    PayrollTransfer_dim9 BIT NULL, PayrollTransfer_dim10 BIT NULL)
 GO
 
 -- Timereg
@@ -61,7 +64,7 @@ CREATE TABLE c..VareLnOrdre (ID INT IDENTITY(1,1) PRIMARY KEY, Ordrenr INT NULL,
 GO
 CREATE TABLE t..ActivityTypes (ActivityType INT NOT NULL PRIMARY KEY, Statistic INT NULL)
 GO
-CREATE TABLE t..Payroll (ID INT NOT NULL PRIMARY KEY, Type INT NULL)
+CREATE TABLE t..Payroll (ID INT NOT NULL PRIMARY KEY, Type INT NULL, SalaryType NVARCHAR(20) NULL)
 GO
 -- CyteDex time import (CyteDex.TransImport in 018; run by 024, 027 and 029 AldaNor). t..Import_Batch is 043's ImportBatch (also used by 045/046).
 CREATE TABLE t..Import_TransMain (
@@ -124,7 +127,10 @@ CREATE TABLE ty..TransMain (
     CustomerRef INT NULL,
     OrderRef INT NULL,
     ItemNr NVARCHAR(30) NULL,
-    Remarks NVARCHAR(255) NULL
+    Remarks NVARCHAR(255) NULL,
+    ProjectRef INT NULL, DepartmentRef INT NULL, Responsibility INT NULL,
+    y_Dimensjon_DimType4 INT NULL, y_Dimensjon_DimType5 INT NULL, y_Dimensjon_DimType6 INT NULL, y_Dimensjon_DimType7 INT NULL,
+    y_Dimensjon_DimType8 INT NULL, y_Dimensjon_DimType9 INT NULL, y_Dimensjon_DimType10 INT NULL
 )
 GO
 CREATE TABLE ty..TransInvoice (
@@ -143,7 +149,8 @@ CREATE TABLE ty..TransPayroll (
     Amount FLOAT NULL,
     GridColRef INT NULL,
     Sats DECIMAL(18,2) NULL,
-    Cost DECIMAL(18,2) NULL
+    Cost DECIMAL(18,2) NULL,
+    GroupPayrollRef INT NULL, PayrollPrice DECIMAL(18,4) NULL, Remarks NVARCHAR(255) NULL
 )
 GO
 -- EvmeRio data import
@@ -196,7 +203,7 @@ GO
 IF NOT EXISTS (SELECT * FROM c..NrSerie WHERE Navn = 'navn')
     INSERT INTO c..NrSerie (Navn, Neste) VALUES ('navn', 1)
 GO
-CREATE TABLE c..tl_Employee (EmployeeNumber int PRIMARY KEY, NameID int, LastEdit datetime, SosialSecurityNumber varchar(20), Dim1 int, Dim2 int, Dim3 int, Dim4 int, Dim5 int, Dim6 int, Dim7 int, Dim8 int, Dim9 int, Dim10 int)
+CREATE TABLE c..tl_Employee (EmployeeNumber int PRIMARY KEY, NameID int, LastEdit datetime, SosialSecurityNumber varchar(20), Dim1 int, Dim2 int, Dim3 int, Dim4 int, Dim5 int, Dim6 int, Dim7 int, Dim8 int, Dim9 int, Dim10 int, EndDate DATETIME NULL, dontPayroll BIT NULL)
 GO
 CREATE TABLE c..Selger (Nr int PRIMARY KEY, Navn nvarchar(50) NOT NULL, LastEdit datetime)
 GO
@@ -222,4 +229,15 @@ CREATE TABLE t..Employee_Category_link (EmployeeCategoryRef INT NOT NULL, Employ
 GO
 CREATE TABLE t..PeriodLock (Id INT IDENTITY(1,1) NOT NULL PRIMARY KEY, FromDate DATETIME NOT NULL, ToDate DATETIME NOT NULL,
     Locked SMALLINT NOT NULL, EmployeeRef INT NOT NULL, CreatedByUser INT NULL, Created DATETIME NULL)
+-- Payroll (003/072 salary type defaults, 010/022 CSV export, 004/073 export, 012/080/076 cost update)
+CREATE TABLE t..PayrollSalaryTypeDefaults (SalaryTypeRef NVARCHAR(20) NOT NULL, IsDefault BIT NULL)
+GO
+CREATE TABLE t..PayrollCost (ID INT IDENTITY(1,1) PRIMARY KEY, tl_EmployeeRef INT NOT NULL, PayrollRef NVARCHAR(20) NOT NULL,
+    cost DECIMAL(18,4) NULL, rate DECIMAL(18,4) NULL, dontPayroll BIT NULL, dontUpdate BIT NULL, LastChanged DATETIME NULL)
+GO
+CREATE TABLE c..ActivityComments (MS_TransMainRef INT NOT NULL, Comment NTEXT NULL)
+GO
+CREATE TABLE y..Dimensjonstype (id INT NOT NULL PRIMARY KEY, navn NVARCHAR(50) NULL, PlatformTypeNumber INT NULL)
+GO
+CREATE TABLE y..LN_TransType (ID NVARCHAR(20) NOT NULL PRIMARY KEY, Typename NVARCHAR(100) NULL, TR_CalcCostPercent DECIMAL(18,4) NULL)
 GO
