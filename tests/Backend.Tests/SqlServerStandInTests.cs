@@ -61,7 +61,7 @@ namespace Backend.Tests
             Assert.Equal("x", connection.GetSQL<string>("SELECT TOP 1 Text FROM t..Note WHERE ID = @1", 8));
 
             var sameSession = ConnectionHelper.CreateUniClientConnectionFromUS(connection.US);
-            Assert.Equal(0, sameSession.SubModuleID == -1 ? 0 : sameSession.GetSQL<int>("SELECT COUNT(*) FROM t..Note WHERE ID > @1", 100));
+            Assert.Equal(1, sameSession.GetSQL<int>("SELECT COUNT(*) FROM t..Note WHERE ID > @1", 7));
         }
     }
 }
