@@ -12,14 +12,16 @@ static class Functions
     static string Fmt(DateTime d) => d.ToString("yyyy-MM-dd HH:mm:ss.fff", Inv);
     static string Str(object v) => v switch { double d => d.ToString(Inv), byte[] b => System.Text.Encoding.UTF8.GetString(b), _ => Convert.ToString(v, Inv) };
 
-    public static void Register(SqliteConnection c)
+    /// <summary>dateFirst gives the session's SET DATEFIRST (1 = Monday .. 7 = Sunday), which DATEPART(dw/wk) honour.</summary>
+    public static void Register(SqliteConnection c, Func<long> dateFirst)
     {
         c.CreateFunction<object>("getdate", () => Fmt(DateTime.Now), false);
         c.CreateFunction<object>("getutcdate", () => Fmt(DateTime.UtcNow), false);
         c.CreateFunction<object>("newid", () => Guid.NewGuid().ToString().ToUpperInvariant(), false);
         c.CreateFunction<string, object, object, object>("dateadd", (p, n, d) => N(n) == null || N(d) == null ? null : Fmt(Add(p, Convert.ToDouble(n, Inv), SqlType.ParseDate(d))), true);
         c.CreateFunction<string, object, object, object>("datediff", (p, a, b) => N(a) == null || N(b) == null ? null : Diff(p, SqlType.ParseDate(a), SqlType.ParseDate(b)), true);
-        c.CreateFunction<string, object, object>("datepart", (p, d) => N(d) == null ? null : DatePart(p, SqlType.ParseDate(d)), true);
+        c.CreateFunction<string, object, object>("datepart", (p, d) => N(d) == null ? null : DatePart(p, SqlType.ParseDate(d), (int)dateFirst()), true);
+        c.CreateFunction<string, object, object>("datename", (p, d) => N(d) == null ? null : DateName(p, SqlType.ParseDate(d), (int)dateFirst()), true);
         c.CreateFunction<object, object>("tsql_len", s => N(s) == null ? null : (long)Str(s).TrimEnd(' ').Length, true);
         c.CreateFunction<object, object, object>("tsql_charindex", (f, s) => CharIndex(f, s, 1), true);
         c.CreateFunction<object, object, object, object>("tsql_charindex", (f, s, st) => CharIndex(f, s, Convert.ToInt32(st, Inv)), true);
@@ -59,7 +61,7 @@ static class Functions
     {
         "yy" or "yyyy" or "year" => "year", "qq" or "q" or "quarter" => "quarter", "mm" or "m" or "month" => "month",
         "dy" or "y" or "dayofyear" => "dayofyear", "dd" or "d" or "day" => "day", "wk" or "ww" or "week" => "week",
-        "dw" or "w" or "weekday" => "weekday", "hh" or "hour" => "hour", "mi" or "n" or "minute" => "minute",
+        "dw" or "w" or "weekday" => "weekday", "isowk" or "isoww" or "iso_week" => "iso_week", "hh" or "hour" => "hour", "mi" or "n" or "minute" => "minute",
         "ss" or "s" or "second" => "second", "ms" or "millisecond" => "millisecond",
         _ => throw new SqlErr(155, $"'{p}' is not a recognized datepart option."),
     };
@@ -89,11 +91,21 @@ static class Functions
         };
     }
 
-    static long DatePart(string p, DateTime d) => Part(p) switch
+    /// <summary>Weekdays count from the DATEFIRST day: the position of a DayOfWeek (Sunday = 0) in the week, 0-based.</summary>
+    static int InWeek(DayOfWeek w, int dateFirst) => ((int)w - dateFirst % 7 + 7) % 7;
+
+    static long DatePart(string p, DateTime d, int dateFirst) => Part(p) switch
     {
         "year" => d.Year, "quarter" => (d.Month - 1) / 3 + 1, "month" => d.Month, "dayofyear" => d.DayOfYear,
-        "week" => (d.DayOfYear + (int)new DateTime(d.Year, 1, 1).DayOfWeek - 1) / 7 + 1,
-        "weekday" => (int)d.DayOfWeek + 1, "hour" => d.Hour, "minute" => d.Minute, "second" => d.Second,
+        "week" => (d.DayOfYear + InWeek(new DateTime(d.Year, 1, 1).DayOfWeek, dateFirst) - 1) / 7 + 1,
+        "weekday" => InWeek(d.DayOfWeek, dateFirst) + 1, "iso_week" => ISOWeek.GetWeekOfYear(d), "hour" => d.Hour, "minute" => d.Minute, "second" => d.Second,
         "millisecond" => d.Millisecond, _ => d.Day,
+    };
+
+    /// <summary>DATENAME in us_english, the language of a default SQL login.</summary>
+    static string DateName(string p, DateTime d, int dateFirst) => Part(p) switch
+    {
+        "weekday" => d.DayOfWeek.ToString(), "month" => Inv.DateTimeFormat.GetMonthName(d.Month),
+        _ => DatePart(p, d, dateFirst).ToString(Inv),
     };
 }

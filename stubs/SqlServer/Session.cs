@@ -31,6 +31,7 @@ sealed partial class Session : IDisposable
     object scopeIdentity;
     int tranCount;
     bool noCount;
+    long dateFirst = 7;
     public bool InError { get; private set; }
 
     public Session(string dataDir, int spid)
@@ -39,7 +40,7 @@ sealed partial class Session : IDisposable
         this.spid = spid;
         db = new SqliteConnection("Data Source=:memory:");
         db.Open();
-        Functions.Register(db);
+        Functions.Register(db, () => dateFirst);
     }
 
     public void Dispose() => db.Dispose();
@@ -56,6 +57,7 @@ sealed partial class Session : IDisposable
         if (tranCount > 0) { Sql("ROLLBACK"); tranCount = 0; }
         Database = loginDatabase;
         noCount = false;
+        dateFirst = 7;
         var temps = new List<string>();
         using (var r = Cmd("SELECT name FROM temp.sqlite_master WHERE type = 'table'").ExecuteReader())
             while (r.Read()) temps.Add(r.GetString(0));
@@ -256,8 +258,12 @@ sealed partial class Session : IDisposable
             case PredicateSetStatement ps:
                 if (ps.Options.HasFlag(SetOptions.NoCount)) noCount = ps.IsOn;
                 break;
+            case SetCommandStatement sc:
+                foreach (var g in sc.Commands.OfType<GeneralSetCommand>().Where(g => g.CommandType == GeneralSetCommandType.DateFirst))
+                    dateFirst = Convert.ToInt64(Eval(g.Parameter));
+                break;
             case SetOnOffStatement or SetTransactionIsolationLevelStatement or SetRowCountStatement
-                or SetIdentityInsertStatement or SetCommandStatement or PrintStatement or SetErrorLevelStatement:
+                or SetIdentityInsertStatement or PrintStatement or SetErrorLevelStatement:
                 break;
             case UseStatement u:
             {
@@ -478,7 +484,7 @@ sealed partial class Session : IDisposable
         "@@SPID" => (long)spid,
         "@@VERSION" => "Microsoft SQL Server 2019 (RTM) - 15.0.2000.5 (stand-in on SQLite)",
         "@@SERVERNAME" or "@@SERVICENAME" => "standin",
-        "@@DATEFIRST" => 7L,
+        "@@DATEFIRST" => dateFirst,
         "@@LANGUAGE" => "us_english",
         _ => throw new SqlErr(50000, $"The stand-in does not support {name}."),
     };

@@ -185,12 +185,13 @@ sealed partial class Session
         try { return Hints(s.SelectElements); } finally { hintFrom = null; }
     }
 
-    SqlType DeclaredType(NamedTableReference n, ColumnReferenceExpression c)
+    SqlType DeclaredType(NamedTableReference n, ColumnReferenceExpression c) => DeclaredType(Table(n.SchemaObject), LastId(c));
+
+    SqlType DeclaredType(string table, string column)
     {
-        var table = Table(n.SchemaObject);
         var schema = table[..table.IndexOf('.')].Trim('"');
         var name = table[(table.IndexOf('.') + 1)..].Trim('"').Replace("\"\"", "\"");
-        var decl = Scalar("SELECT type FROM pragma_table_info(@t, @s) WHERE name = @c COLLATE NOCASE", new() { ["@t"] = name, ["@s"] = schema, ["@c"] = c.MultiPartIdentifier.Identifiers[^1].Value }) as string;
+        var decl = Scalar("SELECT type FROM pragma_table_info(@t, @s) WHERE name = @c COLLATE NOCASE", new() { ["@t"] = name, ["@s"] = schema, ["@c"] = column }) as string;
         return string.IsNullOrEmpty(decl) || decl.ToUpperInvariant() is "INTEGER" or "REAL" or "TEXT" or "BLOB" or "NUM" or "INT" ? null : SqlType.Parse(decl);
     }
 
@@ -205,10 +206,14 @@ sealed partial class Session
             {
                 var target = TableRef(sp.Target, false);
                 var cols = sp.Columns.Count > 0 ? " (" + string.Join(", ", sp.Columns.Select(c => Q(LastId(c)))) + ")" : "";
+                // A string given for a datetime column is stored as a date, as SQL Server converts it.
+                var types = sp.InsertSource is ValuesInsertSource { IsDefaultValues: false }
+                    ? (sp.Columns.Count > 0 ? sp.Columns.Select(LastId).ToList() : TableColumns(target)).Select(c => DeclaredType(target, c)).ToList() : null;
+                string Value(ScalarExpression x, int i) => i < types.Count && types[i]?.Kind is TypeKind.DateTime or TypeKind.Date && TypeOf(x)?.IsString == true ? $"tsql_{(types[i].Kind == TypeKind.Date ? "date" : "datetime")}({E(x)})" : E(x);
                 var source = sp.InsertSource switch
                 {
                     ValuesInsertSource { IsDefaultValues: true } => " DEFAULT VALUES",
-                    ValuesInsertSource v => " VALUES " + string.Join(", ", v.RowValues.Select(r => "(" + string.Join(", ", r.ColumnValues.Select(E)) + ")")),
+                    ValuesInsertSource v => " VALUES " + string.Join(", ", v.RowValues.Select(r => "(" + string.Join(", ", r.ColumnValues.Select(Value)) + ")")),
                     SelectInsertSource sel when sp.TopRowFilter != null => " SELECT * FROM (" + Query(sel.Select) + ")" + Limit(sp.TopRowFilter, null),
                     SelectInsertSource sel => " " + Query(sel.Select),
                     _ => throw Unsupported(sp.InsertSource),
@@ -217,11 +222,11 @@ sealed partial class Session
             }
             case UpdateStatement { UpdateSpecification: var sp }:
             {
-                if (sp.TopRowFilter != null) throw Unsupported(sp.TopRowFilter);
                 var target = TableRef(sp.Target, false);
                 var sets = string.Join(", ", sp.SetClauses.Select(SetClause));
                 var where = sp.WhereClause != null ? B(sp.WhereClause.SearchCondition) : null;
-                if (sp.FromClause == null) return ($"{with}UPDATE {target} SET {sets}{Where(where)}{Returning(sp)}", target, sp);
+                if (sp.FromClause == null && sp.TopRowFilter == null) return ($"{with}UPDATE {target} SET {sets}{Where(where)}{Returning(sp)}", target, sp);
+                if (sp.FromClause == null) throw Unsupported(sp.TopRowFilter);
                 var refs = sp.FromClause.TableReferences;
                 var name = TargetName(sp.Target);
                 // The target is the leftmost table, inner-joined to the rest: it becomes the UPDATE target under its alias.
@@ -240,9 +245,13 @@ sealed partial class Session
                     }
                     foreach (var r in refs.Skip(1)) rest.Append(rest.Length > 0 ? ", " : "").Append(TRef(r));
                     if (where != null) conds.Add(where);
+                    // TOP (n): only the first n target rows the FROM and WHERE give.
+                    var rowid = Q(RefName(left)) + ".rowid";
+                    if (sp.TopRowFilter != null) conds.Add($"{rowid} IN (SELECT {rowid} FROM {From(refs)}{Where(where)}{Limit(sp.TopRowFilter, null)})");
                     var sql = $"{with}UPDATE {TableRef(left, true)} SET {sets}{(rest.Length > 0 ? " FROM " + rest : "")}{Where(conds.Count > 0 ? string.Join(" AND ", conds.Select(c => "(" + c + ")")) : null)}{Returning(sp)}";
                     return (sql, TableRef(left, false), sp);
                 }
+                if (sp.TopRowFilter != null) throw Unsupported(sp.TopRowFilter);
                 var found = refs.Select(r => Find(r, name)).FirstOrDefault(r => r != null);
                 if (found != null)
                 {
@@ -436,7 +445,7 @@ sealed partial class Session
         {
             case "getdate" or "sysdatetime" or "current_timestamp": return "getdate()";
             case "getutcdate" or "sysutcdatetime": return "getutcdate()";
-            case "dateadd" or "datediff" or "datepart": return $"{name}({Part()}, {Args(1)})";
+            case "dateadd" or "datediff" or "datepart" or "datename": return $"{name}({Part()}, {Args(1)})";
             case "year" or "month" or "day": return $"datepart('{name}', {Args()})";
             case "isnull": return $"ifnull({Args()})";
             case "len": return $"tsql_len({Args()})";
@@ -495,7 +504,7 @@ sealed partial class Session
             "getdate" or "getutcdate" or "sysdatetime" or "sysutcdatetime" or "dateadd" => SqlType.DateTimeT,
             "newid" => SqlType.Parse("uniqueidentifier"),
             "isnull" or "sum" or "max" or "min" or "avg" or "abs" or "round" or "floor" or "ceiling" => f.Parameters.Count > 0 ? TypeOf(f.Parameters[0]) : null,
-            "error_message" or "error_procedure" or "db_name" or "upper" or "lower" or "ltrim" or "rtrim" or "trim" or "substring" or "replace" or "concat" => SqlType.NVarChar,
+            "error_message" or "error_procedure" or "db_name" or "datename" or "upper" or "lower" or "ltrim" or "rtrim" or "trim" or "substring" or "replace" or "concat" => SqlType.NVarChar,
             _ => null,
         },
         _ => null,

@@ -59,14 +59,14 @@ namespace Backend.Tests
             var connection = sql.CreateClient(123, 2024).CreateUniClientConnection();
             connection.Execute("INSERT INTO c..c_Name (ID, Name) VALUES (1, 'Kari Nordmann')");
             connection.Execute("INSERT INTO c..tl_Employee (EmployeeNumber, NameID) VALUES (7, 1)");
-            connection.Execute("INSERT INTO ty..TransMain (ID, Date, Amount, tl_EmployeeRef, ActivitiesRef, CustomerRef, OrderRef) VALUES (1, '2024-03-04', 7.5, 7, 1, 30, 0), (2, '2024-03-05', 2, 7, 1, 31, 0), (3, '2024-03-06', 1, 7, 1, 30, 0)");
+            connection.Execute("INSERT INTO ty..TransMain (ID, Date, Amount, tl_EmployeeRef, ActivitiesRef, CustomerRef, OrderRef) VALUES (1, '20240304', 7.5, 7, 1, 30, 0), (2, '20240305', 2, 7, 1, 31, 0), (3, '20240306', 1, 7, 1, 30, 0)");
 
             var hours = new DBmanagement(connection, null).GetHours(new[] { 1, 3 }.ToList());
             Assert.Equal(new[] { (1, new DateTime(2024, 3, 4), 7.5, "Kari Nordmann", 30), (3, new DateTime(2024, 3, 6), 1d, "Kari Nordmann", 30) },
                 hours.Select(h => (h.ID, h.Date, h.Amount, h.EmployeeName, h.CustomerRef)).OrderBy(h => h.ID));
         }
 
-        [Fact(Skip = "The SQL Server stand-in lacks SET DATEFORMAT/DATEFIRST, DATENAME and the dw/ISOWK dateparts of GetEmployeeDayRows' SELECT")]
+        [Fact]
         public void EmployeeDay_GivesEachDayItsHoursAndPayroll_AndTheHeaderOfAnHour()
         {
             var info = sql.CreateClient(124, 2024);
@@ -76,7 +76,7 @@ namespace Backend.Tests
             connection.Execute("INSERT INTO t..ActivityTypes (ActivityType, Statistic) VALUES (1, 2), (2, 3)");
             connection.Execute("INSERT INTO t..Activities (ActivityID, ActivityType) VALUES (1, 1), (2, 2)");
             connection.Execute("INSERT INTO t..Payroll (ID, Type) VALUES (10, 1), (11, 6)");
-            connection.Execute("INSERT INTO ty..TransMain (ID, Date, Amount, tl_EmployeeRef, ActivitiesRef) VALUES (1, '2024-03-08', 7.5, 7, 1), (2, '2024-03-08', 1, 7, 2), (3, '2024-03-09', 2, 7, 1), (4, '2024-03-09', 5, 8, 1)");
+            connection.Execute("INSERT INTO ty..TransMain (ID, Date, Amount, tl_EmployeeRef, ActivitiesRef) VALUES (1, '20240308', 7.5, 7, 1), (2, '20240308', 1, 7, 2), (3, '20240309', 2, 7, 1), (4, '20240309', 5, 8, 1)");
             connection.Execute("INSERT INTO ty..TransPayroll (ID, TransMainRef, GridColRef, Amount) VALUES (1, 1, 10, 7.5), (2, 3, 11, 2)");
             var db = new EmployeeDayDb(info.CreateUniConnectionFactory());
 
