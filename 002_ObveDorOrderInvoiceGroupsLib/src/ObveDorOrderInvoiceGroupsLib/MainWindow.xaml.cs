@@ -197,11 +197,8 @@ WHERE tm.tl_employeeref <> 0
                 {
                     HoursRecord hoursRecord = new HoursRecord();
                     hoursRecord.Id = (int)reader["ID"];
-                    // FromTime and ToTime are assigned crosswise here and on the next line, so the
-                    // grid's To column gets the reader's FromTime and the From column gets its
-                    // ToTime. Any swap must change both lines together.
-                    hoursRecord.ToTime = ((DateTime)reader["FromTime"]).ToShortTimeString();
-                    hoursRecord.FromTime = ((DateTime)reader["ToTime"]).ToShortTimeString();
+                    hoursRecord.ToTime = ((DateTime)reader["ToTime"]).ToShortTimeString();
+                    hoursRecord.FromTime = ((DateTime)reader["FromTime"]).ToShortTimeString();
                     // EmployeeRef has no ISNULL in the query. The WHERE clause tm.tl_employeeref
                     // <> 0 drops NULL rows, so the value is never DBNull here.
                     hoursRecord.EmployeeNr = (int)reader["EmployeeRef"];
