@@ -229,6 +229,7 @@ CREATE TABLE t..Employee_Category_link (EmployeeCategoryRef INT NOT NULL, Employ
 GO
 CREATE TABLE t..PeriodLock (Id INT IDENTITY(1,1) NOT NULL PRIMARY KEY, FromDate DATETIME NOT NULL, ToDate DATETIME NOT NULL,
     Locked SMALLINT NOT NULL, EmployeeRef INT NOT NULL, CreatedByUser INT NULL, Created DATETIME NULL)
+GO
 -- Payroll (003/072 salary type defaults, 010/022 CSV export, 004/073 export, 012/080/076 cost update)
 CREATE TABLE t..PayrollSalaryTypeDefaults (SalaryTypeRef NVARCHAR(20) NOT NULL, IsDefault BIT NULL)
 GO

@@ -1,7 +1,7 @@
-using System;
 using System.Linq;
 using Dapper;
 using Fennotor.Connections.Uni.Extensions;
+using Fennotor.Connections.UserConnectionsInterop;
 using Fennotor.Timereg.UserInterfaces.PeriodLock;
 using MobileWorker.UniPlugins.UI.Views;
 using Xunit;
