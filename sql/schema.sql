@@ -165,6 +165,9 @@ CREATE TABLE t..Import_RegisterLink (ID INT IDENTITY(1,1) PRIMARY KEY, InternalI
 GO
 CREATE TABLE t..Import_Status (ID INT NOT NULL PRIMARY KEY, Locked SMALLINT NULL, UniUserId INT NULL, UserPcName NVARCHAR(100) NULL, LastEdit DATETIME NULL)
 GO
+-- The import lock row that 045's DataImporter takes and releases.
+INSERT INTO t..Import_Status (ID, Locked) VALUES (3, 0)
+GO
 -- Sync (038 MSLog, 055 sync engine, 056 custom handlers, 058 sync settings)
 CREATE TABLE t..MSLog (ID int IDENTITY(1,1) PRIMARY KEY, AgentID int, AgentVersion varchar(50), Workstation varchar(50), UniVersion varchar(50), AdmUserRef int, LogDate datetime, Type int, Register int, Message nvarchar(max), Hidden smallint, LogLevel int, Description nvarchar(255), TransMainRef int, ExValue1 int, ExValue2 int, ExValue3 decimal(18,4), ExValue4 nvarchar(255))
 GO

@@ -51,7 +51,6 @@ namespace Backend.Tests
         IUniClientConnection Stage(int client, out int handler)
         {
             var conn = sql.CreateClient(client, 2024).CreateUniClientConnection();
-            conn.Execute("INSERT INTO t..Import_Status (ID, Locked) VALUES (3, 0)");
             handler = conn.GetSQL<int>("INSERT INTO t..Import_Handlers (DataHandlerAQN) VALUES (@1); SELECT CAST(SCOPE_IDENTITY() AS int)", typeof(Handler).AssemblyQualifiedName);
             return conn;
         }
