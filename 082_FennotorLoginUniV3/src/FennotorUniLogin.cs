@@ -1,3 +1,4 @@
+using Fennotor.Connections;
 using Fennotor.Connections.Extensions;
 using Fennotor.Connections.Uni;
 using Fennotor.Connections.Uni.Extensions;
@@ -30,7 +31,8 @@ namespace Fennotor.Login.UniV3
         public static IUniConnectionInfo SelectClient(IUniConnectionInfo connection, string title)
         {
             var clients = new List<UniConnectionInfo>();
-            using (var dbcon = connection.CreateConnection())
+            // uniadmin needs no client, so the plain server connection is used: Login's client and year are 0.
+            using (var dbcon = ((IConnectionInfo)connection).CreateConnection())
             {
                 dbcon.Open();
                 using (var reader = dbcon.ExecuteReader("SELECT Number, MAX(Year) AS Year FROM uniadmin..adm_Client GROUP BY Number ORDER BY Number;"))

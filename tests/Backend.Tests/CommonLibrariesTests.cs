@@ -115,10 +115,12 @@ namespace Backend.Tests
                 new ControlHelp(form).Setup(Table(new[] { "Name", "Value" },
                     new[] { "Text", "Timer" },
                     new[] { "txtName.Text", "Ola" },
-                    new[] { "txtName.Width", "120" }));
+                    new[] { "txtName.Width", "120" },
+                    new[] { "txtName.TextAlign", "Center" }));
                 Assert.Equal("Timer", form.Text);
                 Assert.Equal("Ola", form.txtName.Text);
                 Assert.Equal(120, form.txtName.Width);
+                Assert.Equal(HorizontalAlignment.Center, form.txtName.TextAlign);
 
                 // Unknown plain names are added; a regex row sets every matching column.
                 grid.Columns.Add("B", "B");

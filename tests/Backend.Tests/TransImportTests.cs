@@ -47,7 +47,8 @@ namespace Backend.Tests
             var staging = import.Connection;
             int ok = staging.GetSQL<int>("INSERT INTO t..Import_TransMain (Status, TransType, EmployeeRef, Date, Amount) OUTPUT INSERTED.ID VALUES (0, 1, 10, '2024-03-01', 7.5)");
             int bad = staging.GetSQL<int>("INSERT INTO t..Import_TransMain (Status, TransType, EmployeeRef, Date, Amount) OUTPUT INSERTED.ID VALUES (0, 1, NULL, '2024-03-02', 3)");
-            staging.Execute("INSERT INTO t..Import_TransInvoice (Import_TransMainRef, Amount, ArticleRef, Price) VALUES (@1, 7.5, 'A1', 100)", ok);
+            int badLine = staging.GetSQL<int>("INSERT INTO t..Import_TransMain (Status, TransType, EmployeeRef, Date, Amount) OUTPUT INSERTED.ID VALUES (0, 1, 11, '2024-03-03', 2)");
+            staging.Execute("INSERT INTO t..Import_TransInvoice (Import_TransMainRef, Amount, ArticleRef, Price) VALUES (@1, 7.5, 'A1', 100), (@2, 2, NULL, 100)", ok, badLine);
             staging.Execute("INSERT INTO t..Import_TransPayroll (Import_TransMainRef, Amount, GridColRef, Rate) VALUES (@1, 7.5, 3, 250)", ok);
 
             import.FetchData();
@@ -60,6 +61,11 @@ namespace Backend.Tests
             Assert.Equal(transMainRef, staging.GetSQL<int>("SELECT TransMainRef FROM ty..TransPayroll WHERE Sats = 250"));
             Assert.Equal((short)-1, staging.GetSQL<short>("SELECT Status FROM t..Import_TransMain WHERE ID = @1", bad));
             Assert.Contains("EmployeeRef", ((ImportStatus)import.CurrentData.Select("ID = " + bad)[0]["ImportStatus"]).Description);
+            // A line without its article fails the row, and its hour is not written either.
+            Assert.Equal((short)-1, staging.GetSQL<short>("SELECT Status FROM t..Import_TransMain WHERE ID = @1", badLine));
+            Assert.Contains("ArticleRef", ((ImportStatus)import.CurrentData.Select("ID = " + badLine)[0]["ImportStatus"]).Description);
+            Assert.Equal(new[] { ok }, staging.GetList<int>("SELECT Import_TransMainRef FROM ty..TransMain"));
+            Assert.Null(staging.GetSQL<int?>("SELECT TransMainRef FROM t..Import_TransMain WHERE ID = @1", badLine));
         }
     }
 }

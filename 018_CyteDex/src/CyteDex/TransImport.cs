@@ -129,14 +129,18 @@ namespace CyteDex
                     }
                     else
                     {
+                        // The row and its lines are written in one transaction, so a row that fails leaves the year tables as they were.
+                        Connection.BeginTransaction();
                         try
                         {
                             ImportRow(id);
+                            Connection.CommitTransaction();
                             importStatus.Status = (short)TransRowStatus.Imported;
                             importStatus.Description = "Success";
                         }
                         catch (Exception ex)
                         {
+                            Connection.RollbackTransaction();
                             importStatus.Description = ex.Message;
                         }
 

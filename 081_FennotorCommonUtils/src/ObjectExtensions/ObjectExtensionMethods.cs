@@ -3,21 +3,15 @@ using System;
 namespace Fennotor.Common.Utils.ObjectExtensions
 {
     /// <summary>
-    /// Conversions as in 018's ObjectExtensions.ConvertTo: a direct cast first, then
-    /// Convert.ChangeType, which throws for types it cannot convert.
+    /// Conversions as in 018's ObjectExtensions.ConvertTo: the value itself when it already has the
+    /// type, an enum from its name or number, Nullable&lt;T&gt; through T, bool also from "0" and "1",
+    /// else Convert.ChangeType, which throws for types it cannot convert.
     /// </summary>
     public static class ObjectExtensionMethods
     {
         public static T To<T>(this object obj)
         {
-            try
-            {
-                return (T)obj;
-            }
-            catch (InvalidCastException)
-            {
-                return (T)Convert.ChangeType(obj, typeof(T));
-            }
+            return (T)obj.To(typeof(T));
         }
 
         public static object To(this object obj, Type type)
@@ -25,6 +19,19 @@ namespace Fennotor.Common.Utils.ObjectExtensions
             if (type.IsInstanceOfType(obj))
             {
                 return obj;
+            }
+            var underlyingType = Nullable.GetUnderlyingType(type);
+            if (underlyingType != null)
+            {
+                return obj.IsNull() ? null : obj.To(underlyingType);
+            }
+            if (type.IsEnum)
+            {
+                return obj is string name ? Enum.Parse(type, name, true) : Enum.ToObject(type, obj);
+            }
+            if (type == typeof(bool) && obj is string text && (text == "0" || text == "1"))
+            {
+                return text == "1";
             }
             return Convert.ChangeType(obj, type);
         }
