@@ -176,7 +176,7 @@ sealed partial class Session
             TypeOf(e.Expression))).ToList()
         : null;
 
-    /// <summary>The FROM of the select list being typed: a column of its single table has that column's declared type (so MAX(Year) over a smallint stays smallint).</summary>
+    /// <summary>The FROM of the select list being typed: a column of one of its tables (joins included) has that column's declared type (so MAX(Year) over a smallint stays smallint).</summary>
     FromClause hintFrom;
 
     List<Column> HintsFrom(QuerySpecification s)
@@ -186,6 +186,24 @@ sealed partial class Session
     }
 
     SqlType DeclaredType(NamedTableReference n, ColumnReferenceExpression c) => DeclaredType(Table(n.SchemaObject), LastId(c));
+
+    /// <summary>The declared type of a column of the FROM being typed: of the table its qualifier names, else of the first table that has it.</summary>
+    SqlType DeclaredType(ColumnReferenceExpression c)
+    {
+        var ids = c.MultiPartIdentifier.Identifiers;
+        var tables = hintFrom.TableReferences.SelectMany(Named);
+        if (ids.Count > 1) tables = tables.Where(n => string.Equals(RefName(n), ids[^2].Value, StringComparison.OrdinalIgnoreCase));
+        return tables.Select(n => DeclaredType(n, c)).FirstOrDefault(t => t != null);
+    }
+
+    static IEnumerable<NamedTableReference> Named(TableReference t) => t switch
+    {
+        NamedTableReference n => new[] { n },
+        QualifiedJoin j => Named(j.FirstTableReference).Concat(Named(j.SecondTableReference)),
+        UnqualifiedJoin u => Named(u.FirstTableReference).Concat(Named(u.SecondTableReference)),
+        JoinParenthesisTableReference p => Named(p.Join),
+        _ => Enumerable.Empty<NamedTableReference>(),
+    };
 
     SqlType DeclaredType(string table, string column)
     {
@@ -474,7 +492,7 @@ sealed partial class Session
         TryCastCall c => SqlType.Parse(TypeName(c.DataType)),
         TryConvertCall c => SqlType.Parse(TypeName(c.DataType)),
         VariableReference v => vars.TryGetValue(v.Name, out var x) ? x.Type : null,
-        ColumnReferenceExpression { MultiPartIdentifier: not null } c when hintFrom?.TableReferences is [NamedTableReference n] => DeclaredType(n, c),
+        ColumnReferenceExpression { MultiPartIdentifier: not null } c when hintFrom != null => DeclaredType(c),
         GlobalVariableExpression g => g.Name.ToUpperInvariant() switch
         {
             "@@IDENTITY" => SqlType.Identity,
