@@ -55,12 +55,29 @@ CREATE TABLE t..OrderHourActivityInclusion (
     HourActivityRef INT NOT NULL
 )
 GO
--- Hours, orders and absence codes (002-008, 011, 015, 020, 030, 066, 067, 069)
+-- Hours, orders and absence codes (002-008, 011, 015, 020, 030, 052, 066, 067, 069)
 CREATE TABLE t..AbsenceCodes (ID INT IDENTITY(1,1) PRIMARY KEY, Code INT NULL, Name NVARCHAR(50) NULL, Remark NVARCHAR(255) NULL,
     CreatedDate DATETIME NULL, CreatedBy INT NULL, LastEdit DATETIME NULL, LastEditBy INT NULL)
 GO
 CREATE TABLE c..VareLnOrdre (ID INT IDENTITY(1,1) PRIMARY KEY, Ordrenr INT NULL, ItemNr NVARCHAR(30) NULL, Varetekst NVARCHAR(100) NULL,
-    Antall DECIMAL(18,4) NULL, Anbudtype INT NULL)
+    Antall DECIMAL(18,4) NULL, Anbudtype INT NULL, MS_GroupInvoiceRef INT NULL)
+GO
+CREATE TABLE t..GroupInvoice (GroupID INT NOT NULL PRIMARY KEY, InvoiceGroup INT NULL, ClientYear INT NULL, InvoiceMode INT NULL, InvoiceStatus INT NULL,
+    CreatedDate DATETIME NULL, AdmUserName NVARCHAR(50) NULL)
+GO
+CREATE TABLE t..InvoiceStatus (ID INT NOT NULL PRIMARY KEY, Name NVARCHAR(50) NULL)
+GO
+CREATE TABLE c..DEBITOR (Kontonr INT NOT NULL PRIMARY KEY, NameID INT NULL, Ikke_Aktiv SMALLINT NULL, KjedeNrEx NVARCHAR(50) NULL, MVANr NVARCHAR(50) NULL,
+    Dim1 INT NULL, Dim2 INT NULL, Dim3 INT NULL, Dim4 INT NULL, Dim5 INT NULL, Dim6 INT NULL, Dim7 INT NULL, Dim8 INT NULL, Dim9 INT NULL, Dim10 INT NULL)
+GO
+CREATE TABLE c..ORDRE (Ordrenr INT NOT NULL PRIMARY KEY, ms_avsluttet SMALLINT NULL, Kundenr INT NULL, Kundenavn NVARCHAR(60) NULL,
+    Adresse NVARCHAR(60) NULL, Adresse2 NVARCHAR(60) NULL, Postnr NVARCHAR(10) NULL, Poststed NVARCHAR(60) NULL, Landkode NVARCHAR(10) NULL,
+    Kommentarer NVARCHAR(100) NULL, Fritekst NTEXT NULL, Levering NTEXT NULL, Rekvisisjon NVARCHAR(60) NULL, Vaar_Ref NVARCHAR(50) NULL,
+    Deres_Ref NVARCHAR(50) NULL, Ordredato DATETIME NULL, Leveringsdato DATETIME NULL,
+    Selgernr1 INT NULL, Selgernr2 INT NULL, Selgernr3 INT NULL, Selgernr4 INT NULL, Selgernr5 INT NULL,
+    dim1 INT NULL, dim2 INT NULL, dim3 INT NULL, dim4 INT NULL, dim5 INT NULL, dim6 INT NULL, dim7 INT NULL, dim8 INT NULL, dim9 INT NULL, dim10 INT NULL)
+GO
+CREATE TABLE c..userdefFields (Navn NVARCHAR(50) NULL, tabell NVARCHAR(50) NULL)
 GO
 CREATE TABLE t..ActivityTypes (ActivityType INT NOT NULL PRIMARY KEY, Statistic INT NULL)
 GO
@@ -130,7 +147,8 @@ CREATE TABLE ty..TransMain (
     Remarks NVARCHAR(255) NULL,
     ProjectRef INT NULL, DepartmentRef INT NULL, Responsibility INT NULL,
     y_Dimensjon_DimType4 INT NULL, y_Dimensjon_DimType5 INT NULL, y_Dimensjon_DimType6 INT NULL, y_Dimensjon_DimType7 INT NULL,
-    y_Dimensjon_DimType8 INT NULL, y_Dimensjon_DimType9 INT NULL, y_Dimensjon_DimType10 INT NULL
+    y_Dimensjon_DimType8 INT NULL, y_Dimensjon_DimType9 INT NULL, y_Dimensjon_DimType10 INT NULL,
+    GroupInvoiceRef INT NULL, PrevGroupInvoiceRef INT NULL, TempGroupInvoiceRef INT NULL
 )
 GO
 CREATE TABLE ty..TransInvoice (
@@ -140,7 +158,8 @@ CREATE TABLE ty..TransInvoice (
     ArticleRef NVARCHAR(20) NULL,
     ArticleName NVARCHAR(100) NULL,
     ArticlePrice DECIMAL(18,2) NULL,
-    GridColRef INT NULL
+    GridColRef INT NULL,
+    OrderRef INT NULL
 )
 GO
 CREATE TABLE ty..TransPayroll (
@@ -190,6 +209,36 @@ CREATE TABLE t..vw_CyteDex_Employee (EmployeeNumber int PRIMARY KEY, EmployeeNam
 GO
 CREATE TABLE t..vw_CyteDex_Seller (SellerNumber int PRIMARY KEY, SellerName nvarchar(50))
 GO
+CREATE TABLE t..vw_CyteDex_Customer (CustomerNumber int PRIMARY KEY, CustomerName nvarchar(255), Address1 nvarchar(255), Address2 nvarchar(255), PostalCode varchar(20), PostalArea nvarchar(100), EmailAddress varchar(255), PhoneNumber varchar(50), MobilePhoneNumber varchar(50), CustomerNotActive smallint, CustomerChainNo nvarchar(50), CustomerOrgNo nvarchar(50), Dim1 int, Dim2 int, Dim3 int, Dim4 int, Dim5 int, Dim6 int, Dim7 int, Dim8 int, Dim9 int, Dim10 int)
+GO
+CREATE TABLE t..vw_CyteDex_Article (ArticleNumber nvarchar(20) PRIMARY KEY, ArticleName nvarchar(100), ArticlePrice1 money)
+GO
+CREATE TABLE t..vw_CyteDex_SalaryType (SalaryTypeId nvarchar(20) PRIMARY KEY, SalaryTypeName nvarchar(100))
+GO
+CREATE TABLE t..vw_CyteDex_Order (OrderNumber int PRIMARY KEY, OrderNotActive smallint, CustomerNumber int, CustomerName nvarchar(60), Address1 nvarchar(60), Address2 nvarchar(60), PostalCode nvarchar(10), PostalArea nvarchar(60), CountryCode nvarchar(10), OrderComment nvarchar(100), OrderFreetext nvarchar(max), Seller1 int, Seller2 int, Seller3 int, Seller4 int, Seller5 int, Dim1 int, Dim2 int, Dim3 int, Dim4 int, Dim5 int, Dim6 int, Dim7 int, Dim8 int, Dim9 int, Dim10 int, OrderRequisition nvarchar(60), CompanyReference nvarchar(50), CustomerReference nvarchar(50), OrderDate datetime, DeliveryDate datetime, DeliveryAddress nvarchar(max))
+GO
+CREATE TABLE t..vw_CyteDex_OrderContract (ProjectNumber int PRIMARY KEY, ProjectName nvarchar(100), CustomerNumber int, ProjectDescription nvarchar(max), Responsible int, CaseWorker int, WorkPlace nvarchar(100), InvoiceText nvarchar(max), ProjectStatus int, Dim2 int, Dim3 int, Dim4 int, Dim5 int, Dim6 int, Dim7 int, Dim8 int, Dim9 int, Dim10 int)
+GO
+CREATE TABLE t..vw_CyteDex_Dim1 (DimensionID int PRIMARY KEY, DimensionName nvarchar(100), DimensionEnded int)
+GO
+CREATE TABLE t..vw_CyteDex_Dim2 (DimensionID int PRIMARY KEY, DimensionName nvarchar(100), DimensionEnded int)
+GO
+CREATE TABLE t..vw_CyteDex_Dim3 (DimensionID int PRIMARY KEY, DimensionName nvarchar(100), DimensionEnded int)
+GO
+CREATE TABLE t..vw_CyteDex_Dim4 (DimensionID int PRIMARY KEY, DimensionName nvarchar(100), DimensionEnded int)
+GO
+CREATE TABLE t..vw_CyteDex_Dim5 (DimensionID int PRIMARY KEY, DimensionName nvarchar(100), DimensionEnded int)
+GO
+CREATE TABLE t..vw_CyteDex_Dim6 (DimensionID int PRIMARY KEY, DimensionName nvarchar(100), DimensionEnded int)
+GO
+CREATE TABLE t..vw_CyteDex_Dim7 (DimensionID int PRIMARY KEY, DimensionName nvarchar(100), DimensionEnded int)
+GO
+CREATE TABLE t..vw_CyteDex_Dim8 (DimensionID int PRIMARY KEY, DimensionName nvarchar(100), DimensionEnded int)
+GO
+CREATE TABLE t..vw_CyteDex_Dim9 (DimensionID int PRIMARY KEY, DimensionName nvarchar(100), DimensionEnded int)
+GO
+CREATE TABLE t..vw_CyteDex_Dim10 (DimensionID int PRIMARY KEY, DimensionName nvarchar(100), DimensionEnded int)
+GO
 CREATE TABLE c..c_Name (ID int PRIMARY KEY, Name nvarchar(255))
 GO
 CREATE TABLE c..c_Address (ID int PRIMARY KEY, NameLink int, mail smallint, Delivery smallint, Address nvarchar(255), Address2 nvarchar(255), Postal_code varchar(20), City nvarchar(100))
@@ -198,16 +247,26 @@ CREATE TABLE c..c_Phone (ID int PRIMARY KEY, NameLink int, standard smallint, ph
 GO
 CREATE TABLE c..c_email (ID int PRIMARY KEY, NameLink int, standard smallint, mailadr varchar(255))
 GO
-CREATE TABLE c..NrSerie (Navn varchar(50) PRIMARY KEY, Neste int)
+CREATE TABLE c..NrSerie (Navn varchar(50) PRIMARY KEY, Neste int, id int, gruppeID int, registerID int)
 GO
 IF NOT EXISTS (SELECT * FROM c..NrSerie WHERE Navn = 'navn')
     INSERT INTO c..NrSerie (Navn, Neste) VALUES ('navn', 1)
 GO
-CREATE TABLE c..tl_Employee (EmployeeNumber int PRIMARY KEY, NameID int, LastEdit datetime, SosialSecurityNumber varchar(20), Dim1 int, Dim2 int, Dim3 int, Dim4 int, Dim5 int, Dim6 int, Dim7 int, Dim8 int, Dim9 int, Dim10 int, EndDate DATETIME NULL, dontPayroll BIT NULL)
+CREATE TABLE c..tl_Employee (EmployeeNumber int PRIMARY KEY, NameID int, LastEdit datetime, SosialSecurityNumber varchar(20), Dim1 int, Dim2 int, Dim3 int, Dim4 int, Dim5 int, Dim6 int, Dim7 int, Dim8 int, Dim9 int, Dim10 int, EndDate DATETIME NULL, dontPayroll BIT NULL, adm_UserRef int)
 GO
 CREATE TABLE c..Selger (Nr int PRIMARY KEY, Navn nvarchar(50) NOT NULL, LastEdit datetime)
 GO
 CREATE TABLE y..LN_EmployeeDetails (ID int PRIMARY KEY, EmpNo int, EmpStatus smallint)
+GO
+CREATE TABLE c..VARER (Varenr nvarchar(20) PRIMARY KEY, Varenavn1 nvarchar(100), Pris1 money)
+GO
+CREATE TABLE c..tl_SalaryType (Type nvarchar(20) PRIMARY KEY, Description nvarchar(100))
+GO
+CREATE TABLE c..OrderContract (ID int PRIMARY KEY, Dim1 int, Name nvarchar(100), MainCustomerNo int, Description ntext, Responsible int, CaseWorker int, WorkPlace nvarchar(100), InvoiceText ntext, SystemStatus int, Dim2 int, Dim3 int, Dim4 int, Dim5 int, Dim6 int, Dim7 int, Dim8 int, Dim9 int, Dim10 int)
+GO
+CREATE TABLE t..OrderLink (ID int PRIMARY KEY, OrderRef int)
+GO
+CREATE TABLE y..Dimensjon (ID int PRIMARY KEY, DimType int, DimTall int, Navn nvarchar(100), Ended int)
 GO
 
 -- Windows and settings: publishing (013), Uni plugins (031), employee categories (064), period locks (077)
