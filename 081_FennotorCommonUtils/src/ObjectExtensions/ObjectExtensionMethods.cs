@@ -3,9 +3,9 @@ using System;
 namespace Fennotor.Common.Utils.ObjectExtensions
 {
     /// <summary>
-    /// Conversions as in 018's ObjectExtensions.ConvertTo: the value itself when it already has the
-    /// type, an enum from its name or number, Nullable&lt;T&gt; through T, bool also from "0" and "1",
-    /// else Convert.ChangeType, which throws for types it cannot convert.
+    /// Conversions: the value itself when it already has the type, an enum from its name or
+    /// number, Nullable&lt;T&gt; through T, bool also from "0" and "1", else Convert.ChangeType,
+    /// which throws for types it cannot convert.
     /// </summary>
     public static class ObjectExtensionMethods
     {
