@@ -250,12 +250,12 @@ CREATE TABLE c..c_Phone (ID int PRIMARY KEY, NameLink int, standard smallint, ph
 GO
 CREATE TABLE c..c_email (ID int PRIMARY KEY, NameLink int, standard smallint, mailadr varchar(255))
 GO
-CREATE TABLE c..NrSerie (Navn varchar(50) PRIMARY KEY, Neste int, id int, gruppeID int, registerID int)
+CREATE TABLE c..NrSerie (Navn varchar(50) PRIMARY KEY, Neste int, id int, gruppeID int, registerID int, OppgaveID int, StandardSerie bit)
 GO
 IF NOT EXISTS (SELECT * FROM c..NrSerie WHERE Navn = 'navn')
     INSERT INTO c..NrSerie (Navn, Neste) VALUES ('navn', 1)
 GO
-CREATE TABLE c..tl_Employee (EmployeeNumber int PRIMARY KEY, NameID int, LastEdit datetime, SosialSecurityNumber varchar(20), Dim1 int, Dim2 int, Dim3 int, Dim4 int, Dim5 int, Dim6 int, Dim7 int, Dim8 int, Dim9 int, Dim10 int, EndDate DATETIME NULL, dontPayroll BIT NULL, adm_UserRef int)
+CREATE TABLE c..tl_Employee (EmployeeNumber int PRIMARY KEY, NameID int, LastEdit datetime, SosialSecurityNumber varchar(20), Dim1 int, Dim2 int, Dim3 int, Dim4 int, Dim5 int, Dim6 int, Dim7 int, Dim8 int, Dim9 int, Dim10 int, EndDate DATETIME NULL, dontPayroll BIT NULL, adm_UserRef int, LockEmployeeToUser bit)
 GO
 CREATE TABLE c..Selger (Nr int PRIMARY KEY, Navn nvarchar(50) NOT NULL, LastEdit datetime)
 GO

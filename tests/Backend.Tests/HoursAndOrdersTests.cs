@@ -153,7 +153,7 @@ namespace Backend.Tests
         public void NumberSeries_ListTheOrderRegistersSeries_AndANewOrderTakesItsDim1AsNumberWhenFree()
         {
             var connection = sql.CreateClient(126, 2024).CreateUniClientConnection();
-            connection.Execute("INSERT INTO c..NrSerie (Navn, Neste, id, gruppeID, registerID) VALUES ('Ordre', 1000, 1, 2, 4), ('Service', 5000, 2, 2, 4), ('Tilbud', 100, 3, 2, 5)");
+            connection.Execute("INSERT INTO c..NrSerie (Navn, Neste, id, gruppeID, registerID, OppgaveID, StandardSerie) VALUES ('Ordre', 1000, 1, 2, 4, 0, 0), ('Service', 500, 2, 2, 4, 0, 1), ('Tilbud', 100, 3, 2, 5, 0, 1)");
             connection.Execute("INSERT INTO c..ORDRE (Ordrenr, dim1) VALUES (12, 12)");
 
             // 067's and 020's order series dialogs list these.
@@ -163,6 +163,10 @@ namespace Backend.Tests
             // 052's UniOrder numbers a new order by its dim1 when no order has it.
             var numbers = new StandardOrderNumberProvider(connection);
             Assert.Equal(new int?[] { null, 13 }, new[] { 12, 13 }.Select(dim1 => numbers.GetOrderNo(new Dictionary<string, object> { ["dim1"] = dim1 })));
+
+            // 054's NumberSeries takes the default series of its group, register and task, and steps it.
+            var series = new Fennotor.Interop.UniV3.UserConnections.NumberSeries(connection, "c..NrSerie", 2, 4, 0);
+            Assert.Equal(new[] { 500, 501 }, new[] { series.GetNext(), series.GetNext() });
         }
 
         /// <summary>The string literal holding the given text in a method of 002's window, as the window's compiled code holds it (the window can't be built under Mono).</summary>
