@@ -89,6 +89,7 @@ namespace ObveDorKeyEmpDayLib
             catch (Exception e)
             {
                 MessageBox.Show(string.Format("ObveDorKeyEmpDay - Det oppstod en feil ved oppstart av fraværskode-visningen: {0}", e.ToString()));
+                return false;
             }
             finally
             {
