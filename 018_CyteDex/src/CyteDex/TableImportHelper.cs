@@ -73,7 +73,7 @@ namespace CyteDex
             {
                 command.Parameters.AddWithValue("@ID", id);
                 foreach (var value in values)
-                    command.Parameters.AddWithValue(value.Key, value.Value);
+                    command.Parameters.AddWithValue(value.Key, value.Value ?? System.DBNull.Value);
                 return command.ExecuteNonQuery();
             }
         }
@@ -154,7 +154,7 @@ namespace CyteDex
             {
                 command.Parameters.AddWithValue("@SID", id);
                 foreach (var value in values)
-                    command.Parameters.AddWithValue(value.Key, value.Value);
+                    command.Parameters.AddWithValue(value.Key, value.Value ?? System.DBNull.Value);
                 // A non-int result, such as a missing row, also becomes null here and is reported
                 // as a failure.
                 var result = command.ExecuteScalar() as int?;
