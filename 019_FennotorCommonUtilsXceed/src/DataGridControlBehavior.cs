@@ -63,10 +63,12 @@ namespace Fennotor.Common.Utils.Xceed
                 if(nextcol < dgc.Columns.Count)
                 {
                     var row = dgc.SelectedIndex;
-                    // With no selected row, the last item is used, so an empty grid would index
-                    // out of range here.
+                    // With no selected row, the last item is used; an empty grid has none, so
+                    // nothing moves.
                     if(row < 0)
                         row = dgc.Items.Count - 1;
+                    if(row < 0)
+                        return;
                     dgc.SelectedIndex = row;
                     dgc.CurrentItem = dgc.Items[row];
                     dgc.CurrentColumn = dgc.Columns[nextcol];     
