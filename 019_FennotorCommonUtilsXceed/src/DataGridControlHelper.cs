@@ -87,6 +87,7 @@ namespace Fennotor.Common.Utils.Xceed
                 else
                 {
                     Column column = new Column();
+                    column.FieldName = columnName;
                     columnInfo = new DataGridColumnInfo(columnName, null, this, column);
                 }
 
