@@ -194,6 +194,7 @@ namespace Fennotor.Timereg.AddOrderToHours
             catch (Exception e)
             {
                 System.Windows.Forms.MessageBox.Show("AddOrdreNrToThoseRecords : \n\n"+e.Message);
+                throw;
             }
         }
 
