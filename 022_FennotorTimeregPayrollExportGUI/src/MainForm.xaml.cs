@@ -124,10 +124,11 @@ namespace Fennotor.Timereg.PayrollExport.GUI
         {
             WindowPreferences wp = new WindowPreferences(this);
             wp.Store(this);
-            m_gsMainWindowPreferences.Set(SerializeUtils.ToXmlString<WindowPreferences>(wp));
+            if (m_gsMainWindowPreferences != null)
+                m_gsMainWindowPreferences.Set(SerializeUtils.ToXmlString<WindowPreferences>(wp));
 
             // An empty folder is not stored, so the last saved folder is kept.
-            if (Exportpath.Text != "")
+            if (m_gsMainPath != null && Exportpath.Text != "")
                 m_gsMainPath.Set(Exportpath.Text);
         }
 
