@@ -82,11 +82,14 @@ namespace AldaNor
             paused = false;
 
             LogEvent("Loading configuration...", EventLogEntryType.Information);
+            int interval;
+            var clients = new List<ImportClient>();
+            try
+            {
             var config = ConfigHelper.GetConfig();
             // Seconds to milliseconds, e.g. the default 30 becomes 30000.
-            var interval = config.Interval * 1000;
+            interval = config.Interval * 1000;
 
-            var clients = new List<ImportClient>();
             foreach (var server in config.Servers)
             {
                 // Decrypted once per server and shared by all of its clients.
@@ -128,6 +131,13 @@ namespace AldaNor
 
                     clients.Add(client);
                 }
+            }
+            }
+            catch (Exception ex)
+            {
+                LogEvent("Startup failed:" + Environment.NewLine + ex, EventLogEntryType.Error);
+                running = false;
+                return;
             }
             LogEvent("Started.", EventLogEntryType.Information);
 
