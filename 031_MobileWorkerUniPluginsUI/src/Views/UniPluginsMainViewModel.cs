@@ -94,7 +94,7 @@ DELETE FROM c..[PluginLayout] OUTPUT deleted.Id INTO @PluginLayoutsDeleted(ID)
   WHERE PluginID = @PluginId;
 
 DELETE item OUTPUT deleted.Id INTO @PluginLayoutItemsDeleted(ID) FROM c..[PluginLayoutItem] AS item
-  WHERE EXISTS(SELECT * FROM @PluginLayoutsDeleted WHERE ID = item.Id);
+  WHERE EXISTS(SELECT * FROM @PluginLayoutsDeleted WHERE ID = item.layoutId);
 
 DELETE prop FROM c..[PluginLayoutProp] AS prop WHERE EXISTS(SELECT * FROM @PluginLayoutItemsDeleted WHERE ID = prop.itemId);
 DELETE FROM c..[PluginEventhandler] WHERE PluginID = @PluginId;
@@ -149,7 +149,10 @@ COMMIT TRANSACTION;
 
         public void Refresh()
         {
-            Plugins = new ObservableCollection<Plugin>(GetPlugins());
+            var plugins = GetPlugins().ToList();
+            foreach (var plugin in plugins)
+                plugin.IsChanged = false;
+            Plugins = new ObservableCollection<Plugin>(plugins);
         }
 
         public void Save()
