@@ -111,7 +111,7 @@ namespace Fennotor.Common.UniInterop.Layouts
                     var column = mapping.Key;
                     var propInfo = mapping.Value;
                     var value = dataText[row, column];
-                    propInfo.SetValue(instance, value);
+                    propInfo.SetValue(instance, Convert.ChangeType(value, propInfo.PropertyType));
                 }
                 results.Add(instance);
             }
@@ -141,7 +141,7 @@ namespace Fennotor.Common.UniInterop.Layouts
                 {
                     var column = mapping.Key;
                     var propInfo = mapping.Value;
-                    ctext[row, column] = propInfo.GetValue(item).ToString();
+                    ctext[row, column] = Convert.ToString(propInfo.GetValue(item));
                 }
                 row++;
             }
