@@ -11,8 +11,8 @@ namespace Fennotor.Common.UserInterfaces.Searches
     using Fennotor.Interop.UniV3.UserConnections;
 
     /// <summary>
-    /// None has no entry in the window's operator list. A criterion set to None therefore fails the
-    /// lookup in Setup.
+    /// None has no entry in the window's operator list. A criterion set to None therefore starts
+    /// out as Contains in Setup, the default of a new criterion.
     /// </summary>
     public enum ComparisonOperator
     {
@@ -68,7 +68,8 @@ namespace Fennotor.Common.UserInterfaces.Searches
             {
                 if (criteria.Visible)
                 {
-                    Window.SearchCriteria.Rows.Add(new object[] { criteria, Window.ComparisonOperatorItems[criteria.ComparisonOperator], "" });
+                    var op = criteria.ComparisonOperator == ComparisonOperator.None ? ComparisonOperator.Contains : criteria.ComparisonOperator;
+                    Window.SearchCriteria.Rows.Add(new object[] { criteria, Window.ComparisonOperatorItems[op], "" });
                 }
             }
             DataGridHelp dep = new DataGridHelp(Window.dgResults);
