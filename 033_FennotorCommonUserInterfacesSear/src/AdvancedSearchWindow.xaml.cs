@@ -167,8 +167,9 @@ namespace Fennotor.Common.UserInterfaces.Searches
                         }
                     }
                 }
-                catch (SqlException)
+                catch (SqlException ex)
                 {
+                    MessageBox.Show(this, ex.Message, this.Title, MessageBoxButton.OK, MessageBoxImage.Error);
                 }
                 finally
                 {
