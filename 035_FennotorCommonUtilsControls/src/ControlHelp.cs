@@ -128,7 +128,7 @@ namespace Fennotor.Common.Utils.Controls {
                             DefaultMemberAttribute dma = (DefaultMemberAttribute)proprealType.GetCustomAttributes(typeof(DefaultMemberAttribute), true)[0];
                             defname = dma.MemberName;
                             propertyInfo = proprealType.GetProperty(defname);
-                            control = propertyInfo.GetValue(obj, index);
+                            control = i >= cnames.Length - 1 ? obj : propertyInfo.GetValue(obj, index);
                         } else {
                             control = obj;                                
                         }
