@@ -87,9 +87,8 @@ namespace Fennotor.Common.Utils.Controls {
             string v;
             foreach (DataColumn dc in dr.Table.Columns) {
                 try {
-                    // The cast needs string cells; a DBNull cell throws an InvalidCastException,
-                    // which is not caught here.
-                    v = (string)dr[dc];
+                    // The cast needs string cells; a DBNull cell is read as null and skipped.
+                    v = dr.IsNull(dc) ? null : (string)dr[dc];
                     // An empty cell leaves the property at its current value.
                     if (v == null || v.Length < 1) {
                         continue;
