@@ -36,11 +36,11 @@ namespace Fennotor.Common.Utils.Filters
             SqlGeneratedFilter filter = new SqlGeneratedFilter();
             filter.Source = this;
 
-            filter.Filter = Field + " LIKE " + parValue;
+            filter.Filter = Field + (Negate ? " NOT LIKE " : " LIKE ") + parValue;
 
-            // A null Value gives a parameter with no value, which the collection's ToString and
+            // A null Value is passed as DBNull, which the collection's ToString and
             // AddWithValue later read.
-            filter.Parameters = new[] { new SqlParameter(parValue, Value) };
+            filter.Parameters = new[] { new SqlParameter(parValue, (object)Value ?? DBNull.Value) };
 
 
             filter.Filter = "(" + filter.Filter + ")";
