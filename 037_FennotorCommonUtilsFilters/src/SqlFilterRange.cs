@@ -88,7 +88,7 @@ namespace Fennotor.Common.Utils.Filters
                 }
             }
 
-            filter.Filter = "(" + filter.Filter + ")";
+            filter.Filter = (Negate ? "NOT " : "") + "(" + filter.Filter + ")";
             if (Format.Length > 0)
             {
                 filter.Filter = Format.Replace("{?}", filter.Filter);
