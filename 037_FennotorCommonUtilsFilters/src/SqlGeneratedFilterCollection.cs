@@ -1,6 +1,7 @@
 using System;
 using System.Collections.ObjectModel;
 using System.Data.SqlClient;
+using System.Globalization;
 
 namespace Fennotor.Common.Utils.Filters
 {
@@ -52,9 +53,17 @@ namespace Fennotor.Common.Utils.Filters
                             value = "";
                             if (par.Value is String)
                             {
-                                // Strings are quoted, with inner quotes doubled; other values use
-                                // ToString of the current culture.
+                                // Strings and dates are quoted, with inner quotes doubled; other values
+                                // use ToString of the invariant culture.
                                 value = "'" + par.Value.ToString().Replace("'", "''") + "'";
+                            }
+                            else if (par.Value is DateTime)
+                            {
+                                value = "'" + ((DateTime)par.Value).ToString("yyyy-MM-ddTHH:mm:ss.fff", CultureInfo.InvariantCulture) + "'";
+                            }
+                            else if (par.Value is IFormattable)
+                            {
+                                value = ((IFormattable)par.Value).ToString(null, CultureInfo.InvariantCulture);
                             }
                             else
                             {
