@@ -36,7 +36,7 @@ namespace Fennotor.Common.Utils.MSLog
 			Workstation = Environment.MachineName;
 			RegistryKey uniRegister = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Uni Micro\Uni32\Versjon");
 			// Prefers the M4 value, falls back to M1, then to an empty string when neither exists.
-			UniVersion = uniRegister.GetValue("M4", uniRegister.GetValue("M1", "")).ToString();
+			UniVersion = uniRegister == null ? "" : uniRegister.GetValue("M4", uniRegister.GetValue("M1", "")).ToString();
 		}
 
 		#endregion
