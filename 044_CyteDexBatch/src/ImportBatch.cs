@@ -80,7 +80,7 @@ namespace CyteDex.Batch
         public void Dispose()
         {
             // update database
-            if (this.Connection.Execute("UPDATE t..Import_Batch SET Status = @2, FinishedDate = GETDATE(), ExpireDate = NULL WHERE ID = @1", new object[] { this.ID, this.Status }) < 1)
+            if (this.Connection.Execute("UPDATE t..Import_Batch SET Status = @2, FinishedDate = GETDATE(), ExpireDate = NULL WHERE ID = @1", new object[] { this.ID, this.Status == 1 ? 1 : 0 }) < 1)
                 throw new CyteDexBatchException("Error disposing batch!");
             // done
         }
