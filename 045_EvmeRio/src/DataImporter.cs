@@ -280,6 +280,8 @@ ORDER BY imd.ID DESC;
 
             // ImportBatch receives a 10-minute span, which matches the stale-lock window in
             // LockImportData.
+            try
+            {
             using (var batch = new ImportBatch(Connection, TimeSpan.FromMinutes(10)))
             {
                 batch.Refresh(false);
@@ -334,7 +336,7 @@ ORDER BY imd.ID DESC;
 
                         // The final status is written only when the row is still at -2, taken here
                         // to be the Processing value set above. If that fails, an exception leaves
-                        // the loop with the lock still held.
+                        // the loop.
                         if (Connection.Execute("UPDATE t..Import_Data SET Status = @1 WHERE ID = @2 AND Status = -2", importStatus.Status, rowid) < 1)
                         {
                             throw new CyteDexException("Failed update import row with status!");
@@ -366,9 +368,12 @@ ORDER BY imd.ID DESC;
 
                 batch.Complete();
             }
-            // Reached only on normal completion. An exception thrown inside the loop leaves the
-            // lock set until the 10-minute stale release.
-            ReleaseLockImportData();
+            }
+            finally
+            {
+                // Runs on normal completion and also when an exception leaves the loop.
+                ReleaseLockImportData();
+            }
         }
 
         /// <summary>
