@@ -57,6 +57,7 @@ namespace EvmeRio.GUI
             ImportWorker.RunWorkerCompleted += ImportWorker_RunWorkerCompleted;
 
             FetchWorker = new BackgroundWorker();
+            FetchWorker.WorkerSupportsCancellation = true;
             FetchWorker.DoWork += FetchWorker_DoWork;
             FetchWorker.RunWorkerCompleted += FetchWorker_RunWorkerCompleted;
 
@@ -89,7 +90,10 @@ namespace EvmeRio.GUI
         {
             // Wraps the DefaultView so edits made through the grid go straight to the importer's
             // DataTable, and later row changes show without a refetch.
-            TransImportGrid.ItemsSource = new DataGridCollectionView(TransImport.CurrentData.DefaultView);
+            if (e.Error != null)
+                MessageBox.Show(e.Error.ToString(), "I am Error", MessageBoxButton.OK, MessageBoxImage.Hand);
+            else
+                TransImportGrid.ItemsSource = new DataGridCollectionView(TransImport.CurrentData.DefaultView);
             TransImportGrid.IsEnabled = true;
             ImportProgress.IsIndeterminate = false;
             ImportProgressText.Text = "";
