@@ -90,6 +90,8 @@ namespace Fennotor.Interop.UniV3.Orders {
 
       // Retrieve order
       var orNumber = Header.ContainsKey("ordrenr") ? Header["ordrenr"].TryTo<int>() : 0;
+      var syncCreated = false;
+      try {
       if (orNumber > 0) {
         // Existing order -> sync
         dynamic syncObj = Activator.CreateInstance(Type.GetTypeFromProgID("uf_FaktRegLib.uf_FaktReg"));
@@ -98,6 +100,7 @@ namespace Fennotor.Interop.UniV3.Orders {
         if (!leverOrdreObj.CreateSync(orNumber, "ordre")) {
           throw new SyncCreateFailedUniOrderException(orNumber);
         }
+        syncCreated = true;
         var headText = (string)syncObj.Load_InvoiceHeader("ordre", orNumber);
 
 
@@ -154,6 +157,12 @@ namespace Fennotor.Interop.UniV3.Orders {
       leverOrdreObj.ReleaseSync(orNumber, "ordre");
 
       return true;
+      }
+      catch {
+        if (syncCreated)
+          leverOrdreObj.ReleaseSync(orNumber, "ordre");
+        throw;
+      }
     }
   }
 }
