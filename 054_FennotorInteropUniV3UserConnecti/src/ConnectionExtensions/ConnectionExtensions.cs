@@ -284,6 +284,9 @@ namespace Fennotor.Interop.UniV3.UserConnections.ConnectionExtensions
                         }
                     }
 
+                    if (updates.Count == 0)
+                        continue;
+
                     var sql = String.Format("UPDATE {0} SET {1} WHERE {2}", table, String.Join(", ", updates), filter);
 
                     using (var selectCmd = connection.GetCommand(sql))
