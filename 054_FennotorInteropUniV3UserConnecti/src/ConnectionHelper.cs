@@ -96,7 +96,7 @@ namespace Fennotor.Interop.UniV3.UserConnections
 
             if (!adm.LogInn(uniUsername, uniPassword, ref err))
             {
-                throw new LoginFailException(uniUsername, string.Format("{0}.\nConnection string: {1}", adm.m_error, cs));
+                throw new LoginFailException(uniUsername, adm.m_error);
             }
 
             var us = adm.MakeClientUS(uni_cc.ClientYear, uni_cc.ClientNo);
