@@ -194,7 +194,7 @@ namespace Fennotor.Interop.UniV3.UserConnections
         private void Reconnect()
         {
             // Up to MaxRetries attempts, 5 seconds apart, so a persistent SqlException is
-            // swallowed after about 50 seconds and the method returns without a connection.
+            // rethrown after the last attempt.
             for (int i = 0; i < MaxRetries; i++)
             {
                 try
@@ -204,7 +204,7 @@ namespace Fennotor.Interop.UniV3.UserConnections
                 }
                 catch(SqlException)
                 {
-                    if (i >= MaxRetries)
+                    if (i >= MaxRetries - 1)
                     {
                         throw;
                     }
@@ -225,7 +225,7 @@ namespace Fennotor.Interop.UniV3.UserConnections
                 }
                 catch (SqlException ex)
                 {
-                    if (i >= MaxRetries)
+                    if (i >= MaxRetries - 1)
                     {
                         throw;
                     }
@@ -241,7 +241,7 @@ namespace Fennotor.Interop.UniV3.UserConnections
                 }
                 catch (InvalidOperationException)
                 {
-                    if (i >= MaxRetries)
+                    if (i >= MaxRetries - 1)
                     {
                         throw;
                     }
