@@ -1,8 +1,8 @@
 namespace Fennotor.Interop.UniV3.UserConnections
 {
     /// <summary>
-    /// Hands out sequential numbers from the Neste column of the default series row matching group,
-    /// registry and task.
+    /// Hands out sequential numbers from the Neste column of the series row matching group,
+    /// registry and task, preferring the default series row.
     /// </summary>
     public class NumberSeries
     {
@@ -32,14 +32,15 @@ namespace Fennotor.Interop.UniV3.UserConnections
         public void Setup()
         {
             var query = "SELECT ID FROM " + TableName + " WHERE GruppeID = @1 AND RegisterID = @2 AND OppgaveID = @3";
-            // Only a row flagged as default series is used; with no match ID stays 0 and later
-            // calls address the row with ID 0.
+            // A row flagged as default series is preferred, else any matching row; with no match
+            // ID stays 0 and later calls address the row with ID 0.
             int stdId = Connection.GetSQLDefault(query + " AND ISNULL(StandardSerie,0) <> 0", -1, GroupID, RegistryID, TaskID);
             if (stdId > 0)
             {
                 ID = stdId;
                 return;
             }
+            ID = Connection.GetSQLDefault(query, 0, GroupID, RegistryID, TaskID);
         }
 
         public int PeekNext()
