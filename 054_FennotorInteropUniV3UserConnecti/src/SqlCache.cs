@@ -42,7 +42,7 @@ namespace Fennotor.Interop.UniV3.UserConnections
                 }
                 catch (SqlException)
                 {
-                    if (retry >= MaxRetries)
+                    if (retry >= MaxRetries - 1)
                     {
                         throw;
                     }
@@ -54,8 +54,8 @@ namespace Fennotor.Interop.UniV3.UserConnections
                     }
                 }
             }
-            // Reached when every attempt threw SqlException, since the rethrow check above never
-            // fires inside the loop.
+            // Not reached in practice, since the last failed attempt rethrows its SqlException
+            // inside the loop.
             throw new Exception("SqlCache.FetchNewValue: Was unable to fetch a value. This should never happen.");
         }
     }
