@@ -76,12 +76,12 @@ namespace Fennotor.Interop.UniV3.UserConnections
         }
 
         /// <summary>
-        /// The keyword is added whatever includeKeyword says; ToString always yields at least "()".
+        /// The keyword is added only when includeKeyword is true; ToString always yields at least "()".
         /// </summary>
         public string ToString(bool includeKeyword)
         {
             string whereStr = ToString();
-            if (whereStr.Length > 0)
+            if (includeKeyword && whereStr.Length > 0)
             {
                 return String.Format("WHERE {0}", whereStr);
             }
