@@ -157,7 +157,7 @@ namespace Fennotor.Sync
         }
 
         /// <summary>
-        /// Returning false aborts Sync before any register runs; the lock taken earlier is not
+        /// Returning false aborts Sync before any register runs; the lock taken earlier is
         /// released on that path.
         /// </summary>
         protected virtual bool SyncStarting()
@@ -236,7 +236,7 @@ namespace Fennotor.Sync
                     ID = x.PK,
                     Status = (int)x.Status,
                     StatusDescription = x.StatusDescription,
-                    RetryCount = rs == null ? 0 : rs.FailedRecords.Where(y => y.ID == x.PK).Select(y => y.RetryCount + 1).FirstOrDefault()
+                    RetryCount = rs == null ? 0 : rs.FailedRecords.Where(y => object.Equals(y.ID, x.PK)).Select(y => y.RetryCount + 1).FirstOrDefault()
                 }).ToArray()
             });
 
@@ -273,10 +273,13 @@ namespace Fennotor.Sync
                     f.PerformCleanup();
                 }
 
-                // Returns before the try block, so neither ReleaseLock nor OnComplete runs on this
-                // path.
+                // Returns before the try block, so the lock is released here and OnComplete does
+                // not run on this path.
                 if (!SyncStarting())
+                {
+                    SettingProvider.ReleaseLock();
                     return null;
+                }
 
                 StepCount = types.Count();
                 CurrentStep = 0;
