@@ -223,7 +223,8 @@ namespace Fennotor.Sync
 
                 }
                 else if (this.Connection.Execute(
-                        "UPDATE t..SyncStatus SET CurrentlyActive = 1, LastActivity = GETDATE(), ClientIdentifier = @2 WHERE SyncSettingsRef = @1", this.SettingID, clientIdentifier)
+                        "UPDATE t..SyncStatus SET CurrentlyActive = 1, LastActivity = GETDATE(), ClientIdentifier = @2 WHERE SyncSettingsRef = @1 AND (ISNULL(CurrentlyActive, 0) = 0 OR LastActivity < @3 OR @4 = 1)",
+                        this.SettingID, clientIdentifier, now.Subtract(this.LockDuration), this.DebugMode ? 1 : 0)
                             > 0)
                 {
                     this.LockTime = now;
