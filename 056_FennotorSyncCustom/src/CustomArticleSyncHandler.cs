@@ -48,13 +48,13 @@ WHERE va.Varenr IS NULL
  OR (va.Pris1 <> v.ArticlePrice1);
 ";
 
-            // Runs once per article number bound to @1. A new article gets only number and name
-            // here; Pris1 is written only on the update path.
+            // Runs once per article number bound to @1. A new article gets number, name and
+            // Pris1 here; the update path writes the same columns.
             string sqlArticle = @"
 IF NOT EXISTS(SELECT * FROM c..VARER WHERE Varenr = @1)
 BEGIN
- INSERT INTO c..VARER (Varenr, Varenavn1)
-  SELECT v.ArticleNumber, v.ArticleName
+ INSERT INTO c..VARER (Varenr, Varenavn1, Pris1)
+  SELECT v.ArticleNumber, v.ArticleName, v.ArticlePrice1
   FROM t..[vw_CyteDex_Article] AS v
   WHERE v.ArticleNumber = @1;
 END

@@ -98,14 +98,14 @@ namespace Backend.Tests
             var customer = connection.ExecuteDataTable("SELECT n.Name, d.Ikke_Aktiv, d.MVANr, a.City, e.mailadr FROM c..DEBITOR AS d INNER JOIN c..c_Name AS n ON n.ID = d.NameID INNER JOIN c..c_Address AS a ON a.NameLink = d.NameID INNER JOIN c..c_email AS e ON e.NameLink = d.NameID WHERE d.Kontonr = 30").AsEnumerable().Single();
             Assert.Equal(("Kunde AS", (short)1, "987654321", "Bergen", "post@kunde.no"), (customer.Field<string>(0), customer.Field<short>(1), customer.Field<string>(2), customer.Field<string>(3), customer.Field<string>(4)));
 
-            // A new article gets its number and name; the next run, on a changed name, writes its price too.
+            // A new article gets its number, name and price; the next run writes a changed name.
             connection.Execute("UPDATE t..vw_CyteDex_Customer SET CustomerName = 'Kunde Bergen AS', CustomerNotActive = 0");
             connection.Execute("UPDATE t..vw_CyteDex_Article SET ArticleName = 'Graving og fylling' WHERE ArticleNumber = 'A1'");
             result = manager.Sync(new[] { 15, 4 });
             Assert.Equal(new object[] { 30 }, result.RegisterResults[15].RecordResults.Select(x => x.PK));
             Assert.Equal(new object[] { "A1" }, result.RegisterResults[4].RecordResults.Select(x => x.PK));
             Assert.Equal(("Kunde Bergen AS", (short)0), connection.ExecuteDataTable("SELECT n.Name, d.Ikke_Aktiv FROM c..DEBITOR AS d INNER JOIN c..c_Name AS n ON n.ID = d.NameID").AsEnumerable().Select(r => (r.Field<string>(0), r.Field<short>(1))).Single());
-            Assert.Equal(new[] { ("A1", "Graving og fylling", (decimal?)850.5m), ("B2", "Rør", null) },
+            Assert.Equal(new[] { ("A1", "Graving og fylling", (decimal?)850.5m), ("B2", "Rør", 120m) },
                 connection.ExecuteDataTable("SELECT Varenr, Varenavn1, Pris1 FROM c..VARER ORDER BY Varenr").AsEnumerable().Select(r => (r.Field<string>(0), r.Field<string>(1), r.Field<decimal?>(2))));
         }
     }
