@@ -40,16 +40,16 @@ namespace Fennotor.Sync.Custom
 
 			StringBuilder sbDiff = new StringBuilder();
 			// Any one of these differences marks an existing customer for update. Plain <> is
-			// false when either side is NULL, so a value that goes to or from NULL does not count;
-			// only the Dim columns are wrapped in ISNULL to avoid this.
-			sbDiff.AppendLine("(SELECT TOP 1 Name FROM c..c_Name AS x WHERE x.ID = deb.NameID) <> v.CustomerName");
-			sbDiff.AppendLine(" OR ca.Address <> v.Address1");
-			sbDiff.AppendLine(" OR ca.Address2 <> v.Address2");
-			sbDiff.AppendLine(" OR ca.Postal_code <> v.PostalCode");
-			sbDiff.AppendLine(" OR ca.City <> v.PostalArea");
-			sbDiff.AppendLine(" OR (SELECT TOP 1 mailadr FROM c..c_email AS x WHERE x.NameLink = deb.NameID AND x.standard <> 0) <> v.EmailAddress");
-			sbDiff.AppendLine(" OR (SELECT TOP 1 Phone FROM c..c_Phone AS x WHERE x.NameLink = deb.NameID AND phonetype = 150101 AND x.standard <> 0) <> v.PhoneNumber");
-			sbDiff.AppendLine(" OR (SELECT TOP 1 Phone FROM c..c_Phone AS x WHERE x.NameLink = deb.NameID AND phonetype = 150102 AND x.standard <> 0) <> v.MobilePhoneNumber");
+			// false when either side is NULL, so the name, address, contact and Dim columns are
+			// wrapped in ISNULL to avoid this.
+			sbDiff.AppendLine("ISNULL((SELECT TOP 1 Name FROM c..c_Name AS x WHERE x.ID = deb.NameID),'') <> ISNULL(v.CustomerName,'')");
+			sbDiff.AppendLine(" OR ISNULL(ca.Address,'') <> ISNULL(v.Address1,'')");
+			sbDiff.AppendLine(" OR ISNULL(ca.Address2,'') <> ISNULL(v.Address2,'')");
+			sbDiff.AppendLine(" OR ISNULL(ca.Postal_code,'') <> ISNULL(v.PostalCode,'')");
+			sbDiff.AppendLine(" OR ISNULL(ca.City,'') <> ISNULL(v.PostalArea,'')");
+			sbDiff.AppendLine(" OR ISNULL((SELECT TOP 1 mailadr FROM c..c_email AS x WHERE x.NameLink = deb.NameID AND x.standard <> 0),'') <> ISNULL(v.EmailAddress,'')");
+			sbDiff.AppendLine(" OR ISNULL((SELECT TOP 1 Phone FROM c..c_Phone AS x WHERE x.NameLink = deb.NameID AND phonetype = 150101 AND x.standard <> 0),'') <> ISNULL(v.PhoneNumber,'')");
+			sbDiff.AppendLine(" OR ISNULL((SELECT TOP 1 Phone FROM c..c_Phone AS x WHERE x.NameLink = deb.NameID AND phonetype = 150102 AND x.standard <> 0),'') <> ISNULL(v.MobilePhoneNumber,'')");
 			// Ikke_Aktiv is folded to 0 or 1 so that any nonzero stored value compares equal to a
 			// view flag of 1.
 			sbDiff.AppendLine(" OR (CASE WHEN ISNULL(deb.Ikke_Aktiv,0) <> 0 THEN 1 ELSE 0 END) <> v.CustomerNotActive");
@@ -69,14 +69,14 @@ namespace Fennotor.Sync.Custom
 			StringBuilder sbSelectCustomerNo = new StringBuilder();
 			sbSelectCustomerNo.AppendLine("SELECT * FROM t..[vw_CyteDex_Customer] AS v");
 			sbSelectCustomerNo.AppendLine(" LEFT JOIN c..DEBITOR AS deb ON deb.Kontonr = v.CustomerNumber");
-			// A customer with several delivery addresses yields one row per address, so the same
+			// A customer with several mail addresses yields one row per address, so the same
 			// number can appear more than once and is then processed more than once.
-			sbSelectCustomerNo.AppendLine(" LEFT JOIN c..c_Address AS ca ON ca.NameLink = deb.NameID AND ca.Delivery <> 0");
+			sbSelectCustomerNo.AppendLine(" LEFT JOIN c..c_Address AS ca ON ca.NameLink = deb.NameID AND ca.mail <> 0");
 			sbSelectCustomerNo.AppendLine(" WHERE deb.Kontonr IS NULL OR (" + sbDiff.ToString() + ")");
 			sbSelectCustomerNo.Append(";");
 
-			// A whole record is written in one transaction. The CATCH rolls back without
-			// rethrowing, so a failed record still counts as Succes in the C# loop.
+			// A whole record is written in one transaction. The CATCH rolls back and rethrows,
+			// so a failed record is not marked Succes in the C# loop.
 			string sqlCustomer = @"
 BEGIN TRANSACTION;
 BEGIN TRY
@@ -194,6 +194,7 @@ COMMIT TRANSACTION;
 END TRY
 BEGIN CATCH
  ROLLBACK TRANSACTION;
+ THROW;
 END CATCH
 ";
 
