@@ -72,8 +72,8 @@ namespace Fennotor.Sync.Custom
 			sbSelectEmployeeNo.AppendLine(" WHERE tle.EmployeeNumber IS NULL OR (" + sbDiff.ToString() + ")");
 			sbSelectEmployeeNo.Append(";");
 
-			// Each employee is written in one transaction. The CATCH swallows the error, so the C#
-			// side still marks the record as Succes.
+			// Each employee is written in one transaction. The CATCH rolls back and raises the error
+			// again, so it reaches the C# side.
 			string sqlEmployee = @"
 BEGIN TRANSACTION;
 BEGIN TRY
@@ -196,7 +196,10 @@ END;
 COMMIT TRANSACTION;
 END TRY
 BEGIN CATCH
+    DECLARE @ErrMsg NVARCHAR(4000);
+    SET @ErrMsg = ERROR_MESSAGE();
     ROLLBACK TRANSACTION;
+    RAISERROR(@ErrMsg, 16, 1);
 END CATCH
 ";
 
