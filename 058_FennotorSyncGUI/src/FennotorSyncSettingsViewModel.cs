@@ -59,6 +59,7 @@ namespace Fennotor.Sync.GUI
             // Status rows go first because they reference the configuration rows; deleting
             // SyncSettings first would leave them dangling or be blocked by the references.
             this.Connection.Execute("DELETE FROM t..SyncRegisterStatus WHERE SyncRegisterSettingsRef IN (SELECT t..SyncRegisterSettings.ID FROM t..SyncRegisterSettings WHERE SyncSettingsRef = @1)", syncSettingId);
+            this.Connection.Execute("DELETE FROM t..SyncRegisterSettings WHERE SyncSettingsRef = @1", syncSettingId);
             this.Connection.Execute("DELETE FROM t..SyncStatus WHERE SyncSettingsRef = @1", syncSettingId);
             this.Connection.Execute("DELETE FROM t..SyncSettings WHERE ID = @1", syncSettingId);
         }
