@@ -31,8 +31,8 @@ namespace Fennotor.Timereg.Completion.IntelliCompleteSources
                 // Contains-match on both the number text and the name, e.g. key "12" finds 1203
                 // and 5120.
                 var pattern = $"%{key}%";
-                // LEFT JOIN keeps customers without a name row, but GetString on a null name would
-                // then throw.
+                // LEFT JOIN keeps customers without a name row; a null name is then read as
+                // empty.
                 var sql = @"SELECT deb.Kontonr, cn.Name
 FROM c..DEBITOR AS deb
 LEFT JOIN c..c_Name AS cn ON cn.ID = deb.NameID
@@ -49,7 +49,7 @@ WHERE (deb.Kontonr = @0 OR CAST(deb.Kontonr AS VARCHAR(MAX)) LIKE @1 OR cn.Name 
                         var item = new IntelliCompleteItem
                         {
                             Key = reader.GetInt32(0).ToString(),
-                            Description = reader.GetString(1),
+                            Description = reader.IsDBNull(1) ? string.Empty : reader.GetString(1),
                         };
 
                         result.Add(item);
