@@ -46,7 +46,7 @@ WHERE (tle.EmployeeNumber = @0 OR CAST(tle.EmployeeNumber AS VARCHAR(MAX)) LIKE 
                         var item = new IntelliCompleteItem
                         {
                             Key = reader.GetInt32(0).ToString(),
-                            Description = reader.GetString(1),
+                            Description = reader.IsDBNull(1) ? string.Empty : reader.GetString(1),
                         };
 
                         result.Add(item);
