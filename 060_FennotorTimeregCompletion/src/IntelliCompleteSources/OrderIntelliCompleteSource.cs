@@ -48,7 +48,7 @@ WHERE (o.Ordrenr = @0 OR CAST(o.Ordrenr AS VARCHAR(MAX)) LIKE @1 OR o.Kommentare
                         var item = new IntelliCompleteItem
                         {
                             Key = reader.GetInt32(0).ToString(),
-                            Description = reader.GetString(1),
+                            Description = reader.IsDBNull(1) ? string.Empty : reader.GetString(1),
                         };
 
                         result.Add(item);
