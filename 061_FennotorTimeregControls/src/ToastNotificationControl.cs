@@ -14,6 +14,7 @@ namespace Fennotor.Timereg.Controls
     public class ToastNotificationControl : Control
     {
         private readonly ObservableCollection<object> visibleItems = new ObservableCollection<object>();
+        private INotificationsSource subscribedSource;
         public static readonly DependencyProperty NotificationsSourceProperty =
             DependencyProperty.Register("NotificationsSource", typeof(INotificationsSource), typeof(ToastNotificationControl),
                 new FrameworkPropertyMetadata(null));
@@ -62,8 +63,11 @@ namespace Fennotor.Timereg.Controls
 
         private void NotificationsSource_Changed(object sender, EventArgs eventArgs)
         {
-            if (NotificationsSource == null) return;
-            NotificationsSource.NotificationReceived += NotificationsSource_NotificationReceived;
+            if (subscribedSource != null)
+                subscribedSource.NotificationReceived -= NotificationsSource_NotificationReceived;
+            subscribedSource = NotificationsSource;
+            if (subscribedSource == null) return;
+            subscribedSource.NotificationReceived += NotificationsSource_NotificationReceived;
         }
 
         private void NotificationsSource_NotificationReceived(object sender, NotificationEventArgs e)
