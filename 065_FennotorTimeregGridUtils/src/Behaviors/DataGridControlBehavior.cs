@@ -1,6 +1,7 @@
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
+using System.Windows.Media;
 using Xceed.Wpf.DataGrid;
 
 namespace Fennotor.Timereg.GridUtils.Behaviors
@@ -49,7 +50,8 @@ namespace Fennotor.Timereg.GridUtils.Behaviors
 
             // Only ends edit if focus is lost from DataGridControl. Does not
             // check if focus is lost from classes that hold refererences to DataGridControl.
-            if (dataGrid.IsKeyboardFocusWithin)
+            var newFocus = e.NewFocus as Visual;
+            if (newFocus != null && (newFocus == dataGrid || dataGrid.IsAncestorOf(newFocus)))
                 return;
 
             GridUtil.EnsureEndEdit(dataGrid);
