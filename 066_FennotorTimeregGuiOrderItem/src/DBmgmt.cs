@@ -206,9 +206,9 @@ namespace Fennotor.Timereg.Gui.OrderItem
         {
             double AmountWorked = 0;
 
-            // When no transactions match, the subtraction yields NULL rather than Antall. The
-            // joined queries above use ISNULL to give Antall instead.
-            string query = @"select @1-SUM(Amount) as Soustraction from ty..TransMain where orderref=@2 and ItemNr=@3";
+            // When no transactions match, ISNULL makes the subtraction give Antall, as in the
+            // joined queries above.
+            string query = @"select @1-ISNULL(SUM(Amount),0) as Soustraction from ty..TransMain where orderref=@2 and ItemNr=@3";
             object[] p = { Antall, OrderRef, ItemNr };
 
             AmountWorked = Connection.GetSQL<double>(query, p);
