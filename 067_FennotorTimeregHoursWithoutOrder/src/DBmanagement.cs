@@ -57,8 +57,8 @@ TM.CustomerRef
 FROM ty..TransMain TM
 WHERE TM.ID in (" + entitylist + ")";
 
-            // Each column is cast directly, so a NULL in any selected column throws instead of
-            // being defaulted.
+            // Each column except OrderRef and EmployeeName is cast directly, so a NULL in any
+            // other selected column throws instead of being defaulted.
             using (SqlDataReader dataReader = Connection.ExecuteReader(sql))
             {
                 while (dataReader.Read())
@@ -67,9 +67,9 @@ WHERE TM.ID in (" + entitylist + ")";
                     DateTime date = (DateTime)dataReader["Date"];
                     double amount = (double)dataReader["Amount"];
                     var actref = (int)dataReader["ActivitiesRef"];
-                    var orderref = (int)dataReader["OrderRef"];
+                    var orderref = dataReader["OrderRef"] is DBNull ? 0 : (int)dataReader["OrderRef"];
                     var employeeref = (int)dataReader["EmployeeRef"];
-                    var employeename = (string)dataReader["EmployeeName"];
+                    var employeename = dataReader["EmployeeName"] as string ?? "";
                     var customerref = (int)dataReader["CustomerRef"];
                     var item = new HourItem(id, date, amount, orderref, actref, employeeref, employeename, customerref);
                     hours.Add(item);
