@@ -193,6 +193,10 @@ namespace Fennotor.Timereg.HoursWithoutOrder
         /// </summary>
         private void GetOrder_Click(object sender, RoutedEventArgs e)
         {            
+            if (HoursItemsSelected.Count == 0)
+            {
+                return;
+            }
             OrderSeries ordrewindow = new OrderSeries(Connection);
             ordrewindow.ShowDialog();
             NumberSerie = ordrewindow.NumberSerieChosen;
@@ -250,6 +254,10 @@ namespace Fennotor.Timereg.HoursWithoutOrder
         /// </summary>
         private void AddOrderNrToRecords_Click(object sender, RoutedEventArgs e)
         {
+            if (NewOrdreNr == 0)
+            {
+                return;
+            }
             DBmanagement db = GetDbManagement();
             if (db.CheckThatCustomerIsAllSame(HoursItemsSelected))
             {
