@@ -48,7 +48,7 @@ SELECT
  , isnull(td.occDay,GETDATE()) AS date
  , DATENAME(dw,td.occday) as weekdayname
  , DATEPART(dw,td.occday) as weekday
- , DATEPART(ISOWK,td.occday)-1 as weeknumber
+ , DATEPART(ISOWK,td.occday) as weeknumber
 
   , ISNULL((SELECT SUM(tm1.Amount)
  FROM ty..TransMain AS tm1

@@ -89,9 +89,9 @@ namespace Backend.Tests
             var days = db.GetEmployeeDayRows(7, new DateTime(2024, 3, 8), new DateTime(2024, 3, 10));
             Assert.Equal(new[]
             {
-                (new DateTime(2024, 3, 8), 9, 5, false, 8.5m, 7.5m, 1m, 7.5m, 7.5m, 0m),
-                (new DateTime(2024, 3, 9), 9, 6, true, 2m, 2m, 0m, 2m, 0m, 2m),
-                (new DateTime(2024, 3, 10), 9, 7, true, 0m, 0m, 0m, 0m, 0m, 0m),
+                (new DateTime(2024, 3, 8), 10, 5, false, 8.5m, 7.5m, 1m, 7.5m, 7.5m, 0m),
+                (new DateTime(2024, 3, 9), 10, 6, true, 2m, 2m, 0m, 2m, 0m, 2m),
+                (new DateTime(2024, 3, 10), 10, 7, true, 0m, 0m, 0m, 0m, 0m, 0m),
             }, days.Select(d => (d.Date, d.Week, d.DayInt, d.Holiday, d.AmountRegistered, d.AmountHours, d.AmountOther, d.AmountSalary, d.AmountSalaryNormal, d.AmountSalaryFlex)));
 
             var header = db.GetInfoForHeader(3);
