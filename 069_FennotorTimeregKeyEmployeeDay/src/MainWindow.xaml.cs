@@ -90,6 +90,7 @@ namespace Fennotor.Timereg.Key.EmployeeDay
             catch (Exception ex)
             {
                MessageBox.Show("Fennotor.Timereg.Key.EmployeeDay MainWindow\n " + ex.Message);
+               throw;
 			}
 
         }
@@ -156,6 +157,8 @@ namespace Fennotor.Timereg.Key.EmployeeDay
         public void SetCurrent(int transmainref)
         {
             m_infos = m_dbmanager.GetInfoForHeader(transmainref);
+            LabelEmployeeText.Content = m_infos.EmployeeRef + " - " + m_infos.EmployeeName;
+            Title = "Timer - ansatt " + m_infos.EmployeeRef;
             Refresh();
         }
 
