@@ -76,6 +76,8 @@ public partial class MainWindow
 
     private void SaveSettings()
     {
+        if (_gsMainWindowPreferences == null || _gsMainPath == null || _gsIgnoreRate == null) return;
+
         var windowPreferences = new WindowPreferences(this);
         windowPreferences.Store(this);
         _gsMainWindowPreferences.Set(windowPreferences.ToXmlString());
