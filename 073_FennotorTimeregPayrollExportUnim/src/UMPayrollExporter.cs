@@ -72,6 +72,8 @@ namespace Fennotor.Timereg.PayrollExport.Unimicro
                     return exportedFiles;
                 }
 
+                _additionalDimensionTypes = AdditionalDimensionTypes;
+
                 // Merging is controlled by the GroupRows setting, which also removes the comment
                 // column.
                 List<UMRow> dataToExport = _exportPayrollSettings.GroupRows ? GroupRows(data) : data.ToList();
@@ -177,6 +179,8 @@ ORDER BY PlatformTypeNumber ASC
                 MessageBox.Show("GetAdditionalDimensionTypes feilet med feilmelding error:\n" + ex.Message);
             }
 
+            _exportPayrollSettings = PayrollSettings;
+
             foreach (var dimension in list)
             {
                 // Id 1 and Id 2 take their flag from IncludeProject and IncludeDepartment. Any
@@ -230,7 +234,7 @@ ORDER BY PlatformTypeNumber ASC
 SELECT CONVERT(INT, p.SalaryType) AS SalaryType
 , tm.tl_EmployeeRef AS EmployeeId
 , tp.Amount AS Amount
-" + (_exportPayrollSettings.IgnoreRate ? string.Empty : @", tp.PayrollPrice AS Rate") + @"
+" + (PayrollSettings.IgnoreRate ? string.Empty : @", tp.PayrollPrice AS Rate") + @"
 , ISNULL(tp.Remarks, '') AS SalaryText
 , tm.Date AS FromDate
 , tm.Date AS ToDate
