@@ -194,6 +194,7 @@ namespace Fennotor.Timereg.UserInterfaces.Payrolls
                 // Checked is added on the client side with default false, so every loaded row
                 // starts unchecked and the bool casts always see a value.
                 Employees.Columns.Add(new DataColumn("Checked", typeof(bool)) {DefaultValue = false});
+                OnPropertyChanged(nameof(CheckAll));
                 try
                 {
                     lvEmployees.DataContext = Employees;
@@ -220,6 +221,7 @@ namespace Fennotor.Timereg.UserInterfaces.Payrolls
                     "SELECT tle.EmployeeNumber AS ID\r\n, (SELECT TOP 1 cn1.Name FROM c..c_Name AS cn1 WHERE cn1.ID = tle.NameID) AS Name\r\n, EndDate AS EndDate\r\n, ISNULL((SELECT lne1.EmpStatus FROM y..LN_EmployeeDetails lne1 WHERE lne1.EmpNo=tle.EmployeeNumber),0) AS Inactive\r\nFROM c..tl_Employee AS tle where not exists (SELECT * FROM y..LN_EmployeeDetails lne1 WHERE lne1.EmpNo=tle.EmployeeNumber and lne1.EmpStatus=1)");
 
                 Employees.Columns.Add(new DataColumn("Checked", typeof(bool)) { DefaultValue = false });
+                OnPropertyChanged(nameof(CheckAll));
                 try
                 {
                     lvEmployees.DataContext = Employees;
