@@ -94,7 +94,7 @@ namespace Fennotor.Timereg.UserInterfaces.Payrolls
 
             try
             {
-                Records = new ObservableCollection<PayrollDefaultItem>();
+                var items = new ObservableCollection<PayrollDefaultItem>();
                 // Loads the salary types used in Payroll that have a numeric ID, sorted by number.
                 // The ISNUMERIC filter lets CONVERT in ORDER BY and Convert.ToInt32 below succeed.
                 // COLLATE DATABASE_DEFAULT on both sides lets columns from different databases be
@@ -109,8 +109,9 @@ namespace Fennotor.Timereg.UserInterfaces.Payrolls
                         LønnsartNr = Convert.ToInt32(reader["ID"]),
                         Checked = Convert.ToInt32(reader["IsDefault"]) == 1
                     };
-                    Records.Add(rec);
+                    items.Add(rec);
                 }
+                Dispatcher.Invoke(() => { Records = items; });
             }
             catch (Exception e)
             {
