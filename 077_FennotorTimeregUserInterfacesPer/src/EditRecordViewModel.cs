@@ -283,9 +283,9 @@ namespace Fennotor.Timereg.UserInterfaces.PeriodLock
             ToDate = r.ToDate;
             Locked = r.Locked;
             // The scope is set before EmployeeRef so its change notice already reads the real
-            // number instead of 0. A 0 sets nothing here, so the scope stays as it was, which is
-            // company-wide for a fresh view model.
+            // number instead of 0. A 0 sets the scope to company-wide.
             IsEmployee = r.EmployeeRef != 0;
+            IsCompany = r.EmployeeRef == 0;
             EmployeeRef = r.EmployeeRef;
         }
 
