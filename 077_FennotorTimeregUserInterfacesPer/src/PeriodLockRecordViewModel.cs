@@ -42,6 +42,12 @@ namespace Fennotor.Timereg.UserInterfaces.PeriodLock
 
                 record = value;
 
+                if (!editDirectly)
+                {
+                    workingRecord = new PeriodLockRecord();
+                    workingRecord.InjectFrom(record);
+                }
+
                 OnPropertyChanged("WorkingRecord");
                 OnPropertyChanged("Id");
                 OnPropertyChanged("FromDate");
