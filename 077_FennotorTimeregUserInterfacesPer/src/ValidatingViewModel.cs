@@ -1,6 +1,7 @@
 namespace Fennotor.Timereg.UserInterfaces.PeriodLock
 {
     using System;
+    using System.Linq;
     using System.Linq.Expressions;
     using System.Collections.Generic;
     using System.ComponentModel;
@@ -28,7 +29,7 @@ namespace Fennotor.Timereg.UserInterfaces.PeriodLock
 
             private set
             {
-                if (object.Equals(Errors, value))
+                if (object.Equals(Errors, value) || (Errors != null && value != null && Errors.SequenceEqual(value)))
                 {
                     return;
                 }
