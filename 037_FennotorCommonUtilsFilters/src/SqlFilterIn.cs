@@ -63,7 +63,7 @@ namespace Fennotor.Common.Utils.Filters
 
             // The outer parentheses keep the clause whole when it is wrapped by Format or joined
             // with AND.
-            filter.Filter = "(" + filter.Filter + ")";
+            filter.Filter = (Negate ? "NOT " : "") + "(" + filter.Filter + ")";
             if (Format.Length > 0)
             {
                 filter.Filter = Format.Replace("{?}", filter.Filter);
