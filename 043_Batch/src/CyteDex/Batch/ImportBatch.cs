@@ -20,7 +20,8 @@ namespace CyteDex.Batch
         DateTime LastRefresh;
         public int ID { get; private set; }
         /// <summary>
-        /// Stays -1 unless Complete is called, so Dispose records -1 for an unfinished import.
+        /// Stays -1 unless Complete is called; Dispose then records 0, failed, for an unfinished
+        /// import.
         /// </summary>
         int Status = -1;
 
@@ -59,7 +60,7 @@ namespace CyteDex.Batch
 
             if (this.Connection.Execute("UPDATE t..Import_Batch SET Status = @2, FinishedDate = GETDATE(), ExpireDate = NULL WHERE ID = @1"
                 , this.ID
-                , this.Status) < 1)
+                , this.Status == 1 ? 1 : 0) < 1)
             {
                 // Fewer than one affected row means the row for this ID is gone.
                 throw new CyteDexBatchException("Error disposing batch!");
