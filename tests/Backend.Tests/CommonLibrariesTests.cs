@@ -149,6 +149,12 @@ namespace Backend.Tests
                     filter.GetFilterString());
                 Assert.Equal("(Name LIKE '%ab%') AND (Type IN (1, 'a,b'))", filter.GetFilterString("Navn2|Type5", true));
                 Assert.Equal("Nummer 5, Dato <= 2024-01-31", filter.GetDescriptionString("Nr1|Dato3"));
+
+                // A negated filter leaves out what it names; a date is inlined quoted, in ISO form.
+                filter.AddLike("Ikke6", "Ikke", "Name", "x%", true);
+                filter.AddIn("Utenom7", "Utenom", "Type", "3", true);
+                filter.AddBetween("Fra8", "Fra", "Date", new System.DateTime(2024, 1, 31), null, true);
+                Assert.Equal("(Name NOT LIKE 'x%') AND NOT (Type IN (3)) AND NOT (Date >= '2024-01-31T00:00:00.000')", filter.GetFilterString("Ikke6|Utenom7|Fra8", true));
             }
         }
     }

@@ -70,6 +70,10 @@ namespace Backend.Tests
             var hours = new DBmanagement(connection, null).GetHours(new[] { 1, 3 }.ToList());
             Assert.Equal(new[] { (1, new DateTime(2024, 3, 4), 7.5, "Kari Nordmann", 30), (3, new DateTime(2024, 3, 6), 1d, "Kari Nordmann", 30) },
                 hours.Select(h => (h.ID, h.Date, h.Amount, h.EmployeeName, h.CustomerRef)).OrderBy(h => h.ID));
+
+            // An hour with no order yet, and with no employee name to show, is read as well.
+            connection.Execute("INSERT INTO ty..TransMain (ID, Date, Amount, tl_EmployeeRef, ActivitiesRef, CustomerRef, OrderRef) VALUES (4, '20240307', 3, 9, 1, 30, NULL)");
+            Assert.Equal((4, ""), new DBmanagement(connection, null).GetHours(new[] { 4 }.ToList()).Select(h => (h.ID, h.EmployeeName)).Single());
         }
 
         [Fact]
@@ -153,7 +157,7 @@ namespace Backend.Tests
         public void NumberSeries_ListTheOrderRegistersSeries_AndANewOrderTakesItsDim1AsNumberWhenFree()
         {
             var connection = sql.CreateClient(126, 2024).CreateUniClientConnection();
-            connection.Execute("INSERT INTO c..NrSerie (Navn, Neste, id, gruppeID, registerID, OppgaveID, StandardSerie) VALUES ('Ordre', 1000, 1, 2, 4, 0, 0), ('Service', 500, 2, 2, 4, 0, 1), ('Tilbud', 100, 3, 2, 5, 0, 1)");
+            connection.Execute("INSERT INTO c..NrSerie (Navn, Neste, id, gruppeID, registerID, OppgaveID, StandardSerie) VALUES ('Ordre', 1000, 1, 2, 4, 0, 0), ('Service', 500, 2, 2, 4, 0, 1), ('Tilbud', 100, 3, 2, 5, 0, 1), ('Kontrakt', 70, 4, 2, 6, 0, 0)");
             connection.Execute("INSERT INTO c..ORDRE (Ordrenr, dim1) VALUES (12, 12)");
 
             // 067's and 020's order series dialogs list these.
@@ -167,6 +171,8 @@ namespace Backend.Tests
             // 054's NumberSeries takes the default series of its group, register and task, and steps it.
             var series = new Fennotor.Interop.UniV3.UserConnections.NumberSeries(connection, "c..NrSerie", 2, 4, 0);
             Assert.Equal(new[] { 500, 501 }, new[] { series.GetNext(), series.GetNext() });
+            // Where none is flagged as default, the matching series is used.
+            Assert.Equal(70, new Fennotor.Interop.UniV3.UserConnections.NumberSeries(connection, "c..NrSerie", 2, 6, 0).GetNext());
         }
 
         /// <summary>The string literal holding the given text in a method of 002's window, as the window's compiled code holds it (the window can't be built under Mono).</summary>

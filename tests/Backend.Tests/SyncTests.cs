@@ -107,6 +107,11 @@ namespace Backend.Tests
             Assert.Equal(("Kunde Bergen AS", (short)0), connection.ExecuteDataTable("SELECT n.Name, d.Ikke_Aktiv FROM c..DEBITOR AS d INNER JOIN c..c_Name AS n ON n.ID = d.NameID").AsEnumerable().Select(r => (r.Field<string>(0), r.Field<short>(1))).Single());
             Assert.Equal(new[] { ("A1", "Graving og fylling", (decimal?)850.5m), ("B2", "Rør", 120m) },
                 connection.ExecuteDataTable("SELECT Varenr, Varenavn1, Pris1 FROM c..VARER ORDER BY Varenr").AsEnumerable().Select(r => (r.Field<string>(0), r.Field<string>(1), r.Field<decimal?>(2))));
+
+            // A field that was empty and gets a value is a change too.
+            connection.Execute("UPDATE t..vw_CyteDex_Customer SET MobilePhoneNumber = '91234567'");
+            Assert.Equal(new object[] { 30 }, manager.Sync(new[] { 15 }).RegisterResults[15].RecordResults.Select(x => x.PK));
+            Assert.Equal("91234567", connection.GetSQL<string>("SELECT Phone FROM c..c_Phone WHERE phonetype = 150102"));
         }
     }
 }

@@ -97,5 +97,15 @@ namespace Backend.Tests
             Assert.Equal(new[] { "1307 Montering" }, completionSource.Query("ontering", 10).Select(i => i.Key + " " + i.Description));
             Assert.Equal(new[] { "1309 Reise" }, completionSource.Query("1309", 10).Select(i => i.Key + " " + i.Description));
         }
+
+        [Fact]
+        public void OrderCompletionSource_FindsOpenOrders_AlsoOnesWithoutAComment()
+        {
+            var connectionFactory = CreateClientWithActivities(1303);
+            using (var connection = connectionFactory.OpenConnection())
+                connection.ExecuteNonQuery("INSERT INTO c..ORDRE (Ordrenr, Kommentarer, ms_avsluttet) VALUES (4711, NULL, 0), (4712, 'Kai', 0), (4713, 'Ferdig', 1);");
+
+            Assert.Equal(new[] { "4711 ", "4712 Kai" }, new OrderIntelliCompleteSource(connectionFactory).Query("471", 10).Select(i => i.Key + " " + i.Description).OrderBy(s => s));
+        }
     }
 }
