@@ -86,52 +86,52 @@ namespace AldaNor
             var clients = new List<ImportClient>();
             try
             {
-            var config = ConfigHelper.GetConfig();
-            // Seconds to milliseconds, e.g. the default 30 becomes 30000.
-            interval = config.Interval * 1000;
+                var config = ConfigHelper.GetConfig();
+                // Seconds to milliseconds, e.g. the default 30 becomes 30000.
+                interval = config.Interval * 1000;
 
-            foreach (var server in config.Servers)
-            {
-                // Decrypted once per server and shared by all of its clients.
-                var password = server.GetDecryptedPassword();
-                foreach (var clientNo in server.Clients)
+                foreach (var server in config.Servers)
                 {
-                    short year;
-
-                    var builder = new SqlConnectionStringBuilder();
-                    builder.DataSource = server.DataSource;
-                    // An empty UserId switches to Windows authentication instead of a SQL login.
-                    if (!string.IsNullOrEmpty(server.UserId))
+                    // Decrypted once per server and shared by all of its clients.
+                    var password = server.GetDecryptedPassword();
+                    foreach (var clientNo in server.Clients)
                     {
-                        builder.UserID = server.UserId;
-                        builder.Password = password;
+                        short year;
+
+                        var builder = new SqlConnectionStringBuilder();
+                        builder.DataSource = server.DataSource;
+                        // An empty UserId switches to Windows authentication instead of a SQL login.
+                        if (!string.IsNullOrEmpty(server.UserId))
+                        {
+                            builder.UserID = server.UserId;
+                            builder.Password = password;
+                        }
+                        else
+                        {
+                            builder.IntegratedSecurity = true;
+                        }
+
+                        using (DbConnection dbcon = new FennotorConnectionFactory(builder.ToString()).CreateConnection())
+                        {
+                            dbcon.Open();
+                            // The year is read once here, so later years only apply after a restart.
+                            year = (short)dbcon.ExecuteScalar("SELECT MAX(Year) FROM uniadmin..adm_Client WHERE Number = @0;", clientNo);
+                        }
+
+                        var connectionInfo = new UniConnectionInfo(server.DataSource, 4, clientNo, year, 2)
+                        {
+                            UserId = server.UserId,
+                            Password = password
+                        };
+
+                        var client = new ImportClient
+                        {
+                            connectionInfo = connectionInfo
+                        };
+
+                        clients.Add(client);
                     }
-                    else
-                    {
-                        builder.IntegratedSecurity = true;
-                    }
-
-                    using (DbConnection dbcon = new FennotorConnectionFactory(builder.ToString()).CreateConnection())
-                    {
-                        dbcon.Open();
-                        // The year is read once here, so later years only apply after a restart.
-                        year = (short)dbcon.ExecuteScalar("SELECT MAX(Year) FROM uniadmin..adm_Client WHERE Number = @0;", clientNo);
-                    }
-
-                    var connectionInfo = new UniConnectionInfo(server.DataSource, 4, clientNo, year, 2)
-                    {
-                        UserId = server.UserId,
-                        Password = password
-                    };
-
-                    var client = new ImportClient
-                    {
-                        connectionInfo = connectionInfo
-                    };
-
-                    clients.Add(client);
                 }
-            }
             }
             catch (Exception ex)
             {

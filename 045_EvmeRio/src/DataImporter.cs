@@ -282,92 +282,92 @@ ORDER BY imd.ID DESC;
             // LockImportData.
             try
             {
-            using (var batch = new ImportBatch(Connection, TimeSpan.FromMinutes(10)))
-            {
-                batch.Refresh(false);
-
-                int rowid;
-                string internalId;
-                string externalId;
-
-                ImportProgressEventArgs importProgress = new ImportProgressEventArgs();
-                importProgress.RowsTotal = CurrentData.Rows.Count;
-                importProgress.RowsImported = 0;
-                importProgress.RowsSkipped = 0;
-                importProgress.RowsFailed = 0;
-
-                var selectedRows = CurrentData.Select(@" IsSelected = true and Status IN (0,-1) ");
-                foreach (DataRow dr in selectedRows)
+                using (var batch = new ImportBatch(Connection, TimeSpan.FromMinutes(10)))
                 {
-                    // The lock is released before cancelling. The batch is disposed without
-                    // Complete.
-                    if (importProgress.Cancel)
-                    { ReleaseLockImportData(); throw new CanceledException(); }
-                    internalId = "";
-                    externalId = "";
-                    ImportStatus importStatus = new ImportStatus() { Status = (short)ImportDataRowStatus.Error, Description = null };
+                    batch.Refresh(false);
+
+                    int rowid;
+                    string internalId;
+                    string externalId;
+
+                    ImportProgressEventArgs importProgress = new ImportProgressEventArgs();
+                    importProgress.RowsTotal = CurrentData.Rows.Count;
+                    importProgress.RowsImported = 0;
+                    importProgress.RowsSkipped = 0;
+                    importProgress.RowsFailed = 0;
+
+                    var selectedRows = CurrentData.Select(@" IsSelected = true and Status IN (0,-1) ");
+                    foreach (DataRow dr in selectedRows)
+                    {
+                        // The lock is released before cancelling. The batch is disposed without
+                        // Complete.
+                        if (importProgress.Cancel)
+                        { ReleaseLockImportData(); throw new CanceledException(); }
+                        internalId = "";
+                        externalId = "";
+                        ImportStatus importStatus = new ImportStatus() { Status = (short)ImportDataRowStatus.Error, Description = null };
                     
-                    rowid = dr.Field<int>("ID");
-                    externalId = dr["ExternalID"].ToString();
+                        rowid = dr.Field<int>("ID");
+                        externalId = dr["ExternalID"].ToString();
 
-                    // Claims the row only if it is still at 0 or -1, so rows taken or changed
-                    // elsewhere are skipped. Processing is passed as the enum value.
-                    int cnt = Connection.Execute(
-                        @"UPDATE t..Import_Data SET Status = @3, Import_BatchRef = @2 WHERE ID = @1 AND Status IN (0,-1)",
-                        rowid, batch.ID, ImportDataRowStatus.Processing);
+                        // Claims the row only if it is still at 0 or -1, so rows taken or changed
+                        // elsewhere are skipped. Processing is passed as the enum value.
+                        int cnt = Connection.Execute(
+                            @"UPDATE t..Import_Data SET Status = @3, Import_BatchRef = @2 WHERE ID = @1 AND Status IN (0,-1)",
+                            rowid, batch.ID, ImportDataRowStatus.Processing);
 
-                    if (cnt < 1)
-                    {
-                        importStatus.Status = (short)ImportDataRowStatus.StatusChangeDetected;
-                        importStatus.Description = "Status change detected";
-                    }
-                    else
-                    {
-                        try
+                        if (cnt < 1)
                         {
-                            importStatus.Status = ImportRow(dr, ref internalId) ? (short)ImportDataRowStatus.Imported : (short)ImportDataRowStatus.Error;
-                            importStatus.Description = (importStatus.Status == (short)ImportDataRowStatus.Error) ? "Import failed." : "Success";
+                            importStatus.Status = (short)ImportDataRowStatus.StatusChangeDetected;
+                            importStatus.Description = "Status change detected";
                         }
-                        catch (Exception ex)
+                        else
                         {
-                            importStatus.Status = (short)ImportDataRowStatus.Error;
-                            importStatus.Description = ex.Message;
-                        }
+                            try
+                            {
+                                importStatus.Status = ImportRow(dr, ref internalId) ? (short)ImportDataRowStatus.Imported : (short)ImportDataRowStatus.Error;
+                                importStatus.Description = (importStatus.Status == (short)ImportDataRowStatus.Error) ? "Import failed." : "Success";
+                            }
+                            catch (Exception ex)
+                            {
+                                importStatus.Status = (short)ImportDataRowStatus.Error;
+                                importStatus.Description = ex.Message;
+                            }
 
-                        // The final status is written only when the row is still at -2, taken here
-                        // to be the Processing value set above. If that fails, an exception leaves
-                        // the loop.
-                        if (Connection.Execute("UPDATE t..Import_Data SET Status = @1 WHERE ID = @2 AND Status = -2", importStatus.Status, rowid) < 1)
-                        {
-                            throw new CyteDexException("Failed update import row with status!");
-                        }
+                            // The final status is written only when the row is still at -2, taken here
+                            // to be the Processing value set above. If that fails, an exception leaves
+                            // the loop.
+                            if (Connection.Execute("UPDATE t..Import_Data SET Status = @1 WHERE ID = @2 AND Status = -2", importStatus.Status, rowid) < 1)
+                            {
+                                throw new CyteDexException("Failed update import row with status!");
+                            }
                           
-                        // Touching LastEdit on row 3 keeps the stale-lock cleanup in
-                        // LockImportData from releasing the lock during a long run.
-                        Connection.Execute("UPDATE t..Import_Status SET LastEdit=getdate() WHERE ID=3;");//Refresh data
+                            // Touching LastEdit on row 3 keeps the stale-lock cleanup in
+                            // LockImportData from releasing the lock during a long run.
+                            Connection.Execute("UPDATE t..Import_Status SET LastEdit=getdate() WHERE ID=3;");//Refresh data
+                        }
+                        switch (importStatus.Status)
+                        {
+                            case (short)ImportDataRowStatus.StatusChangeDetected: importProgress.RowsSkipped += 1; break;
+                            case (short)ImportDataRowStatus.Error: importProgress.RowsFailed += 1; break;
+                            case (short)ImportDataRowStatus.Imported: 
+                                importProgress.RowsImported += 1;
+                                // The date and InternalID are set only in memory. The database copy is
+                                // not changed here.
+                                dr["ImportedDate"] = System.DateTime.Now;
+                                dr["InternalID"] = internalId;
+                                break;
+                        }
+                        dr["Status"] = importStatus.Status;
+                        dr["ImportStatus"] = importStatus;
+                        dr.AcceptChanges();
+                        OnImportProgress(importProgress);
+                        // Raised for every selected row, including skipped and failed ones.
+                        OnRowImported(new ImportDataRowEventArgs(rowid, dr["Description"].ToString(), (short)importStatus.Status, importStatus.Description, externalId, internalId));
                     }
-                    switch (importStatus.Status)
-                    {
-                        case (short)ImportDataRowStatus.StatusChangeDetected: importProgress.RowsSkipped += 1; break;
-                        case (short)ImportDataRowStatus.Error: importProgress.RowsFailed += 1; break;
-                        case (short)ImportDataRowStatus.Imported: 
-                            importProgress.RowsImported += 1;
-                            // The date and InternalID are set only in memory. The database copy is
-                            // not changed here.
-                            dr["ImportedDate"] = System.DateTime.Now;
-                            dr["InternalID"] = internalId;
-                            break;
-                    }
-                    dr["Status"] = importStatus.Status;
-                    dr["ImportStatus"] = importStatus;
-                    dr.AcceptChanges();
-                    OnImportProgress(importProgress);
-                    // Raised for every selected row, including skipped and failed ones.
-                    OnRowImported(new ImportDataRowEventArgs(rowid, dr["Description"].ToString(), (short)importStatus.Status, importStatus.Description, externalId, internalId));
-                }
 
-                batch.Complete();
-            }
+                    batch.Complete();
+                }
             }
             finally
             {

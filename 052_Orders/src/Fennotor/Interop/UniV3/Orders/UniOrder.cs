@@ -92,71 +92,71 @@ namespace Fennotor.Interop.UniV3.Orders {
       var orNumber = Header.ContainsKey("ordrenr") ? Header["ordrenr"].TryTo<int>() : 0;
       var syncCreated = false;
       try {
-      if (orNumber > 0) {
-        // Existing order -> sync
-        dynamic syncObj = Activator.CreateInstance(Type.GetTypeFromProgID("uf_FaktRegLib.uf_FaktReg"));
-        syncObj.us = Connection.US;
-        // The lock is taken before any loading, and failure aborts before anything is written.
-        if (!leverOrdreObj.CreateSync(orNumber, "ordre")) {
-          throw new SyncCreateFailedUniOrderException(orNumber);
+        if (orNumber > 0) {
+          // Existing order -> sync
+          dynamic syncObj = Activator.CreateInstance(Type.GetTypeFromProgID("uf_FaktRegLib.uf_FaktReg"));
+          syncObj.us = Connection.US;
+          // The lock is taken before any loading, and failure aborts before anything is written.
+          if (!leverOrdreObj.CreateSync(orNumber, "ordre")) {
+            throw new SyncCreateFailedUniOrderException(orNumber);
+          }
+          syncCreated = true;
+          var headText = (string)syncObj.Load_InvoiceHeader("ordre", orNumber);
+
+
+          var headRows = CText.FromTextData(headText);
+          var orderRows = UniLayout.Load(Connection, "OrdreReg", "latDx").ToDataTable();
+
+          var counter = 0;
+          // One counter runs across both lists, so user-defined head fields continue after the order
+          // layout rows. With 30 OrdreReg rows, the first user field reads headRows[31, 1]. ToList
+          // fixes that order.
+          var orderRowList = orderRows.AsEnumerable().Select(x => new { RowNumber = ++counter, DBField = x.Field<string>("db field") }).ToList();
+          var headRowList = userDefHead.AsEnumerable().Select(x => new { RowNumber = ++counter, DBField = x.Field<string>(2) }).ToList();
+
+          // Loaded values are written first, so non-null entries in Header later override them.
+          foreach (var item in orderRowList)
+            order.SetHeadValue(item.DBField, headRows[item.RowNumber, 1]);
+          foreach (var item in headRowList)
+            order.SetHeadValue(item.DBField, headRows[item.RowNumber, 1]);
         }
-        syncCreated = true;
-        var headText = (string)syncObj.Load_InvoiceHeader("ordre", orNumber);
-
-
-        var headRows = CText.FromTextData(headText);
-        var orderRows = UniLayout.Load(Connection, "OrdreReg", "latDx").ToDataTable();
-
-        var counter = 0;
-        // One counter runs across both lists, so user-defined head fields continue after the order
-        // layout rows. With 30 OrdreReg rows, the first user field reads headRows[31, 1]. ToList
-        // fixes that order.
-        var orderRowList = orderRows.AsEnumerable().Select(x => new { RowNumber = ++counter, DBField = x.Field<string>("db field") }).ToList();
-        var headRowList = userDefHead.AsEnumerable().Select(x => new { RowNumber = ++counter, DBField = x.Field<string>(2) }).ToList();
-
-        // Loaded values are written first, so non-null entries in Header later override them.
-        foreach (var item in orderRowList)
-          order.SetHeadValue(item.DBField, headRows[item.RowNumber, 1]);
-        foreach (var item in headRowList)
-          order.SetHeadValue(item.DBField, headRows[item.RowNumber, 1]);
-      }
-      else {
-        // A new order gets its number before the header is written, so it is sent with the other
-        // head values.
-        Header["ordrenr"] = orderNumberProvider.GetOrderNo(Header);
-      }
-
-      // Set header
-      foreach (var item in Header) {
-        // Null values are skipped so they do not blank fields loaded from an existing order.
-        if (item.Value != null) {
-          order.SetHeadValue(item.Key, item.Value);
+        else {
+          // A new order gets its number before the header is written, so it is sent with the other
+          // head values.
+          Header["ordrenr"] = orderNumberProvider.GetOrderNo(Header);
         }
-      }
 
-      // Insert rows
-      var orderLineRows = Rows.AsEnumerable().Select(x => x);
-
-      var userFields = Connection.GetList<string>("SELECT Navn FROM c..userdefFields WHERE tabell = 'varelnordre'");
-      foreach (var row in orderLineRows) {
-        order.AddRow();
-        foreach (DataColumn c in Rows.Columns) {
-          var value = row[c];
-          // DBNull cells are skipped, leaving the value set by AddRow.
-          if (value != DBNull.Value)
-            order.SetValue(c.ColumnName, value);
+        // Set header
+        foreach (var item in Header) {
+          // Null values are skipped so they do not blank fields loaded from an existing order.
+          if (item.Value != null) {
+            order.SetHeadValue(item.Key, item.Value);
+          }
         }
-      }
 
-      // Save
-      order.Save();
+        // Insert rows
+        var orderLineRows = Rows.AsEnumerable().Select(x => x);
 
-      // retrieve or nr from order obj
-      Header["ordrenr"] = order.Ordrenr;
+        var userFields = Connection.GetList<string>("SELECT Navn FROM c..userdefFields WHERE tabell = 'varelnordre'");
+        foreach (var row in orderLineRows) {
+          order.AddRow();
+          foreach (DataColumn c in Rows.Columns) {
+            var value = row[c];
+            // DBNull cells are skipped, leaving the value set by AddRow.
+            if (value != DBNull.Value)
+              order.SetValue(c.ColumnName, value);
+          }
+        }
 
-      leverOrdreObj.ReleaseSync(orNumber, "ordre");
+        // Save
+        order.Save();
 
-      return true;
+        // retrieve or nr from order obj
+        Header["ordrenr"] = order.Ordrenr;
+
+        leverOrdreObj.ReleaseSync(orNumber, "ordre");
+
+        return true;
       }
       catch {
         if (syncCreated)
