@@ -299,10 +299,10 @@ ORDER BY imd.ID DESC;
                     var selectedRows = CurrentData.Select(@" IsSelected = true and Status IN (0,-1) ");
                     foreach (DataRow dr in selectedRows)
                     {
-                        // The lock is released before cancelling. The batch is disposed without
-                        // Complete.
+                        // The batch is disposed without Complete, and the finally below releases
+                        // the lock.
                         if (importProgress.Cancel)
-                        { ReleaseLockImportData(); throw new CanceledException(); }
+                        { throw new CanceledException(); }
                         internalId = "";
                         externalId = "";
                         ImportStatus importStatus = new ImportStatus() { Status = (short)ImportDataRowStatus.Error, Description = null };
