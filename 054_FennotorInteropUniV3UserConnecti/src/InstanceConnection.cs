@@ -153,10 +153,10 @@ namespace Fennotor.Interop.UniV3.UserConnections
                 Connection = new SqlConnection(conString);
                 Connection.Open();
             }
-            catch
+            catch when (string.IsNullOrEmpty(UserID) || string.IsNullOrEmpty(Password))
             {
-                // If the SQL login fails for any reason, Windows authentication is tried with the
-                // same builder; a second failure propagates.
+                // Without a SQL login and password, Windows authentication is tried with the same
+                // builder; a second failure propagates. A failed login with both given propagates.
                 csBuilder.IntegratedSecurity = true;
                 conString = csBuilder.ToString();
                 Connection = new SqlConnection(conString);
