@@ -139,9 +139,6 @@ namespace Fennotor.Timereg.UserInterfaces.Payrolls
 
                 var oldPage = CurrentPage < 0 ? null : Pages[CurrentPage];
                 var newPage = Pages[newPageIndex];
-                // CurrentPage moves before the hooks run, so a cancelled or failed change still
-                // leaves the index on the new page.
-                CurrentPage = newPageIndex;
 
                 var bw = (BackgroundWorker)sender;
                 Func<bool> checkCancel = () => bw.CancellationPending;
@@ -170,6 +167,9 @@ namespace Fennotor.Timereg.UserInterfaces.Payrolls
                     return;
                 }
 
+                // CurrentPage moves only after the hooks have run, so a cancelled or failed change
+                // leaves the index on the page that is still shown.
+                CurrentPage = newPageIndex;
                 e.Result = newPage;
             }
             catch (Exception ex)
