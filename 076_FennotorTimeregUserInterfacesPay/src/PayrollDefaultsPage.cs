@@ -99,8 +99,8 @@ namespace Fennotor.Timereg.UserInterfaces.Payrolls
                 // The ISNUMERIC filter lets CONVERT in ORDER BY and Convert.ToInt32 below succeed.
                 // COLLATE DATABASE_DEFAULT on both sides lets columns from different databases be
                 // compared. IsDefault is 1 when a defaults row has IsDefault = 1.
-                var reader =m_connection2.ExecuteReader(
-                        "SELECT ISNULL(TT.ID,0) AS ID\r\n, ISNULL(TT.Typename,0) as Typename\r\n, (CASE WHEN EXISTS(SELECT * FROM t..PayrollSalaryTypeDefaults AS pd1 WHERE TT.ID COLLATE DATABASE_DEFAULT = pd1.SalaryTypeRef COLLATE DATABASE_DEFAULT AND pd1.IsDefault=1)\r\nTHEN 1\r\nELSE 0\r\nEND) AS IsDefault\r\nFROM y..LN_TransType tt\r\nWHERE EXISTS (SELECT * from t..Payroll AS p1 WHERE tt.id COLLATE DATABASE_DEFAULT = p1.SalaryType COLLATE DATABASE_DEFAULT)\r\nAND ISNUMERIC(tt.ID) = 1\r\nORDER BY CONVERT(INTEGER, TT.ID)");
+                using (var reader =m_connection2.ExecuteReader(
+                        "SELECT ISNULL(TT.ID,0) AS ID\r\n, ISNULL(TT.Typename,0) as Typename\r\n, (CASE WHEN EXISTS(SELECT * FROM t..PayrollSalaryTypeDefaults AS pd1 WHERE TT.ID COLLATE DATABASE_DEFAULT = pd1.SalaryTypeRef COLLATE DATABASE_DEFAULT AND pd1.IsDefault=1)\r\nTHEN 1\r\nELSE 0\r\nEND) AS IsDefault\r\nFROM y..LN_TransType tt\r\nWHERE EXISTS (SELECT * from t..Payroll AS p1 WHERE tt.id COLLATE DATABASE_DEFAULT = p1.SalaryType COLLATE DATABASE_DEFAULT)\r\nAND ISNUMERIC(tt.ID) = 1\r\nORDER BY CONVERT(INTEGER, TT.ID)"))
                 while (reader.Read())
                 {
                     var rec = new PayrollDefaultItem

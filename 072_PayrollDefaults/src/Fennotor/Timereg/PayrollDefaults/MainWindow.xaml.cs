@@ -6,6 +6,7 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Forms;
+using System.Windows.Media;
 using Fennotor.Common.Utils;
 using Fennotor.Common.Utils.WPF;
 using Fennotor.Interop.UniV3.GSettings;
@@ -72,7 +73,7 @@ namespace Fennotor.Timereg.PayrollDefaults
         }
 
 
-        private void UpdatePayrollDefaultsTable()
+        private bool UpdatePayrollDefaultsTable()
         {
             try
             {
@@ -95,10 +96,12 @@ ELSE
                         isDefault);
 
                 }
+                return true;
             }
             catch (Exception e)
             {
                 MessageBox.Show("UpdatePayrollDefaultsTable \n" + e.Message);
+                return false;
             }
         }
 
@@ -119,7 +122,7 @@ ELSE
                 // defaults row with IsDefault=1 exists, so a type with no row reads as unticked.
                 // COLLATE DATABASE_DEFAULT lets IDs from the two databases be compared under one
                 // collation.
-                SqlDataReader rd = m_connection.ExecuteReader(@"SELECT ISNULL(TT.ID,0) AS ID
+                using (SqlDataReader rd = m_connection.ExecuteReader(@"SELECT ISNULL(TT.ID,0) AS ID
 , ISNULL(TT.Typename,0) as Typename
 ,(CASE WHEN EXISTS(SELECT * FROM t..PayrollSalaryTypeDefaults pd1 WHERE TT.ID COLLATE DATABASE_DEFAULT = pd1.SalaryTypeRef COLLATE DATABASE_DEFAULT AND pd1.IsDefault=1)
     THEN 1
@@ -127,8 +130,7 @@ ELSE
     END) AS IsDefault
 FROM y..LN_TransType AS tt
 WHERE tt.id COLLATE DATABASE_DEFAULT IN (SELECT p.SalaryType COLLATE DATABASE_DEFAULT FROM t..Payroll AS p)
-ORDER BY convert(INTEGER, TT.ID)");
-
+ORDER BY convert(INTEGER, TT.ID)"))
                 while (rd.Read())
                 {
                     var line = new PayrollDefaultItem
@@ -165,7 +167,12 @@ ORDER BY convert(INTEGER, TT.ID)");
             // Cleared before reloading so the selection does not refer to an item from the
             // replaced collection.
             MyGrid.SelectedItem = null;
-            UpdatePayrollDefaultsTable();
+            // A failed write keeps the ticks and the edited flag, so they can be saved again.
+            if (!UpdatePayrollDefaultsTable())
+            {
+                edited = true;
+                return;
+            }
             // Reloads from the database so the grid shows what was stored.
             GetAllData();
         }
@@ -177,14 +184,13 @@ ORDER BY convert(INTEGER, TT.ID)");
 
         /// <summary>
         /// The cell binding is OneWay, so this handler is what writes a tick back to the item. It
-        /// changes the grid's selected row; with no selection the exception is swallowed and edited
-        /// stays unchanged.
+        /// changes the item of the row that holds the checkbox, which need not be the selected row.
         /// </summary>
         private void ItemCheckbox_OnChecked(object sender, RoutedEventArgs e)
         {
             try
             {
-                ((PayrollDefaultItem)(MyGrid.SelectedItem)).Checked = true;
+                RowItem(sender).Checked = true;
                 edited = true;
             }
             catch
@@ -196,13 +202,24 @@ ORDER BY convert(INTEGER, TT.ID)");
 
 
         /// <summary>
+        /// The item of the grid row that holds the given cell element.
+        /// </summary>
+        private static PayrollDefaultItem RowItem(object sender)
+        {
+            var element = (DependencyObject)sender;
+            while (!(element is Row))
+                element = VisualTreeHelper.GetParent(element);
+            return (PayrollDefaultItem)((Row)element).DataContext;
+        }
+
+        /// <summary>
         /// Same as the checked handler, for clearing a tick.
         /// </summary>
         private void ItemCheckbox_OnUnchecked(object sender, RoutedEventArgs e)
         {
             try
             {
-                ((PayrollDefaultItem)(MyGrid.SelectedItem)).Checked = false;
+                RowItem(sender).Checked = false;
                 edited = true;
             }
             catch
