@@ -162,17 +162,14 @@ ORDER BY convert(INTEGER, TT.ID)"))
 
         private void SaveAll()
         {
-            // Reset first so closing after a save does not ask again.
-            edited = false;
             // Cleared before reloading so the selection does not refer to an item from the
             // replaced collection.
             MyGrid.SelectedItem = null;
             // A failed write keeps the ticks and the edited flag, so they can be saved again.
             if (!UpdatePayrollDefaultsTable())
-            {
-                edited = true;
                 return;
-            }
+            // Reset once written, so closing after a save does not ask again.
+            edited = false;
             // Reloads from the database so the grid shows what was stored.
             GetAllData();
         }
